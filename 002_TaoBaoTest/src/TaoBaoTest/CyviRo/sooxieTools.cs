@@ -1,0 +1,259 @@
+using CyviRo;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace TaoBaoTest.CyviRo
+{
+    /// <summary>
+    /// Scraper for a fourth saved product page. The title is taken from the page title and the
+    /// pictures from marked comment blocks.
+    /// </summary>
+    public class sooxieTools : K3CommonTools, I_CyviRo
+    {
+
+        public bool DownloadPicture(string PicPath, string SavePath)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_Brands(string CategoryID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public global::CyviRo.Model.Category_List Get_Category()
+        {
+            throw new NotImplementedException();
+        }
+
+        public global::CyviRo.Model.Category_List Get_Category(string cateID)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Fills the result dictionary in the same key order as the other page scrapers. The three
+        /// int flags are not read here.
+        /// </summary>
+        public Dictionary<string, string> Get_ItemInfo(string GoodPageStr, int Sku0, int IsGoodId_Code, int IsColor_SkuPic)
+        {
+            Dictionary<string, string> dicinfo = new Dictionary<string, string>();
+            List<string> list_size = new List<string>();
+            List<string> list_color = new List<string>();
+            List<string> list_ColorPic = new List<string>();
+            string CurrentPrice = "";
+            string MinPrice = "";
+       
+            //截取商品标题
+            string startStr = "<title>";
+            string endStr = "</title>";
+            List<string> findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false);
+            if (findStr.Count > 0)
+            {
+                string GoodTitle = findStr[0];
+                // The page title ends with an item-number suffix, so everything from "货号：" onward
+                // is cut off. A title without that marker is kept whole.
+                int yyy = GoodTitle.IndexOf("货号：");
+                if (yyy >= 0)
+                {
+                    GoodTitle = GoodTitle.Substring(0, yyy);
+                }
+                dicinfo.Add("商品标题", GoodTitle);
+            }
+            else
+            {
+                dicinfo.Add("商品存在", "0");
+                return dicinfo;
+            }
+            //价格
+            startStr = "￥</font><em>";
+            endStr = "</em>";
+            findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false);
+            if (findStr.Count > 0)
+            {
+                CurrentPrice = findStr[0];
+                dicinfo.Add("商品价格", CurrentPrice);
+            }
+            else
+            {
+                dicinfo.Add("商品价格存在", "0");
+            }
+            //主图
+            startStr = "--缩图开始-->";
+            // Main pictures lie between the thumbnail start and end comment markers. Each bimg=''
+            // attribute inside gives one picture URL.
+            endStr = "--缩图结束-->";
+            findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false, "", "", "https:","http:");
+            startStr = "bimg='";
+            endStr = "'";
+            if (findStr.Count > 0)
+            {
+                findStr = BaseTools.str_FindStr(findStr[0], startStr, endStr, 0, false, false, false);
+            }
+            else
+            {
+                findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false);
+            }
+            string goodpic = "";
+            foreach (var item in findStr)
+            {
+                if (goodpic != "")
+                {
+                    goodpic = goodpic + "*M*-*FG2*" + item;
+                }
+                else
+                {
+                    goodpic = item;
+                }
+            }
+            dicinfo.Add("商品主图", goodpic);
+            //截取商品详情
+            startStr = "商品详情</li>";
+            endStr = "class=\"foot";
+            // Detail pictures are taken from the data-url attributes found after the
+            // product-detail tab and before the footer.
+            findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false,"","","https:","http:");
+            startStr = "data-url=\"";
+            endStr = "\"";
+            if (findStr.Count > 0)
+            {
+                findStr = BaseTools.str_FindStr(findStr[0], startStr, endStr, 0, false, false, false);
+            }
+            else
+            {
+                findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false);
+            }
+            string desPic = "";
+            foreach (var item in findStr)
+            {
+                if (desPic != "")
+                {
+                    desPic = desPic + "*M*-*FG2*" + item;
+                }
+                else
+                {
+                    desPic = item;
+                }
+            }
+            dicinfo.Add("商品详情图", desPic);
+            //截取size
+            startStr = "<ul id=\"size\">";
+            endStr = "</ul>";
+            findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false);
+            string size = "";
+            if (findStr.Count > 0)
+            {
+                size = findStr[0];
+            }
+            // Size and colour links both end with ")\">" before their visible text, so the same
+            // markers pull out the labels of both lists.
+            startStr = ")\">";
+            endStr = "</a>";
+            if (findStr.Count > 0)
+            {
+                findStr = BaseTools.str_FindStr(findStr[0], startStr, endStr, 0, false, false, false);
+            }
+            else
+            {
+                findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false);
+            }
+            list_size = findStr;
+            string color = "";
+
+            foreach (var item in findStr)
+            {
+                if (color != "")
+                {
+                    color = color + "*M*-*FG2*" + item;
+                }
+                else
+                {
+                    color = item;
+                }
+            }
+            // Although the variable is named color, it holds the sizes joined with the separator.
+            dicinfo.Add("商品尺码", color);
+           
+            //截取color
+            startStr = "<ul id=\"color\"";
+            endStr = "</ul>";
+            findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false);
+            startStr = ")\">";
+            endStr = "</a>";
+            if (findStr.Count>0)
+            {
+                findStr = BaseTools.str_FindStr(findStr[0], startStr, endStr, 0, false, false, false);
+            }
+            else
+            {
+                findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false);
+            }
+            list_color = findStr;
+            string color2 = "";
+
+            foreach (var item in findStr)
+            {
+                if (color2 != "")
+                {
+                    color2 = color2 + "*M*-*FG2*" + item;
+                }
+                else
+                {
+                    color2 = item;
+                }
+            }
+            dicinfo.Add("商品颜色", color2);
+            //截取属性
+            startStr = "id=\"attributes";
+            endStr = "</ul>";
+            findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false);
+            startStr = "'>";
+            endStr = "</li>";
+            if (findStr.Count > 0)
+            {
+                // The extra "||" argument goes with the per-item search below, which reads the
+                // attribute name from after "||" up to ": ".
+                findStr = BaseTools.str_FindStr(findStr[0], startStr, endStr, 0, false, false, false,"||");
+            }
+            else
+            {
+                findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false, "||");
+            }
+            string icolor2 = "";
+
+            foreach (var item in findStr)
+            {
+                startStr = "||";
+                endStr = ": ";
+                List<string> il = BaseTools.str_FindStr(item, startStr, endStr, 1, false, false, false);
+           
+                if (icolor2 != "")
+                {
+                    icolor2 = icolor2 + "*M*-*FG2*" + il[0];
+                }
+                else
+                {
+                    icolor2 = il[0];
+                }
+            }
+            dicinfo.Add("商品属性", icolor2);
+            List<string> ret = new List<string>();          
+            // No colour pictures are collected here, so the combinations are built from the sizes,
+            // the colours and the current price only.
+            ret = GetSkuMapStr(list_size, list_color, list_ColorPic, MinPrice, CurrentPrice);
+            dicinfo.Add("商品SKU图构造", string.Join("*M*-*FG2*", ret.ToArray()));
+            return dicinfo;
+        }
+
+        public Dictionary<string, string> Get_ItemInfoByGoodID(string GoodID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Login(string uName, string passwd)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
