@@ -1233,7 +1233,7 @@ namespace WeiDian
             color = Helper.handleYanseStr(color);
             color = color.Replace("*M*-*FG2*", ",");
 
-            List<WeiDian.TaoBaoModel.UIControl> uilist = new List<WeiDian.TaoBaoModel.UIControl>();
+            List<TaoBaoModel.UIControl> uilist = new List<TaoBaoModel.UIControl>();
 
             uilist = pdc.SmartMatch("宝贝规格", true);//shangpinguige shuxing
 
@@ -1254,7 +1254,7 @@ namespace WeiDian
 
             if (uilist != null && uilist.Count > 0)
             {
-                List<WeiDian.TaoBaoModel.ColorDef> result = pdc.GetColorDef(color);
+                List<TaoBaoModel.ColorDef> result = pdc.GetColorDef(color);
 
                 int jishu = 0;
                 foreach (var w in result)
@@ -1455,7 +1455,7 @@ namespace WeiDian
         {
             string sku_id = "";
             string post_str2 = "";
-            List<WeiDian.TaoBaoModel.UIControl> uilist = new List<WeiDian.TaoBaoModel.UIControl>();
+            List<TaoBaoModel.UIControl> uilist = new List<TaoBaoModel.UIControl>();
             uilist = pdc.SmartMatch("宝贝规格", true);
 
             if (uilist.Count == 0)
@@ -1472,7 +1472,7 @@ namespace WeiDian
             if (uilist != null && uilist.Count > 0)
             {
 
-                List<WeiDian.TaoBaoModel.ColorDef> result = pdc.GetColorDef(color);
+                List<TaoBaoModel.ColorDef> result = pdc.GetColorDef(color);
 
                 // Only the first colour definition is used. An empty match list throws.
                 post_str2 = "{\"" + sku_id + "\":{\"value\":\"" + result[0].Value + "\",\"text\":\"" + result[0].Text + "\"}";
@@ -1487,9 +1487,9 @@ namespace WeiDian
             string sku_id = "";
             string post_str2 = "";
             bool IsKown = false;
-            List<WeiDian.TaoBaoModel.UIControl> usliscolor = pdc.SmartMatch("颜色", true);
-            List<WeiDian.TaoBaoModel.UIControl> usliscolor1 = pdc.SmartMatch("颜色分类", true);
-            List<WeiDian.TaoBaoModel.UIControl> usliscolor2 = pdc.SmartMatch("主要颜色", true);
+            List<TaoBaoModel.UIControl> usliscolor = pdc.SmartMatch("颜色", true);
+            List<TaoBaoModel.UIControl> usliscolor1 = pdc.SmartMatch("颜色分类", true);
+            List<TaoBaoModel.UIControl> usliscolor2 = pdc.SmartMatch("主要颜色", true);
             if (usliscolor.Count == 0 && usliscolor1.Count == 0 && usliscolor2.Count == 0)
             {
                 IsKown = true;
@@ -1499,7 +1499,7 @@ namespace WeiDian
             string[] chima_arr = ChiMa.Split('|');
 
 
-            List<WeiDian.TaoBaoModel.UIControl> uilist = pdc.SmartMatch("宝贝销售规格", true);
+            List<TaoBaoModel.UIControl> uilist = pdc.SmartMatch("宝贝销售规格", true);
             if (uilist.Count > 0)
             {
                 foreach (var w in uilist[0].Sku_Headers)
@@ -1514,7 +1514,7 @@ namespace WeiDian
                         case "frame":
                             sku_id = w.Id;
 
-                            List<WeiDian.TaoBaoModel.Option> result2 = pdc.GetSku_SizeDef(chima);
+                            List<TaoBaoModel.Option> result2 = pdc.GetSku_SizeDef(chima);
 
 
                             // With no colour control the size object opens its own brace. With a
@@ -1534,7 +1534,7 @@ namespace WeiDian
 
                             string sku_id2 = w.Id;
 
-                            List<WeiDian.TaoBaoModel.Option> result3 = pdc.GetOtherDef(chima);
+                            List<TaoBaoModel.Option> result3 = pdc.GetOtherDef(chima);
 
                             if (IsKown)
                             {
@@ -1563,7 +1563,7 @@ namespace WeiDian
             string post_str2 = "";
 
             post_str2 = "\"sku_val_key\":\"";
-            List<WeiDian.TaoBaoModel.UIControl> uilist = new List<WeiDian.TaoBaoModel.UIControl>();
+            List<TaoBaoModel.UIControl> uilist = new List<TaoBaoModel.UIControl>();
             uilist = pdc.SmartMatch("宝贝规格", true);
 
             if (uilist.Count == 0)
@@ -1581,7 +1581,7 @@ namespace WeiDian
             if (uilist != null && uilist.Count > 0)
             {
 
-                List<WeiDian.TaoBaoModel.ColorDef> result = pdc.GetColorDef(color);
+                List<TaoBaoModel.ColorDef> result = pdc.GetColorDef(color);
 
                 // The key has the form "$id:value$". When there is a size it becomes "$c:v$$s:v$",
                 // and it always ends with a closing quote.
@@ -1591,7 +1591,7 @@ namespace WeiDian
             if (!string.IsNullOrEmpty(chima) && chima != "0")
             {
 
-                List<WeiDian.TaoBaoModel.UIControl> uilist2 = pdc.SmartMatch("宝贝销售规格", true);
+                List<TaoBaoModel.UIControl> uilist2 = pdc.SmartMatch("宝贝销售规格", true);
                 if (uilist2.Count == 0)
                 {
                     return "";
@@ -1612,14 +1612,14 @@ namespace WeiDian
                 {
                     //sizemap 
 
-                    List<WeiDian.TaoBaoModel.Option> result2 = pdc.GetSku_SizeDef(chima);
+                    List<TaoBaoModel.Option> result2 = pdc.GetSku_SizeDef(chima);
                     post_str2 += "$" + sku_id2 + ":" + result2[0].Value + "$\"";
 
                 }
                 else
                 {
 
-                    List<WeiDian.TaoBaoModel.Option> result3 = pdc.GetOtherDef(chima);
+                    List<TaoBaoModel.Option> result3 = pdc.GetOtherDef(chima);
                     post_str2 += "$" + sku_id2 + ":" + result3[0].Value + "$\"";
                 }
 

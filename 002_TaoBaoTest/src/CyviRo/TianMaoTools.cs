@@ -593,6 +593,21 @@ namespace CyviRo
 
             return returnResult;
         }
+
+        public Category_List Get_Category()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Category_List Get_Category(string cateID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_ItemInfoByGoodID(string GoodID)
+        {
+            throw new NotImplementedException();
+        }
     }
 
 

@@ -355,5 +355,20 @@ namespace AnalysisTools.CyviRo
 
             return returnResult;
         }
+
+        public global::CyviRo.Model.Category_List Get_Category()
+        {
+            throw new NotImplementedException();
+        }
+
+        public global::CyviRo.Model.Category_List Get_Category(string cateID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_ItemInfoByGoodID(string GoodID)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

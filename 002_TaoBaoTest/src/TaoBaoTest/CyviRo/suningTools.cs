@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using CyviRo;
+using static CyviRo.BaseTools;
 using CyviRo.Model;
 using Newtonsoft.Json;
 using CyviRo.Model.Suning;
@@ -352,6 +353,21 @@ namespace TaoBaoTest.CyviRo
             skuList = GetSkuMapStr(GoodSize, GoodColors, GoodPicUrl, cp, cb);
             GoodInfo.Add("商品SKU图构造", String.Join("*M*-*FG2*", skuList.ToArray()));
             return GoodInfo;
+        }
+
+        public Category_List Get_Category()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Category_List Get_Category(string cateID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_ItemInfoByGoodID(string GoodID)
+        {
+            throw new NotImplementedException();
         }
     }
 }
