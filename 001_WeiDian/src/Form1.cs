@@ -80,8 +80,8 @@ namespace WeiDian
 
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)
         {
-            //退出程序
-            Environment.Exit(0);
+            //退出程序（关闭隐藏的绑定窗体等）
+            Application.Exit();
         }
 
         #region 设置
