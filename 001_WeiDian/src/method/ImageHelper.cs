@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
 
 namespace WeiDian.method
 {
@@ -8,19 +12,80 @@ namespace WeiDian.method
     /// </summary>
     public class ImageHelper : FilterImage
     {
+        /// <summary>
+        /// 读取网络或本地图片
+        /// </summary>
+        static Image LoadImg(string imgUrl)
+        {
+            if (imgUrl.StartsWith("//"))
+            {
+                imgUrl = "https:" + imgUrl;
+            }
+            if (!imgUrl.StartsWith("http://") && !imgUrl.StartsWith("https://"))
+            {
+                return Image.FromFile(imgUrl);
+            }
+            using (WebClient wc = new WebClient())
+            {
+                return Image.FromStream(new MemoryStream(wc.DownloadData(imgUrl)));
+            }
+        }
+
+        /// <summary>
+        /// 长图按 imgSetPx 的高度（未设置时按图宽）切成多张，保存为 savePath\fileName_序号.jpg；
+        /// guolv 为 true 时丢弃高度不足一段的最后一张。返回保存的文件路径
+        /// </summary>
         public static List<string> SplitLongImg(string imgUrl, string fileName, string title, bool guolv, string imgSetPx, string savePath)
         {
-            throw new NotImplementedException();
+            List<string> list = new List<string>();
+            using (Image img = LoadImg(imgUrl))
+            {
+                int step = string.IsNullOrEmpty(imgSetPx) ? img.Width : int.Parse(imgSetPx);
+                int n = 1;
+                for (int top = 0; top < img.Height; top += step)
+                {
+                    int h = Math.Min(step, img.Height - top);
+                    if (guolv && h < step)
+                    {
+                        break;
+                    }
+                    using (Bitmap piece = new Bitmap(img.Width, h))
+                    {
+                        using (Graphics g = Graphics.FromImage(piece))
+                        {
+                            g.DrawImage(img, new Rectangle(0, 0, img.Width, h), new Rectangle(0, top, img.Width, h), GraphicsUnit.Pixel);
+                        }
+                        string path = savePath + @"\" + fileName + "_" + n + ".jpg";
+                        piece.Save(path, ImageFormat.Jpeg);
+                        list.Add(path);
+                    }
+                    n++;
+                }
+            }
+            return list;
         }
 
+        /// <summary>
+        /// 下载一张图片保存为 savePath + fileName + ".jpg"
+        /// </summary>
         public static void downloadSingleImg(string imgUrl, string savePath, string fileName)
         {
-            throw new NotImplementedException();
+            using (Image img = LoadImg(imgUrl))
+            {
+                img.Save(savePath + fileName + ".jpg", ImageFormat.Jpeg);
+            }
         }
 
+        /// <summary>
+        /// 下载一张图片并缩放为 width x height 后保存
+        /// </summary>
         public static void downloadSingleImg(string imgUrl, string savePath, string fileName, int width, int height)
         {
-            throw new NotImplementedException();
+            using (Image img = LoadImg(imgUrl))
+            using (Bitmap bmp = new Bitmap(img, width, height))
+            {
+                bmp.Save(savePath + fileName + ".jpg", ImageFormat.Jpeg);
+            }
         }
     }
 }
