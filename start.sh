@@ -2,7 +2,7 @@
 # 启动替身服务（stubs/）并运行程序；没有显示器时在 Xvfb 上运行
 set -e
 cd "$(dirname "$0")"
-PKGS="mono-devel xvfb libgdiplus libsqlite3-0 ca-certificates-mono openssl fonts-wqy-zenhei"
+PKGS="mono-devel xvfb libgdiplus libsqlite3-0 ca-certificates-mono openssl fonts-wqy-zenhei xdg-utils"
 if ! dpkg -s $PKGS >/dev/null 2>&1; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PKGS >/dev/null

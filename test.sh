@@ -2,7 +2,7 @@
 # 安装所需软件，启动替身服务（stubs/），编译并运行全部测试
 set -e
 cd "$(dirname "$0")"
-PKGS="mono-devel xvfb libgdiplus libsqlite3-0 ca-certificates-mono openssl fonts-wqy-zenhei"
+PKGS="mono-devel xvfb libgdiplus libsqlite3-0 ca-certificates-mono openssl fonts-wqy-zenhei xdg-utils"
 if ! dpkg -s $PKGS >/dev/null 2>&1; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PKGS >/dev/null
