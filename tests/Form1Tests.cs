@@ -48,6 +48,7 @@ namespace tests
                 Assert.Equal(1, GlobalParams.cbgoodsLoadState);
                 ComboBox cb = Ui.Get<ComboBox>(fm, "cb_goodsType");
                 Assert.Equal(new[] { "|女装|110001|1", "女装|连衣裙|110002|2", "|新品上架|110003|3" }, Main.Items(cb));
+                Assert.Equal("|女装|110001|1", banjia.cbgoodsType_Text);
                 cb.SelectedIndex = 1;
                 Assert.Equal("女装|连衣裙|110002|2", banjia.cbgoodsType_Text);
                 Assert.Equal("女装|连衣裙|110002|2", Edit_Other.cbgoodsType_Text);
@@ -96,7 +97,7 @@ namespace tests
                 using (MessageBoxWatcher boxes = new MessageBoxWatcher())
                 {
                     Ui.Click(bj, "btnCaiJi_Click");
-                    Main.WaitFor(() => dgv.Rows.Count == 1);
+                    Main.WaitFor(() => dgv.Rows.Count == 1 || boxes.Texts.Count > 0);
                     Assert.Empty(boxes.Texts);
                 }
                 DataGridViewRow row = dgv.Rows[0];
@@ -128,7 +129,7 @@ namespace tests
                 using (MessageBoxWatcher boxes = new MessageBoxWatcher())
                 {
                     Ui.Click(ig, "btn_fabu_Click");
-                    Main.WaitFor(() => (string)dgv.Rows[1].Cells[10].Value != "未发布");
+                    Main.WaitFor(() => (string)dgv.Rows[1].Cells[10].Value != "未发布" || boxes.Texts.Count > 0);
                     Assert.Empty(boxes.Texts);
                 }
                 for (int i = 0; i < 2; i++)
@@ -159,7 +160,7 @@ namespace tests
                 using (MessageBoxWatcher boxes = new MessageBoxWatcher())
                 {
                     Ui.Click(bj, "btnBanJia_Click");
-                    Main.WaitFor(() => dgv.Rows.Count == 1 && (string)dgv.Rows[0].Cells[10].Value != "未发布");
+                    Main.WaitFor(() => dgv.Rows.Count == 1 && (string)dgv.Rows[0].Cells[10].Value != "未发布" || boxes.Texts.Count > 0);
                     Assert.Empty(boxes.Texts);
                 }
                 Assert.Equal("发布成功", dgv.Rows[0].Cells[10].Value);

@@ -106,9 +106,10 @@ namespace WeiDian
                     MessageBox.Show("分类加载失败，请重新授权店铺后再更新！");
                     return;
                 }
-                cb_goodsType.DataSource = b;
+                // 先设显示成员，绑定时选中的第一项即按分类文字交给采集和编辑
                 cb_goodsType.DisplayMember = "Value";
                 cb_goodsType.ValueMember = "Key";
+                cb_goodsType.DataSource = b;
                 // 分类名作关键字，条目格式为 父级|分类名|ID|序号
                 dic_key_ku.Clear();
                 foreach (string item in LoadAbout.listcb)
@@ -287,8 +288,8 @@ namespace WeiDian
                 row.Cells[3].Value = dr["goods_h_no"].ToString();
                 row.Cells[4].Value = dr["goods_price"].ToString();
                 row.Cells[5].Value = dr["total_kucun"].ToString();
-                row.Cells[6].Value = dr["goods_colour"].ToString();
-                row.Cells[7].Value = dr["goods_size"].ToString();
+                row.Cells[6].Value = dr["goods_id"].ToString();
+                row.Cells[7].Value = dr["old_goods_url"].ToString();
                 row.Cells[8].Value = dr["save_time"].ToString();
                 row.Cells[9].Value = dr["goods_fenlei_name"].ToString();
                 row.Cells[10].Value = FaBuState(dr["issue_state"].ToString());
