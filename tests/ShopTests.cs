@@ -140,7 +140,8 @@ namespace tests
                 SQLiteHelper.CUDData("update Dp_Info set ShouQuan_state='0',access_token='old' where Dp_no='测试小店二'", Helper.GetValue("Dp_DbName"));
                 DianPuGuanLi dp = new DianPuGuanLi();
                 dp.Show();
-                Assert.Contains("未授权", Shops.Column(dp, 5));
+                int i = Shops.Listed(dp).IndexOf("测试小店二");
+                Assert.Equal("未授权", Shops.Column(dp, 5)[i]);
                 string code = StandIn.GetCode("shop1002");
                 Dialogs d = Dialogs.When<ShouQuan>(fm =>
                 {
@@ -154,7 +155,7 @@ namespace tests
                 DataRow row = Shops.Row("测试小店二");
                 Assert.Equal("1", row["ShouQuan_state"].ToString());
                 Assert.NotEqual("old", row["access_token"].ToString());
-                Assert.DoesNotContain("未授权", Shops.Column(dp, 5));
+                Assert.Equal("已授权", Shops.Column(dp, 5)[Shops.Listed(dp).IndexOf("测试小店二")]);
                 dp.Close();
             }
         }
