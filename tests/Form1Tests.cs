@@ -174,6 +174,38 @@ namespace tests
         }
 
         [Fact]
+        public void GoodsManagementShowsTheShopGoodsAsTilesAndTakesTheTickedOffSale()
+        {
+            using (new KeepSettings())
+            {
+                Form1 fm = Main.OpenShop1();
+                string name = "管理测试" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                HttpHelper.HttpPost("https://api.vdian.com/api", "param={\"item_name\":\"" + name + "\",\"price\":9,\"stock\":1,\"bigImgs\":[\"https://img.alicdn.com/imgextra/guanli.jpg\"],\"status\":\"1\"}&public={\"method\":\"vdian.item.add\",\"access_token\":\"" + Helper.GetValue("access_token") + "\",\"version\":\"1.0\"}");
+                Ui.Click(fm, "btn_ShangPinGuanLi_Click");
+                Guanli_Goods gl = Ui.Open<Guanli_Goods>();
+                Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
+                Ui.Get<TextBox>(gl, "txt_key").Text = name;
+                FlowLayoutPanel panel = Ui.Get<FlowLayoutPanel>(gl, "flowLayoutPanel1");
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher(DialogResult.Yes))
+                {
+                    Ui.Click(gl, "btn_Jiazai_Click");
+                    Main.WaitFor(() => panel.Controls.Count == 1 || boxes.Texts.Count > 0);
+                    Assert.Empty(boxes.Texts);
+                    UserControl2 uc = (UserControl2)panel.Controls[0];
+                    Assert.Equal("(1)" + name, uc.Text);
+                    Assert.NotNull(uc.Image);
+                    uc.isChanged = true;
+                    Ui.Click(gl, "btn_Chuli_Click");
+                    Main.WaitFor(() => !uc.Enabled);
+                    Assert.Equal(new[] { "亲，确定要立即批量下架这些商品吗？" }, boxes.Texts.ToArray());
+                }
+                Assert.Contains(gl.GetItems_model("2", "1"), item => item.item_name == name);
+                gl.Close();
+                Main.Close(fm);
+            }
+        }
+
+        [Fact]
         public void BatchEditsChangeTheTickedRowsInTheListAndTheDatabase()
         {
             using (new KeepSettings())
