@@ -38,6 +38,25 @@ namespace tests
         }
 
         [Fact]
+        public void FirstStartAsksForAShopAuthorisation()
+        {
+            using (new KeepSettings())
+            {
+                Helper.SaveValue("code", "");
+                Helper.SaveValue("access_token", "");
+                GlobalParams.state = "";
+                string code = StandIn.GetCode("shop1001");
+                Dialogs d = Dialogs.When<ShouQuan>(sq => { Ui.Get<TextBox>(sq, "txt_code").Text = code; Ui.Click(sq, "btn_ShouQuan_Click"); });
+                Form1 fm = Main.Open();
+                d.Done();
+                Assert.Equal("1", GlobalParams.state);
+                Assert.Equal(code, Helper.GetValue("code"));
+                Assert.Equal("测试小店一", Ui.Get<Label>(fm, "lbl_DpName").Text);
+                Main.Close(fm);
+            }
+        }
+
+        [Fact]
         public void UpdateCategoriesFillsTheCategoryChoice()
         {
             using (new KeepSettings())
