@@ -196,28 +196,29 @@ namespace tests
                 Shops.Authorise("shop1002");
                 Helper.SaveValue("access_token", "");
                 Shops.Authorise("shop1001");
-                Form1 main = Main.Open();
-                Assert.Equal("测试小店一", Ui.Get<Label>(main, "lbl_DpName").Text);
-                DataRow shop2 = Shops.Row("测试小店二");
-                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                using (Form1 main = Main.Open())
                 {
-                    Dialogs d = Dialogs.When<DianPuGuanLi>(dp =>
+                    Assert.Equal("测试小店一", Ui.Get<Label>(main, "lbl_DpName").Text);
+                    DataRow shop2 = Shops.Row("测试小店二");
+                    using (MessageBoxWatcher boxes = new MessageBoxWatcher())
                     {
-                        int i = Shops.Listed(dp).IndexOf("测试小店二");
-                        Shops.Ticks(dp)[i].Checked = true;
-                        Ui.Click(dp, "btn_QieHuan_Click");
-                        dp.Close();
-                    });
-                    Ui.Click(main, "btn_DianPuGuanLi_Click");
-                    d.Done();
-                    Assert.Equal(new[] { "店铺已经成功切换为：测试小店二" }, boxes.WaitFor(1).ToArray());
+                        Dialogs d = Dialogs.When<DianPuGuanLi>(dp =>
+                        {
+                            int i = Shops.Listed(dp).IndexOf("测试小店二");
+                            Shops.Ticks(dp)[i].Checked = true;
+                            Ui.Click(dp, "btn_QieHuan_Click");
+                            dp.Close();
+                        });
+                        Ui.Click(main, "btn_DianPuGuanLi_Click");
+                        d.Done();
+                        Assert.Equal(new[] { "店铺已经成功切换为：测试小店二" }, boxes.WaitFor(1).ToArray());
+                    }
+                    Assert.Equal("测试小店二", Ui.Get<Label>(main, "lbl_DpName").Text);
+                    Assert.Equal("测试小店二", Helper.GetValue("Dp_Name"));
+                    Assert.Equal(shop2["Dp_id"].ToString(), Helper.GetValue("Dp_id"));
+                    Assert.Equal(shop2["access_token"].ToString(), Helper.GetValue("access_token"));
+                    Assert.Equal(shop2["code"].ToString(), Helper.GetValue("code"));
                 }
-                Assert.Equal("测试小店二", Ui.Get<Label>(main, "lbl_DpName").Text);
-                Assert.Equal("测试小店二", Helper.GetValue("Dp_Name"));
-                Assert.Equal(shop2["Dp_id"].ToString(), Helper.GetValue("Dp_id"));
-                Assert.Equal(shop2["access_token"].ToString(), Helper.GetValue("access_token"));
-                Assert.Equal(shop2["code"].ToString(), Helper.GetValue("code"));
-                Main.Close(main);
             }
         }
 
