@@ -40,7 +40,8 @@ app.Run(async ctx =>
     else if (host == "api.vdian.com") await WeiDian.Api(ctx, path);
     else if (host == "vap.gw.weidian.com") await WeiDian.CategoryCentre(ctx, path);
     else if (host == "api.open.chuchujie.com") await WeiDian.OldCategory(ctx, path);
-    else if (!await WeiDian.Pages(ctx, host, path)) await Sites.Serve(ctx, host);
+    else if (host == "stream-upload.taobao.com") await Taobao.Upload(ctx);
+    else if (!await WeiDian.Pages(ctx, host, path) && !await Taobao.Image(ctx, host, path)) await Sites.Serve(ctx, host);
 });
 app.Run();
 
