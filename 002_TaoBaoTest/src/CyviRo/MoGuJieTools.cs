@@ -172,7 +172,7 @@ namespace CyviRo
             {
                 fStr = "{\"tables\":[[";
                 rStr = "]]";
-                strTemp = BaseTools.str_FindStr(result, fStr, rStr, 0, true);
+                strTemp = BaseTools.str_FindStr(result, fStr, rStr, 0, true, modfiy: "]");
                 if (strTemp != null && strTemp.Count > 0)
                 {
                     fStr = "[";

@@ -121,7 +121,7 @@ namespace AnalysisTools.CyviRo
                 EndStr = "]]";
                 // Only the first size table is used. Each inner row has its quotes removed, e.g.
                 // ["S","80"] becomes "S,80".
-                result_str_list = global::CyviRo.BaseTools.str_FindStr(tmpMoguJson, StartStr, EndStr, 0, true, false, false, "", "", "", "");
+                result_str_list = global::CyviRo.BaseTools.str_FindStr(tmpMoguJson, StartStr, EndStr, 0, true, false, false, "", "]", "", "");
                 if (result_str_list != null && result_str_list.Count > 0)
                 {
                     StartStr = "[";
