@@ -129,8 +129,8 @@ namespace tests
             Assert.Equal("尺码,衣长,胸围" + FG2 + "S,60,92" + FG2 + "M,62,96", dic["尺码表"]);
             Check(dic, "测试针织开衫", "59.00",
                 P("https://s11.mogucdn.com/p1/5001/m1.jpg", "https://s11.mogucdn.com/p1/5001/m2.jpg"), null,
-                "https://s11.mogucdn.com/p1/5001/white.jpg|米白|S|50011|69.00|49.00|10|https://s11.mogucdn.com/p1/5001/white.jpg|1",
-                "https://s11.mogucdn.com/p1/5001/navy.jpg|藏青|M|50012|79.00|59.00|6|https://s11.mogucdn.com/p1/5001/navy.jpg|1");
+                "50011|米白|S|https://s11.mogucdn.com/p1/5001/white.jpg|69.00|49.00|10|50011|1",
+                "50012|藏青|M|https://s11.mogucdn.com/p1/5001/navy.jpg|79.00|59.00|6|50012|1");
         }
 
         [Fact]
