@@ -26,11 +26,9 @@ namespace tests
             return s.Split(new[] { sep }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).Where(x => x != "").ToArray();
         }
 
-        /// <summary>对比图片地址，并确认每张图都能下载到</summary>
-        static void Pics(string value, params string[] expected)
+        /// <summary>每张图都能从替身服务下载到</summary>
+        static void Served(IEnumerable<string> pics)
         {
-            string[] pics = Split(value, FG2);
-            Assert.Equal(expected, pics);
             using (WebClient wc = new WebClient())
             {
                 foreach (string pic in pics)
@@ -41,13 +39,20 @@ namespace tests
             }
         }
 
-        /// <summary>对比 SKU 行（字段用 | 写），行里的图片也要能下载到</summary>
+        /// <summary>对比图片地址，并确认每张图都能下载到</summary>
+        static void Pics(string value, params string[] expected)
+        {
+            string[] pics = Split(value, FG2);
+            Assert.Equal(expected, pics);
+            Served(pics);
+        }
+
+        /// <summary>对比 SKU 行（字段用 | 写），行里的颜色图也要能下载到</summary>
         static void Rows(string value, params string[] expected)
         {
             string[] rows = Split(value, FG2).Select(r => r.Replace(FG3, "|")).ToArray();
             Assert.Equal(expected, rows);
-            string[] pics = rows.Select(r => r.Split('|')[3]).Where(p => p.StartsWith("http")).Distinct().ToArray();
-            Pics(string.Join(FG2, pics), pics);
+            Served(rows.Select(r => r.Split('|')[3]).Where(p => p.StartsWith("http")).Distinct());
         }
 
         static void Check(Dictionary<string, string> dic, string title, string price, string[] main, string[] detail, params string[] rows)
