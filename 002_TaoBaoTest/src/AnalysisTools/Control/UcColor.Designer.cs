@@ -68,7 +68,7 @@ namespace AnalysisTools.Control
             // 
             // UcColor
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.txtBeiZhu);
             this.Controls.Add(this.lblBeiZhu);
