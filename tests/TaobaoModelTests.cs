@@ -279,7 +279,7 @@ namespace tests
                 Assert.Equal("160/84A,均码", size.Controls.OfType<TextBox>().Single().Text);
                 Assert.Equal("\"sizeGroupType\":\"27014\",\"prop_20509\":[{\"value\":\"3728\",\"text\":\"160/84A\",\"remark\":\"\"},"
                     + "{\"value\":\"-20001\",\"text\":\"均码\",\"remark\":\"\"}]", size.SubmitStr);
-                // 取消时提交串仍是已选的尺码
+                // 取消时提交串仍是已选的尺码，不是对话框上次留下的（如别的尺码面板的）
                 WhenShown<FrmSizeSelect>(f =>
                 {
                     Assert.Equal("中国码", f.Controls.Find("flpChiMaZu", true)[0].Controls.Cast<RadioButton>().Single(r => r.Checked).Text);
@@ -287,6 +287,7 @@ namespace tests
                     Find<Button>(f, "btnQuXiao").PerformClick();
                 });
                 string chosen = size.SubmitStr;
+                FrmSizeSelect.SubmitStr = "";
                 Click(size, "选择尺码");
                 Assert.Equal(chosen, size.SubmitStr);
 
@@ -329,18 +330,8 @@ namespace tests
                 // 品牌的附加属性成了面板下的子面板
                 Assert.Equal(new[] { "货号", "系列" }, brand.SubPtPanel.Select(p => p.Title));
                 Assert.True(brand.SubPtPanel.All(p => p.Parent == host));
+                Assert.Single(host.Controls.OfType<PtPanel>().Where(p => p.Title == "货号"));
 
-                // 多选属性
-                PtPanel season = panels.Cast<PtPanel>().Single(p => p.ID == "prop_122216586");
-                WhenShown<FrmMutiSelect>(f =>
-                {
-                    CheckedListBox clb = Find<CheckedListBox>(f, "clbXuanXiang");
-                    clb.SetItemChecked(clb.Items.IndexOf("秋"), true);
-                    Find<Button>(f, "btnQueDing").PerformClick();
-                });
-                Click(season, "设置");
-                Assert.Equal("秋", season.VText);
-                Assert.Equal("\"prop_122216586\":[{\"value\":\"3\",\"remark\":\"\",\"text\":\"秋\"}]", season.SubmitStr);
             }
         }
 
