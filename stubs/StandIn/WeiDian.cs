@@ -214,17 +214,20 @@ static class WeiDian
         }, 0, "");
     }
 
+    /// <summary>商品发布被拒：result 里带空的 result 对象，程序读 item_id 得到空值后按状态码报发布失败</summary>
+    static JsonObject AddRefuse(string reason) => Reply(new JsonObject { ["result"] = new JsonObject() }, 10002, reason);
+
     static JsonObject ItemAdd(string shop, JsonObject p)
     {
         string name = S(p["item_name"])?.Trim();
-        if (string.IsNullOrEmpty(name)) return Refuse("商品名称不能为空");
+        if (string.IsNullOrEmpty(name)) return AddRefuse("商品名称不能为空");
         if (!decimal.TryParse(S(p["price"]), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal price) || price <= 0)
-            return Refuse("商品价格不能为空，且必须大于0");
+            return AddRefuse("商品价格不能为空，且必须大于0");
         decimal stock = 0;
         if (p["stock"] != null && !decimal.TryParse(S(p["stock"]), NumberStyles.Number, CultureInfo.InvariantCulture, out stock))
-            return Refuse("商品库存必须是数字");
+            return AddRefuse("商品库存必须是数字");
         var imgs = (p["bigImgs"] as JsonArray ?? new JsonArray()).Select(Url).Where(x => x != "").ToList();
-        if (imgs.Count == 0) return Refuse("商品图片不能为空");
+        if (imgs.Count == 0) return AddRefuse("商品图片不能为空");
         var skus = new JsonArray();
         int n = 0;
         foreach (JsonNode s in p["sku"] as JsonArray ?? new JsonArray())
