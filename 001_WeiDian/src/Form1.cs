@@ -149,6 +149,10 @@ namespace WeiDian
             fm.change2 = new banjia.ChangeState(ShowMain);
             fm.BingDg = new banjia.BingData(BingDg);
             fm.fabu = new banjia.FaBu(fabu);
+            // 长图分割：超过分割高度的图按设置尺寸切开，过滤时丢掉不足一段的尾图
+            fm.cbGuolvState = Helper.GetValue("cbGuolv") == "1";
+            fm.ImgSetPxValue = Helper.GetValue("txtImgSetPx");
+            fm.ImgSplitPxValue = Helper.GetValue("txtImgSplitPx");
             fm.Show();
         }
 
