@@ -164,10 +164,11 @@ namespace WeiDian.common
         }
 
         /// <summary>
-        /// 保存路径处理：去掉结尾的点和空格，路径过长时截短
+        /// 保存路径处理：去掉结尾的点和空格，路径过长时截短；\ 换成本机的分隔符
         /// </summary>
         public static string SavePathHandle(string path)
         {
+            path = path.Replace('\\', Path.DirectorySeparatorChar);
             if (path.Length > 240)
             {
                 path = path.Substring(0, 240);

@@ -32,6 +32,14 @@ namespace WeiDian.method
         }
 
         /// <summary>
+        /// 保存为 JPEG；路径里的 \ 换成本机的分隔符（GDI+ 直接按原样使用文件名）
+        /// </summary>
+        static void SaveJpg(Image img, string path)
+        {
+            img.Save(path.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Jpeg);
+        }
+
+        /// <summary>
         /// 长图按 imgSetPx 的高度（未设置时按图宽）切成多张，保存为 savePath\fileName_序号.jpg；
         /// guolv 为 true 时丢弃高度不足一段的最后一张。返回保存的文件路径
         /// </summary>
@@ -56,7 +64,7 @@ namespace WeiDian.method
                             g.DrawImage(img, new Rectangle(0, 0, img.Width, h), new Rectangle(0, top, img.Width, h), GraphicsUnit.Pixel);
                         }
                         string path = savePath + @"\" + fileName + "_" + n + ".jpg";
-                        piece.Save(path, ImageFormat.Jpeg);
+                        SaveJpg(piece, path);
                         list.Add(path);
                     }
                     n++;
@@ -72,7 +80,7 @@ namespace WeiDian.method
         {
             using (Image img = LoadImg(imgUrl))
             {
-                img.Save(savePath + fileName + ".jpg", ImageFormat.Jpeg);
+                SaveJpg(img, savePath + fileName + ".jpg");
             }
         }
 
@@ -84,7 +92,7 @@ namespace WeiDian.method
             using (Image img = LoadImg(imgUrl))
             using (Bitmap bmp = new Bitmap(img, width, height))
             {
-                bmp.Save(savePath + fileName + ".jpg", ImageFormat.Jpeg);
+                SaveJpg(bmp, savePath + fileName + ".jpg");
             }
         }
     }
