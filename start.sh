@@ -2,16 +2,7 @@
 # 启动替身服务（stubs/）并运行程序；没有显示器时在 Xvfb 上运行
 set -e
 cd "$(dirname "$0")"
-PKGS="mono-devel xvfb libgdiplus libsqlite3-0 ca-certificates-mono openssl fonts-wqy-zenhei xdg-utils"
-if ! dpkg -s $PKGS >/dev/null 2>&1; then
-  apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PKGS >/dev/null
-fi
-bash stubs/start.sh
+source ./setup.sh
 dotnet build WeiDian.csproj -nologo -v q
-if [ -z "$DISPLAY" ]; then
-  export DISPLAY=:99
-  pgrep -x Xvfb >/dev/null || { Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 & sleep 2; }
-fi
 cd bin/Debug/net48
 MONO_IOMAP=all exec mono WeiDian.exe
