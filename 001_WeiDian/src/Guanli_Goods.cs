@@ -168,8 +168,9 @@ namespace WeiDian
                                 Run(i + 1, list_items.Count);
                             }
 
-                            btn_Jiazai.Enabled = true;
                         }
+                        // 没有商品时也要恢复加载按钮
+                        btn_Jiazai.Enabled = true;
                     }
                 }
                 else
