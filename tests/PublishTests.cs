@@ -210,12 +210,12 @@ namespace tests
             using (Form1 fm = Main.OpenShop1())
             {
                 GoodsInfoModel m = Main.Model("停止一", "10", "1");
-                m.goods_master_map = string.Join(FG2, Enumerable.Range(1, 5).Select(i => Img + "stop" + i + ".jpg"));
+                m.goods_master_map = string.Join(FG2, Enumerable.Range(1, 60).Select(i => Img + "stop" + i + ".jpg"));
                 DataGridView dgv = Main.AddGoods(fm, m, Main.Model("停止二", "11", "1"));
                 issue_Goods ig = Start(fm, 0, 1);
                 Ui.Click(ig, "btn_fabu_Click");
                 // 发布线程取到第一个商品的主图后开始上传，这时停止
-                Idle(() => Form1.list_ZhuTu.Count == 5);
+                Idle(() => Form1.list_ZhuTu.Count == 60);
                 Ui.Click(ig, "btn_StopFabu_Click");
                 Assert.True(Ui.Get<Button>(ig, "btn_fabu").Enabled);
                 Join(ig);
