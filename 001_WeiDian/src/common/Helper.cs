@@ -580,7 +580,7 @@ namespace WeiDian.common
         /// <summary>
         /// 下载网络图片
         /// </summary>
-        static byte[] DownloadImg(string url)
+        public static byte[] DownloadImg(string url)
         {
             if (url.StartsWith("//"))
             {
@@ -611,24 +611,7 @@ namespace WeiDian.common
         /// </summary>
         static string UpLoad_WeiDian(byte[] data, string imgName)
         {
-            string boundary = "----WeiDian" + DateTime.Now.Ticks.ToString("x");
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://api.vdian.com/media/upload?access_token=" + GetValue("access_token"));
-            request.Method = "POST";
-            request.ContentType = "multipart/form-data; boundary=" + boundary;
-            byte[] head = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"media\"; filename=\"" + imgName + "\"\r\nContent-Type: image/jpeg\r\n\r\n");
-            byte[] tail = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
-            request.ContentLength = head.Length + data.Length + tail.Length;
-            using (Stream s = request.GetRequestStream())
-            {
-                s.Write(head, 0, head.Length);
-                s.Write(data, 0, data.Length);
-                s.Write(tail, 0, tail.Length);
-            }
-            using (WebResponse response = request.GetResponse())
-            using (StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-            {
-                return sr.ReadToEnd();
-            }
+            return new CyviRo.BaseToolsCls().UpLoadFile("https://api.vdian.com/media/upload?access_token=" + GetValue("access_token"), "media", imgName, data, false);
         }
 
         /// <summary>

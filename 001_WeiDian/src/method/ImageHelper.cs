@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Net;
 
 namespace WeiDian.method
 {
@@ -17,18 +16,11 @@ namespace WeiDian.method
         /// </summary>
         static Image LoadImg(string imgUrl)
         {
-            if (imgUrl.StartsWith("//"))
-            {
-                imgUrl = "https:" + imgUrl;
-            }
-            if (!imgUrl.StartsWith("http://") && !imgUrl.StartsWith("https://"))
+            if (!common.Helper.JudgeIsNoUri(imgUrl))
             {
                 return Image.FromFile(imgUrl);
             }
-            using (WebClient wc = new WebClient())
-            {
-                return Image.FromStream(new MemoryStream(wc.DownloadData(imgUrl)));
-            }
+            return Image.FromStream(new MemoryStream(common.Helper.DownloadImg(imgUrl)));
         }
 
         /// <summary>

@@ -55,6 +55,31 @@ namespace CyviRo
         }
 
         /// <summary>
+        /// 以 multipart/form-data 上传一个文件（字段 field），返回应答文本；useCookie 时带上共用的 Cookie
+        /// </summary>
+        public string UpLoadFile(string url, string field, string fileName, byte[] data, bool useCookie)
+        {
+            string boundary = "----" + DateTime.Now.Ticks.ToString("x");
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "POST";
+            request.ContentType = "multipart/form-data; boundary=" + boundary;
+            if (useCookie) { request.CookieContainer = container; }
+            byte[] head = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + field + "\"; filename=\"" + fileName + "\"\r\nContent-Type: image/jpeg\r\n\r\n");
+            byte[] tail = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
+            using (Stream s = request.GetRequestStream())
+            {
+                s.Write(head, 0, head.Length);
+                s.Write(data, 0, data.Length);
+                s.Write(tail, 0, tail.Length);
+            }
+            using (WebResponse response = request.GetResponse())
+            using (StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return sr.ReadToEnd();
+            }
+        }
+
+        /// <summary>
         /// On any exception the message text is returned in place of the body, so a caller cannot
         /// tell an error from a page by its type.
         /// </summary>

@@ -220,24 +220,7 @@ namespace CyviRo
         {
             byte[] pic = new System.Net.WebClient().DownloadData(url);
             string fileName = System.IO.Path.GetFileName(new Uri(url).AbsolutePath);
-            string boundary = "----" + DateTime.Now.Ticks.ToString("x");
-            System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("https://stream-upload.taobao.com/api/upload.api?_input_charset=utf-8&appkey=tu&folderId=0&watermark=false&autoCompress=true");
-            request.Method = "POST";
-            request.ContentType = "multipart/form-data; boundary=" + boundary;
-            request.CookieContainer = container;
-            byte[] head = System.Text.Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + fileName + "\"\r\nContent-Type: image/jpeg\r\n\r\n");
-            byte[] tail = System.Text.Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
-            using (System.IO.Stream s = request.GetRequestStream())
-            {
-                s.Write(head, 0, head.Length);
-                s.Write(pic, 0, pic.Length);
-                s.Write(tail, 0, tail.Length);
-            }
-            using (System.Net.WebResponse response = request.GetResponse())
-            using (System.IO.StreamReader sr = new System.IO.StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8))
-            {
-                return sr.ReadToEnd();
-            }
+            return UpLoadFile("https://stream-upload.taobao.com/api/upload.api?_input_charset=utf-8&appkey=tu&folderId=0&watermark=false&autoCompress=true", "file", fileName, pic, true);
         }
 
         /// <summary>
