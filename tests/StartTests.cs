@@ -50,7 +50,7 @@ namespace tests
         public void BindingIsRefusedByTheLicenceServer()
         {
             BingFm bing = new BingFm();
-            bing.bing_url = Helper.GetValue("JiHuo_Url").Replace("check", "bind");
+            bing.bing_url = "http://www.norradex.com/licence/bind";
             bing.Show();
             using (MessageBoxWatcher boxes = new MessageBoxWatcher())
             {

@@ -15,6 +15,11 @@ namespace WeiDian
         /// </summary>
         public static TaobaoTools taobao = new TaobaoTools();
 
+        /// <summary>
+        /// 授权服务器：开通查询的地址
+        /// </summary>
+        const string JiHuo_Url = "http://www.norradex.com/licence/check";
+
         [STAThread]
         static void Main()
         {
@@ -38,13 +43,14 @@ namespace WeiDian
             try
             {
                 string shebeima = Helper.Get_CPUID() + Helper.GetHardDiskID() + Helper.GetHardDiskSpace("C");
-                string result = HttpHelper.HttpPost(Helper.GetValue("JiHuo_Url"), "appid=" + GlobalParams.banben_Array[1] + "&bddata=" + shebeima);
+                string result = HttpHelper.HttpPost(JiHuo_Url, "appid=" + GlobalParams.banben_Array[1] + "&bddata=" + shebeima);
                 back = JsonConvert.DeserializeObject<JiHuo_back>(result);
             }
             catch (Exception)
             {
             }
-            if (back == null || back.state == "0" || string.IsNullOrEmpty(back.state))
+            // "1" 已开通，"2" 已过期，"3" 待绑定；没有回答、拒绝或别的状态都去开通
+            if (back == null || back.state != "1" && back.state != "2" && back.state != "3")
             {
                 return new Fm_KaiTong();
             }
