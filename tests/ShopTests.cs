@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using WeiDian;
@@ -112,7 +113,7 @@ namespace tests
             {
                 Shops.Authorise("shop1001");
                 Shops.Delete("测试小店二");
-                string token = Helper.GetValue("access_token");
+                Dictionary<string, string> before = KeepSettings.Read();
                 DianPuGuanLi dp = new DianPuGuanLi();
                 dp.Show();
                 string code = StandIn.GetCode("shop1002");
@@ -122,10 +123,33 @@ namespace tests
 
                 Assert.Equal("1", Shops.Row("测试小店二")["ShouQuan_state"].ToString());
                 Assert.Contains("测试小店二", Shops.Listed(dp));
-                // 已有店铺时设置里的当前店铺不变，授权码是新店铺的
-                Assert.Equal(token, Helper.GetValue("access_token"));
-                Assert.Equal("测试小店一", Helper.GetValue("Dp_Name"));
-                Assert.Equal(code, Helper.GetValue("code"));
+                // 已有当前店铺时设置（含它的授权码）都不变
+                Assert.Equal("测试小店一", before["Dp_Name"]);
+                Assert.Equal(before, KeepSettings.Read());
+                dp.Close();
+            }
+        }
+
+        [Fact]
+        public void CancellingAddOrRefreshKeepsTheSettingsAndClearsTheBrowserStorage()
+        {
+            using (new KeepSettings())
+            {
+                Shops.Authorise("shop1001");
+                Dictionary<string, string> before = KeepSettings.Read();
+                string cookie = Path.Combine("wkeStorage", "cookie.dat");
+                DianPuGuanLi dp = new DianPuGuanLi();
+                dp.Show();
+                foreach (Action open in new Action[] { () => Ui.Click(dp, "btn_addDp_Click"), () => Shops.Click(Shops.Buttons(dp, "刷新授权")[0]) })
+                {
+                    Directory.CreateDirectory("wkeStorage");
+                    File.WriteAllText(cookie, "上一个店铺");
+                    Dialogs d = Dialogs.When<ShouQuan>(fm => { });
+                    open();
+                    d.Done();
+                    Assert.False(File.Exists(cookie));
+                    Assert.Equal(before, KeepSettings.Read());
+                }
                 dp.Close();
             }
         }

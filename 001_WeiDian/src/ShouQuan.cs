@@ -57,12 +57,17 @@ namespace WeiDian
                 MessageBox.Show(res);
                 return;
             }
-            Helper.SaveValue("code", code);
+            // 授权的店铺（GetAccess_token 按 code 存入 Dp_Info）
+            DataTable dt = SQLiteHelper.QueryData("select Dp_id,Dp_no from Dp_Info where code=@code order by id desc", Helper.GetValue("Dp_DbName"), new SQLiteParameter("@code", code));
+            // 授权码只替当前店铺保存（还没有当前店铺，或授权的就是它），下次启动据此授权当前店铺
+            string dpid = Helper.GetValue("Dp_id");
+            if (dpid == "" || dt.Rows.Count > 0 && dt.Rows[0]["Dp_id"].ToString() == dpid)
+            {
+                Helper.SaveValue("code", code);
+            }
             GlobalParams.state = "1";
             if (Bing_str == "1")
             {
-                // 授权的店铺（GetAccess_token 按 code 存入 Dp_Info）
-                DataTable dt = SQLiteHelper.QueryData("select Dp_id,Dp_no from Dp_Info where code=@code order by id desc", Helper.GetValue("Dp_DbName"), new SQLiteParameter("@code", code));
                 if (dt.Rows.Count > 0)
                 {
                     ch_lbl(dt.Rows[0]["Dp_id"].ToString(), dt.Rows[0]["Dp_no"].ToString());

@@ -470,11 +470,16 @@ namespace WeiDian.common
         }
 
         /// <summary>
-        /// 清除授权窗口保存的上一个店铺的授权码
+        /// 清空程序自己的浏览器存储（wkeStorage 文件夹，见 CreatDirectory.loadCreatDir）里上一个店铺的登录信息；设置不变
         /// </summary>
         public static void DelCookie()
         {
-            SaveValue("code", "");
+            string wkeStorage = Path.Combine(Directory.GetCurrentDirectory(), "wkeStorage");
+            if (Directory.Exists(wkeStorage))
+            {
+                Directory.Delete(wkeStorage, true);
+            }
+            Directory.CreateDirectory(wkeStorage);
         }
         #endregion
 
