@@ -31,8 +31,9 @@ namespace tests
             using (MessageBoxWatcher boxes = new MessageBoxWatcher())
             {
                 banjia bj = OpenBanjia(fm);
-                Urls(bj, Taobao + "===66===我的标题===HH01", "https://detail.tmall.com/item.htm?id=3001", "",
-                    "https://item.jd.com/2001.html", Unsupported, Bao66);
+                // 文件与粘贴的换行是 \r\n，在框里打字换行是 \n
+                Urls(bj, Taobao + "===66===我的标题===HH01\nhttps://detail.tmall.com/item.htm?id=3001", "",
+                    "https://item.jd.com/2001.html\n" + Unsupported, Bao66);
                 DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 4, 1);
                 // 不支持的网址记入采集日志，采集到它时再提示一次
                 Assert.Equal(new[] { "暂时不支持解析指定的页面! url=" + Unsupported }, boxes.Texts.ToArray());
@@ -106,6 +107,8 @@ namespace tests
                     JToken item = items.Single(x => (string)x["itemid"] == Main.Goods(dgv.Rows[i])["issue_result"].ToString());
                     Assert.Equal(dgv.Rows[i].Cells[2].Value, (string)item["item_name"]);
                     Assert.Equal(double.Parse((string)dgv.Rows[i].Cells[4].Value), (double)item["price"]);
+                    // 颜色、尺码（淘宝的“颜色分类”、bao66 的“商品颜色”）组成的 SKU 都发布了
+                    Assert.Equal(Skus(Main.Goods(dgv.Rows[i])["goods_sku"]).Length, ((JArray)item["skus"]).Count);
                 }
                 Ui.Open<issue_Goods>().Close();
             }

@@ -301,7 +301,6 @@ namespace tests
         [InlineData("10", "", 4, 2.5, 2, 1, 0, "7.5")]
         [InlineData("1.25", "", 4, 1.0, 3, 1, 1, "1.3")]
         [InlineData("5", "", 4, 2.0, 4, 1, 2, "3")]
-        [InlineData("10", "99", 4, 0.0, 5, 1, 0, "99")]
         [InlineData("10", "", 5, 3.0, 4, 2, 0, "3.33333333333333")]
         public void EditRule(string old, string str, int index, double operand, int op, int type, int rounding, string expected)
         {
@@ -312,6 +311,33 @@ namespace tests
                 fm.changelv(str, index, operand, op, type, rounding);
                 Assert.Equal(expected, dgv.Rows[0].Cells[index].Value);
                 Assert.Equal(expected, Main.Goods(dgv.Rows[0])[index == 4 ? "goods_price" : "total_kucun"]);
+            }
+        }
+
+        [Fact]
+        public void NewPriceIsWrittenAsTypedWithoutReadingTheFormula()
+        {
+            using (Form1 fm = new Form1())
+            using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+            {
+                DataGridView dgv = Main.AddGoods(fm, Main.Model("新价一", "47.63", "5"), Main.Model("新价二", "127.93-140", "6"));
+                dgv.Rows[0].Cells[0].Value = true;
+                dgv.Rows[1].Cells[0].Value = true;
+                Ui.Click(fm, "btn_GaiJia_Click");
+                Edit_jiage jg = Ui.Open<Edit_jiage>();
+                // 公式那边选着乘、操作数空着
+                Ui.Get<ComboBox>(jg, "cb_Gongshi").SelectedIndex = 2;
+                Ui.Get<TextBox>(jg, "txt_Gongshi").Text = "";
+                Ui.Get<RadioButton>(jg, "rb_newJiage").Checked = true;
+                Ui.Get<TextBox>(jg, "txt_newJiage").Text = "59.9";
+                Ui.Click(jg, "btn_Edit_Click");
+                jg.Close();
+                Assert.Empty(boxes.Texts);
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.Equal("59.9", dgv.Rows[i].Cells[4].Value);
+                    Assert.Equal("59.9", Main.Goods(dgv.Rows[i])["goods_price"]);
+                }
             }
         }
 

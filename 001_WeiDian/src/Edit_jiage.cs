@@ -216,9 +216,9 @@ namespace WeiDian
             Form1.sel_price = newjiage;
 
             // Rounding code for the receiver: 0 none, 1 tenths, 2 whole units, with DaoJiao taking
-            // precedence. The operand sent with it is parsed from txt_Gongshi in both modes, so
-            // that box must hold a number even when a price was typed directly. The operation code
-            // is SelectedIndex + 1, which gives 1–4.
+            // precedence. A typed price is sent with operation code 5 (write the value as given)
+            // and the formula box is not read; the formula sends the operand parsed from
+            // txt_Gongshi and SelectedIndex + 1, which gives 1–4.
             int daojao_danyuan = 0;
             if (cb_DaoJIao.Checked)
             {
@@ -229,7 +229,7 @@ namespace WeiDian
                 daojao_danyuan = 2;
             }
             //将编辑过的数据反写到主窗体商品列表上去
-            changelv(newjiage, 4, Convert.ToDouble(txt_Gongshi.Text.Trim(' ')), cb_Gongshi.SelectedIndex + 1, 1, daojao_danyuan);
+            changelv(newjiage, 4, rb_newJiage.Checked ? 0 : Convert.ToDouble(txt_Gongshi.Text.Trim(' ')), rb_newJiage.Checked ? 5 : cb_Gongshi.SelectedIndex + 1, 1, daojao_danyuan);
         }
 
         private void txt_newJiage_KeyPress(object sender, KeyPressEventArgs e)

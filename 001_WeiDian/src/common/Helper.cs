@@ -85,11 +85,11 @@ namespace WeiDian.common
 
         #region 字符串处理
         /// <summary>
-        /// 按分隔字符串拆分；removeEmpty 为 true 时去掉空项
+        /// 按分隔字符串拆分；removeEmpty 为 true 时去掉空项；按 "\r\n" 拆分时单独的 "\n" 也算换行
         /// </summary>
         public static string[] splitSpecial(string str, string split, bool removeEmpty)
         {
-            return (str ?? "").Split(new string[] { split }, removeEmpty ? StringSplitOptions.RemoveEmptyEntries : StringSplitOptions.None);
+            return (str ?? "").Split(split == "\r\n" ? new string[] { split, "\n" } : new string[] { split }, removeEmpty ? StringSplitOptions.RemoveEmptyEntries : StringSplitOptions.None);
         }
 
         /// <summary>
