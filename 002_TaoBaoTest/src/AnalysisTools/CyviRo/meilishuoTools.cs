@@ -212,7 +212,9 @@ namespace AnalysisTools.CyviRo
                     {
                         StartStr = "key\":\"";
                         EndStr = "\"";
-                        string desType = global::CyviRo.BaseTools.str_FindStr(size, StartStr, EndStr, 0, false, false, false, "", "", "", "")[0];
+                        // 键在列表前面时这一段里没有键
+                        List<string> desTypes = global::CyviRo.BaseTools.str_FindStr(size, StartStr, EndStr, 0, false, false, false, "", "", "", "");
+                        string desType = desTypes.Count > 0 ? desTypes[0] : "";
 
                         StartStr = "http:";
                         EndStr = "\"";
