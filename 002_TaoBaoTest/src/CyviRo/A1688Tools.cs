@@ -240,16 +240,27 @@ namespace CyviRo
                     for (int i = 0; i < ss.Length; i++)
                     {
                         // Only the text between the first and second colon is kept as the value,
-                        // e.g. "a:b:c" gives "b".
-                        ddd.Add(ss[i].Split(':')[0], ss[i].Split(':')[1]);
+                        // e.g. "a:b:c" gives "b". A repeated name keeps its first value.
+                        if (!ddd.ContainsKey(ss[i].Split(':')[0]))
+                        {
+                            ddd.Add(ss[i].Split(':')[0], ss[i].Split(':')[1]);
+                        }
                     }
-                    HtmlsalesProperty.Add("商品货号", ddd["货号"]);
+                    // "货号"只出现在别的属性名或值里时没有货号
+                    if (ddd.ContainsKey("货号"))
+                    {
+                        HtmlsalesProperty.Add("商品货号", ddd["货号"]);
+                    }
                 }
             }
             // The offerId becomes BendiID, which also fills the 标价 column of every SKU row, so it
-            // must be set before the SKU section.
-            BendiID = stouts[0];
-            HtmlsalesProperty.Add("商品ID", BendiID);
+            // must be set before the SKU section. Without an offerId, BendiID stays "" and 商品ID is
+            // left out.
+            if (stouts.Count > 0)
+            {
+                BendiID = stouts[0];
+                HtmlsalesProperty.Add("商品ID", BendiID);
+            }
             #endregion
 
             #region 获取商品详情图
@@ -257,28 +268,32 @@ namespace CyviRo
             s2 = "\"";
             stouts = BaseTools.str_FindStr(GoodPageStr, s1, s2, 1);
             // detailUrl is protocol-relative, so "http:" is prepended. If the request fails,
-            // OpenUrl returns the exception message, which is then scanned like HTML.
-            string url = "http:" + stouts[0];
-            string html = base.OpenUrl(url, "Get", "", false, null, System.Text.Encoding.GetEncoding("gbk"));
-
-            // The detail response holds escaped quotes, so the markers include the backslashes, as
-            // in src=\"...\".
-            s1 = "src=\\\"";
-            s2 = "\\\"";
-            stouts = BaseTools.str_FindStr(html, s1, s2, 0);
-            string xuangouzhuti_ = "";
-            foreach (string stout in stouts)
+            // OpenUrl returns the exception message, which is then scanned like HTML. Without a
+            // detailUrl the detail pictures are skipped.
+            if (stouts.Count > 0)
             {
-                if (xuangouzhuti_ != "")
+                string url = "http:" + stouts[0];
+                string html = base.OpenUrl(url, "Get", "", false, null, System.Text.Encoding.GetEncoding("gbk"));
+
+                // The detail response holds escaped quotes, so the markers include the backslashes, as
+                // in src=\"...\".
+                s1 = "src=\\\"";
+                s2 = "\\\"";
+                stouts = BaseTools.str_FindStr(html, s1, s2, 0);
+                string xuangouzhuti_ = "";
+                foreach (string stout in stouts)
                 {
-                    xuangouzhuti_ += SkuStr2 + stout;
+                    if (xuangouzhuti_ != "")
+                    {
+                        xuangouzhuti_ += SkuStr2 + stout;
+                    }
+                    else
+                    {
+                        xuangouzhuti_ = stout;
+                    }
                 }
-                else
-                {
-                    xuangouzhuti_ = stout;
-                }
+                HtmlsalesProperty.Add("商品详情图", xuangouzhuti_);
             }
-            HtmlsalesProperty.Add("商品详情图", xuangouzhuti_);
             #endregion
 
             #region 获取原价和现价
