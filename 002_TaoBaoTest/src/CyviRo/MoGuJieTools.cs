@@ -158,7 +158,7 @@ namespace CyviRo
                         {
                             returnDic.Add("颜色", strTemp4_2);
                         }
-                        else
+                        else if (!returnDic.ContainsKey("尺码"))//不是颜色的选项有几组时尺码取第一组
                         {
                             returnDic.Add("尺码", strTemp4_2);
                         }
