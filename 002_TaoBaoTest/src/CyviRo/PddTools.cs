@@ -48,6 +48,7 @@ namespace CyviRo
             Dictionary<string, object> dic = JsonConvert.DeserializeObject<Dictionary<string, object>>(GoodPageStr);
             foreach (string key in dic.Keys)
             {
+                if (dic[key] == null) continue;//值为 null 的字段不读
                 string val = dic[key].ToString();
                 switch (key)
                 {
@@ -132,7 +133,10 @@ namespace CyviRo
                             {
                                 valc = valc + "--" + spete1;
                             }
-                            valc = valc + t_d["thumb_url"] + spete1;
+                            else
+                            {
+                                valc = valc + t_d["thumb_url"] + spete1;
+                            }
                             valc = valc + (System.Convert.ToInt32(t_d["group_price"]) / 100f).ToString("0.00") + spete1;//起价价格，价格
                             valc = valc + (System.Convert.ToInt32(t_d["normal_price"]) / 100f).ToString("0.00") + spete1;//销售价
                             valc = valc + t_d["quantity"] + spete1;//库存
