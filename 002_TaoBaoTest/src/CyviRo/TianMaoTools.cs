@@ -86,15 +86,13 @@ namespace CyviRo
             }
 
             //抓取商品主图
+            // Main images are read whenever the thumbnail list is found, with or without a
+            // category ID.
+            StartStr = "<ul id=\"J_UlThumb\" class=\"tb-thumb tm-clear\">";
+            EndStr = "</ul>";
+            temp_regexResultList = BaseTools.str_FindStr(GoodPageStr, StartStr, EndStr, 1, false, false, false, "", "", "", "");
             if (temp_regexResultList != null && temp_regexResultList.Count > 0)
             {
-                // Main images are read only when a category ID was found, because the guard above
-                // tests that search's result. The [0] below expects the thumbnail list whenever a
-                // category ID exists.
-                StartStr = "<ul id=\"J_UlThumb\" class=\"tb-thumb tm-clear\">";
-                EndStr = "</ul>";
-                temp_regexResultList = BaseTools.str_FindStr(GoodPageStr, StartStr, EndStr, 1, false, false, false, "", "", "", "");
-
                 StartStr = "<img src=\"";
                 EndStr = ".jpg";
                 temp_regexResultList = BaseTools.str_FindStr(temp_regexResultList[0], StartStr, EndStr, 0, false, false, false, "http:", ".jpg", "", "");
@@ -257,7 +255,11 @@ namespace CyviRo
                         SizePID.Add(result_str1, result_str);
 
                     }
-                    returnResult.Add("尺码", ColorTemp);
+                    // 不带图的属性有几个（如尺码、型号）时尺码取第一个
+                    if (!returnResult.ContainsKey("尺码"))
+                    {
+                        returnResult.Add("尺码", ColorTemp);
+                    }
                 }
             }
 
@@ -303,18 +305,26 @@ namespace CyviRo
             EndStr = "\",";
             temp_regexResultList = BaseTools.str_FindStr(g_Config_str, StartStr, EndStr, 1, false, false, false, "", "", "", "");
 
-            // Matches "货号" anywhere in the attribute text. Each entry is split on ':' and parts
-            // [0] and [1] are used. An entry without ':' or a repeated name throws.
-            if (returnResult["商品属性"].Contains("货号"))
+            // Matches "货号" anywhere in the attribute text of a page that has an attribute list.
+            // Each entry is split on ':' and parts [0] and [1] are used; an entry without ':'
+            // throws, and a repeated name keeps its first value.
+            if (returnResult.ContainsKey("商品属性") && returnResult["商品属性"].Contains("货号"))
             {
                 Dictionary<string, string> tmp_attribute = new Dictionary<string, string>();
                 string[] strs = returnResult["商品属性"].Split(new string[] { skuPic_Sign }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < strs.Length; i++)
                 {
-                    tmp_attribute.Add(strs[i].Split(':')[0], strs[i].Split(':')[1]);
+                    if (!tmp_attribute.ContainsKey(strs[i].Split(':')[0]))
+                    {
+                        tmp_attribute.Add(strs[i].Split(':')[0], strs[i].Split(':')[1]);
+                    }
                 }
 
-                returnResult.Add("商品货号", tmp_attribute["货号"]);
+                // "货号"只出现在别的属性名或值里时没有货号
+                if (tmp_attribute.ContainsKey("货号"))
+                {
+                    returnResult.Add("商品货号", tmp_attribute["货号"]);
+                }
             }
 
             // goodid goes into the price request, its Referer, and every SKU row.
@@ -326,31 +336,36 @@ namespace CyviRo
             EndStr = "\"";
             temp_regexResultList = BaseTools.str_FindStr(GoodPageStr, StartStr, EndStr, 1, false, false, false, "", "", "", "");
 
-            // descUrl is stored without a scheme, so "http:" is prefixed.
-            string getUrl = "http:" + temp_regexResultList[0];
-            // The description is decoded as GBK. Every src value in it becomes a detail image, in
-            // page order.
-            tempStr = OpenUrl(getUrl, "Get", "", false, null, Encoding.GetEncoding("gbk"));
-
-            StartStr = "src=\"";
-            EndStr = "\"";
-            temp_regexResultList = BaseTools.str_FindStr(tempStr, StartStr, EndStr, 0, false, false, false, "", "", "", "");
-
-            temp = "";
-            foreach (string result_str in temp_regexResultList)
+            // descUrl is stored without a scheme, so "http:" is prefixed. Without a descUrl the
+            // detail images are skipped.
+            string getUrl = "";
+            if (temp_regexResultList.Count > 0)
             {
-                if (temp != "")
+                getUrl = "http:" + temp_regexResultList[0];
+                // The description is decoded as GBK. Every src value in it becomes a detail image, in
+                // page order.
+                tempStr = OpenUrl(getUrl, "Get", "", false, null, Encoding.GetEncoding("gbk"));
+
+                StartStr = "src=\"";
+                EndStr = "\"";
+                temp_regexResultList = BaseTools.str_FindStr(tempStr, StartStr, EndStr, 0, false, false, false, "", "", "", "");
+
+                temp = "";
+                foreach (string result_str in temp_regexResultList)
                 {
-                    temp += skuPic_Sign + result_str;
-                }
-                else
-                {
-                    temp = result_str;
+                    if (temp != "")
+                    {
+                        temp += skuPic_Sign + result_str;
+                    }
+                    else
+                    {
+                        temp = result_str;
+                    }
+
                 }
 
+                returnResult.Add("商品详情图", temp);
             }
-
-            returnResult.Add("商品详情图", temp);
 
 
             //依据价格和库存的URL抓取价格库存数据
@@ -459,6 +474,7 @@ namespace CyviRo
                             m_begin += temp1.Length;
                             int m_end = temp_regexResultList1[0].IndexOf("\",", m_begin);
                             string tmpPrice = temp_regexResultList1[0].Substring(m_begin, m_end - m_begin);
+                            returnResult.Add("商品价格", tmpPrice);//默认现价，有 SKU 行时下面换成最高现价
                         }
 
                     }
@@ -581,12 +597,12 @@ namespace CyviRo
                 }
                 returnResult.Add("商品SKU图构造", tmp);
 
-                // "商品价格" is the highest current price over all rows, e.g. 59 and 79 give "79". It
-                // is absent when no row was built.
+                // "商品价格" is the highest current price over all rows, e.g. 59 and 79 give "79". When
+                // no row was built it is the default current price, if there is one.
                 if (price.Count > 0)
                 {
                     double maxPrice = price.Max();
-                    returnResult.Add("商品价格", maxPrice.ToString());
+                    returnResult["商品价格"] = maxPrice.ToString();
                 }
                 #endregion
             }
