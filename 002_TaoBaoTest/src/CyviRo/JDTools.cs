@@ -245,13 +245,18 @@ namespace CyviRo
 
             #region 价格
             // The price request sends the shared cookies. The first "p" value becomes the price of
-            // every SKU row.
+            // every SKU row. Without one (no price field, or the request failed) "商品价格" is left
+            // out and the rows get an empty price.
             url1 = "https://p.3.cn/prices/mgets?area=1_72_4137_0&skuIds=J_" + KuanID;
             htmlstr1 = base.OpenUrl(url1, "Get", "", true, null, Encoding.GetEncoding("gbk"));
             s1 = "\"p\":\"";
             s2 = "\"";
-            jiage = BaseTools.str_FindStr(htmlstr1, s1, s2, 0)[0];
-            HtmlsalesProperty.Add("商品价格", jiage);
+            stouts = BaseTools.str_FindStr(htmlstr1, s1, s2, 0);
+            if (stouts.Count > 0)
+            {
+                jiage = stouts[0];
+                HtmlsalesProperty.Add("商品价格", jiage);
+            }
             #endregion
 
             #region 构造sku
