@@ -67,11 +67,13 @@ namespace TaoBaoTest.CyviRo
             {
                 starttag = "<span>"; endtag = "</span>";
                 tmpList = global::CyviRo.BaseTools.str_FindStr(tmpList[0], starttag, endtag, 1, false, false, false, "", "", "\"", "");
-                // tmpList[0] is read without a count check, so a presentPrice block with no <span>
-                // throws ArgumentOutOfRangeException.
-                OtherPrice = tmpList[0];
+                // A presentPrice block with no <span> gives no original price; OtherPrice stays "".
+                if (tmpList.Count > 0)
+                {
+                    OtherPrice = tmpList[0];
 
-                MyDic.Add("商品原价", OtherPrice);
+                    MyDic.Add("商品原价", OtherPrice);
+                }
             }
             else
             {

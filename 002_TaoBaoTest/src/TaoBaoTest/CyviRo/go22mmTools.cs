@@ -223,10 +223,12 @@ namespace TaoBaoTest.CyviRo
                 else
                 {
                     starttag = "\">"; endtag = "：";
-                    // This branch reads tmpList3[0] without a count check, so an item matching
-                    // neither form throws ArgumentOutOfRangeException.
+                    // An item matching neither form is left out.
                     List<string> tmpList3 = global::CyviRo.BaseTools.str_FindStr(tmpItem, starttag, endtag, 0);
-                    PropertyS += "*M*-*FG2*" + tmpList3[0].Replace("：", "").Replace("\n", "").Trim();
+                    if (tmpList3.Count > 0)
+                    {
+                        PropertyS += "*M*-*FG2*" + tmpList3[0].Replace("：", "").Replace("\n", "").Trim();
+                    }
                 }
 
             }

@@ -226,6 +226,8 @@ namespace TaoBaoTest.CyviRo
                 endStr = "_800x800.jpg";
                 List<string> skupic = K3CommonTools.DelRepeatData(BaseTools.str_FindStr(
                     imgstr, startStr, endStr, 0, false, false, false, "https://", "_800x800.jpg"));
+                // 不是 https 开头或没有 _800x800 后缀的图整个用，颜色和图的顺序不变
+                if (skupic.Count == 0) skupic.Add(imgstr);
                 if (imgpic != "")
                 {
                     imgpic = imgpic + "*M*-*FG2*" + skupic[0].Replace("https://", "http://");
@@ -263,6 +265,7 @@ namespace TaoBaoTest.CyviRo
                 startStr = "\">";
                 endStr = "：";
                 List<string> temp = BaseTools.str_FindStr(item, startStr, endStr, 0, false, false, false);
+                if (temp.Count == 0) continue;//没有属性或没有全角冒号的格子不要
                 if (pros != "")
                 {
                     pros = pros + "*M*-*FG2*" + temp[0];

@@ -263,6 +263,7 @@ namespace TaoBaoTest.CyviRo
                 {
                     il = item.Split(':');
                 }
+                if (il == null) continue;//没有冒号的项不要
                 if (icolor2 != "")
                 {
                     // Only the attribute name, the part before the colon, is kept.

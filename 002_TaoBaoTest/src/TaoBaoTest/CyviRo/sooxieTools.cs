@@ -227,7 +227,7 @@ namespace TaoBaoTest.CyviRo
                 startStr = "||";
                 endStr = ": ";
                 List<string> il = BaseTools.str_FindStr(item, startStr, endStr, 1, false, false, false);
-           
+                if (il.Count == 0) continue;//没有": "的项不要
                 if (icolor2 != "")
                 {
                     icolor2 = icolor2 + "*M*-*FG2*" + il[0];

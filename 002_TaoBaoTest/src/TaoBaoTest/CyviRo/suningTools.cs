@@ -334,8 +334,8 @@ namespace TaoBaoTest.CyviRo
             }
             string cAttr = "";
             // Names and values are paired by position, so the i-th name takes the i-th value, as
-            // in "材质:棉".
-            for (int i = 0; i < attribute.Count; i++)
+            // in "材质:棉". Names beyond the last matched value are left out.
+            for (int i = 0; i < attribute.Count && i < value_.Count; i++)
             {
                 if (cAttr != "")
                 {
