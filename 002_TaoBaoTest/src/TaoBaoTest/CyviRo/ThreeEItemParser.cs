@@ -219,9 +219,8 @@ namespace TaoBaoTest.CyviRo
 
             List<string> DefSKUs = new List<string>();
 
-            // The two price strings are passed here in the order OtherPrice, Price. The other
-            // parsers pass Price first.
-            DefSKUs = GetSkuMapStr(Sku, Sku_Color, ColorPicUrl, OtherPrice, Price);
+            // Price goes first as the current price, OtherPrice second, as in the other parsers.
+            DefSKUs = GetSkuMapStr(Sku, Sku_Color, ColorPicUrl, Price, OtherPrice);
 
             // The variant list is stored under the same separator used for every other multi-value
             // field.

@@ -93,9 +93,10 @@ namespace TaoBaoTest.CyviRo
             string cSize = "";
             if (dxian.Count > 0)
             {
-                // Sizes come from one text split on ';', and empty entries are kept, for example
-                // "S;M;" gives "S", "M", "".
+                // Sizes come from one text split on ';', and empty entries are removed, for example
+                // "S;M;" gives "S", "M".
                 GoodSize = dxian[0].Replace("\n", "").Trim().Split(';').ToList();
+                GoodSize = GoodSize.Where(s => !string.IsNullOrEmpty(s)).ToList();
             }
             else
             {
