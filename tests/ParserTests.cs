@@ -100,6 +100,25 @@ namespace tests
         }
 
         [Fact]
+        public void TianmaoWithoutOptionalParts()
+        {
+            // 没有类目、属性表和详情地址，两个不带图的销售属性（尺码、型号）：尺码取第一个
+            string page = "<input type=\"hidden\" name=\"title\" value=\"测试手机壳\" /><script>var g_config={itemId:\"3002\",sellerId:\"1\"};</script>"
+                + "<ul id=\"J_UlThumb\" class=\"tb-thumb tm-clear\"><li><img src=\"//img.alicdn.com/bao/3002/m1.jpg_60x60q90.jpg\" /></li></ul>"
+                + "<ul data-property=\"尺码\" class=\"tm-clear J_TSaleProp   \"><li data-value=\"20509:11\"><span>S</span></li></ul>"
+                + "<ul data-property=\"型号\" class=\"tm-clear J_TSaleProp   \"><li data-value=\"5919063:1\"><span>A款</span></li></ul>";
+            var dic = PTCommonTools.getPT("tianmao").Get_ItemInfo(page, 1, 1, 1);
+            Assert.Equal("测试手机壳", dic["商品标题"]);
+            Assert.Equal("http://img.alicdn.com/bao/3002/m1.jpg", dic["商品主图"]);
+            Assert.Equal("S", dic["尺码"]);
+            Assert.False(dic.ContainsKey("商品详情图"));
+            // 属性名重复、"货号"只在别的属性名里时没有商品货号
+            dic = PTCommonTools.getPT("tianmao").Get_ItemInfo(page + "<ul id=\"J_AttrUL\"><li>面料:&nbsp;棉</li><li>面料:&nbsp;麻</li><li>厂家货号:&nbsp;C3002</li></ul>", 1, 1, 1);
+            Assert.Equal("面料:棉" + FG2 + "面料:麻" + FG2 + "厂家货号:C3002", dic["商品属性"]);
+            Assert.False(dic.ContainsKey("商品货号"));
+        }
+
+        [Fact]
         public void Jd()
         {
             var dic = Caiji("https://item.jd.com/2001.html");
@@ -125,6 +144,23 @@ namespace tests
         }
 
         [Fact]
+        public void A1688WithoutIdOrDetail()
+        {
+            // 没有 offerId、detailUrl 时不加商品ID、商品详情图；属性名重复时取第一个
+            string page = "<title>测试童裤 - 阿里巴巴</title>\"productFeatureList\":[{0}],\"promotionDetails\":";
+            var dic = PTCommonTools.getPT("1688").Get_ItemInfo(string.Format(page,
+                "{\"name\":\"货号\",\"value\":\"B4002\"},{\"name\":\"面料\",\"value\":\"纯棉\"},{\"name\":\"面料\",\"value\":\"涤纶\"}"), 1, 1, 1);
+            Assert.Equal("测试童裤", dic["商品标题"]);
+            Assert.Equal("B4002", dic["商品货号"]);
+            Assert.False(dic.ContainsKey("商品ID"));
+            Assert.False(dic.ContainsKey("商品详情图"));
+            // "货号"只在别的属性名里
+            dic = PTCommonTools.getPT("1688").Get_ItemInfo(string.Format(page, "{\"name\":\"厂家货号\",\"value\":\"B4003\"}"), 1, 1, 1);
+            Assert.Equal("厂家货号:B4003", dic["商品属性"]);
+            Assert.False(dic.ContainsKey("商品货号"));
+        }
+
+        [Fact]
         public void Mogujie()
         {
             var dic = Caiji("http://shop.mogujie.com/detail/5001");
@@ -132,6 +168,8 @@ namespace tests
             Pics(dic["穿着效果图"], "http://s11.mogucdn.com/p1/5001/d1.jpg", "http://s11.mogucdn.com/p1/5001/d2.jpg");
             Pics(dic["细节做工图"], "http://s11.mogucdn.com/p1/5001/d3.jpg");
             Assert.Equal("尺码,衣长,胸围" + FG2 + "S,60,92" + FG2 + "M,62,96", dic["尺码表"]);
+            // 不是颜色的选项有尺码、款式两组时，尺码取第一组
+            Assert.Equal("S" + FG2 + "M", dic["尺码"]);
             Check(dic, "测试针织开衫", "59.00",
                 P("https://s11.mogucdn.com/p1/5001/m1.jpg", "https://s11.mogucdn.com/p1/5001/m2.jpg"), null,
                 "50011|米白|S|https://s11.mogucdn.com/p1/5001/white.jpg|69.00|49.00|10|50011|1",
@@ -220,6 +258,10 @@ namespace tests
                 "--|蓝色|M|http://img.hznzcn.com/s/13001/blue.jpg|95.00|120.00|200|--|1",
                 "--|绿色|S|http://img.hznzcn.com/s/13001/green.jpg|95.00|120.00|200|--|1",
                 "--|绿色|M|http://img.hznzcn.com/s/13001/green.jpg|95.00|120.00|200|--|1");
+            // 原价段落里没有 span 时没有商品原价
+            var dic = PTCommonTools.getPT("hznzcn").Get_ItemInfo("<title>测试半身裙-杭州女装网</title><p class=\"presentPrice\">原价：120.00</p><label class=\"productShopPrice\">95.00</label>", 1, 1, 1);
+            Assert.Equal("95.00", dic["商品价格"]);
+            Assert.False(dic.ContainsKey("商品原价"));
         }
 
         [Fact]
@@ -233,6 +275,9 @@ namespace tests
                 "--|灰色|M|http://s2.juancdn.com/bao/14001/grey.jpg_800x800.jpg|79.90|79.90|200|--|1",
                 "--|黑色|S|http://s2.juancdn.com/bao/14001/black.jpg_800x800.jpg|79.90|79.90|200|--|1",
                 "--|黑色|M|http://s2.juancdn.com/bao/14001/black.jpg_800x800.jpg|79.90|79.90|200|--|1");
+            // 颜色图不是 https 开头、没有 _800x800 后缀时整个用
+            var dic = PTCommonTools.getPT("juanpi").Get_ItemInfo("<h1>测试短袖</h1><span class=\"js-cprice\">29.90</span><div data-gid=\"14002\"></div>", 1, 1, 1);
+            Rows(dic["商品SKU图构造"], "--|灰色|S|http://s2.juancdn.com/bao/14002/grey.jpg|29.90|29.90|200|--|1");
         }
 
         [Fact]
@@ -289,6 +334,11 @@ namespace tests
                 P("http://t00img.yangkeduo.com/goods/19001/d1.jpg", "http://t00img.yangkeduo.com/goods/19001/d2.jpg"),
                 "190011|白色|均码|http://t00img.yangkeduo.com/goods/19001/white.jpg|29.90|39.90|50|19001|1",
                 "190012|黑色|均码|http://t00img.yangkeduo.com/goods/19001/black.jpg|32.90|42.90|30|19001|1");
+            // 值为 null 的字段不读；没有缩略图的 SKU 图一栏是 "--"
+            var dic = PTCommonTools.getPT("pdd").Get_ItemInfo("{\"goods_id\":19002,\"goods_name\":\"测试毛巾\",\"goods_desc\":null,\"sku\":[{\"sku_id\":190021,\"goods_id\":19002,"
+                + "\"thumb_url\":\"\",\"quantity\":9,\"group_price\":990,\"normal_price\":1290,\"specs\":[{\"spec_key\":\"颜色\",\"spec_value\":\"白色\"}]}]}", 1, 1, 1);
+            Assert.Equal("测试毛巾", dic["商品标题"]);
+            Rows(dic["商品SKU图构造"], "190021|白色|--|--|9.90|12.90|9|19002|1");
         }
 
         [Fact]
@@ -332,6 +382,23 @@ namespace tests
                 Assert.False(dic.ContainsKey("商品价格"), page.Key);
                 Assert.Equal("0", dic["商品价格存在"]);
             }
+            // 京东价格接口没有价格（这里没有这个商品的接口）时也没有商品价格
+            dic = PTCommonTools.getPT("jd").Get_ItemInfo("<div class=\"sku-name\">测试跑步鞋</div><li>商品编号：2009</li>", 1, 1, 1);
+            Assert.Equal("测试跑步鞋", dic["商品标题"]);
+            Assert.False(dic.ContainsKey("商品价格"));
+        }
+
+        [Theory]
+        // 属性里有一项没有分隔符（冒号等）或格式不同时，只少这一项
+        [InlineData("go22mm", "<title>鞋-go2</title><div class=\"details-item\"><ul><li class=\"a\">鞋头：圆头</li><li class=\"a\">百搭</li></ul></div>", FG2 + "鞋头")]
+        [InlineData("mmgg", "<h1>衬衫</h1><div class=\"propsul\"><ul><li>面料：雪纺</li><li>百搭</li></ul></div>", "面料")]
+        [InlineData("sooxie", "<title>帆布鞋</title><ul id=\"attributes\"><li title='鞋面材质: 帆布'>鞋面材质: 帆布</li><li title='百搭'>百搭</li></ul>", "鞋面材质")]
+        [InlineData("juanpi", "<h1>套装</h1><span>参数规格</span><table><tr><td class=\"p\">产地：广州</td><td>面料：棉</td><td class=\"p\">百搭</td></tr></table>", "产地")]
+        [InlineData("suning", "\"itemDisplayName\":\"羽绒服\"<div class=\"procon-param\"><table><tr><td><div class=\"name-inner\"><span>填充物</span></div></td><td class=\"val\">白鸭绒</td></tr>"
+            + "<tr><td><div class=\"name-inner\"><span>版型</span></div></td><td class=\"val last\">宽松</td></tr></table></div><div id=\"J-procon-comment\"></div>", "填充物:白鸭绒")]
+        public void AttributeWithoutSeparator(string pt, string page, string attributes)
+        {
+            Assert.Equal(attributes, PTCommonTools.getPT(pt).Get_ItemInfo(page, 1, 1, 1)["商品属性"]);
         }
 
         [Fact]
