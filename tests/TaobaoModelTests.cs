@@ -162,6 +162,60 @@ namespace tests
             Assert.Equal("\"prop_20000\":{\"value\":\"3246379\",\"text\":\"其他品牌\"}", pdc.GetSubmitStr(props, dic));
         }
 
+        [Fact]
+        public void SubmitTextTakesEveryListedValueAndEachChildItsOwnValue()
+        {
+            UIControl wrap = Ctrl("props", "宝贝属性", "propWrap", "false");
+            Option cotton = Opt("棉", "1001");
+            cotton.Items.Add(Ctrl("prop_1", "含棉量", "text", "false"));
+            wrap.Items.Add(Ctrl("prop_20021", "材质", "combobox", "false", cotton, Opt("涤纶", "1002")));
+            wrap.Items.Add(Ctrl("prop_2", "适用季节", "pop_multiple", "false", Opt("春", "1"), Opt("夏", "2"), Opt("秋", "3")));
+            wrap.Items.Add(Ctrl("prop_3", "风格", "checkbox_props", "false", Opt("通勤", "11"), Opt("甜美", "12"), Opt("街头", "13")));
+            wrap.Items.Add(Ctrl("prop_4", "套餐类型", "sku_listbox", "false", Opt("官方标配", "21"), Opt("套餐一", "22")));
+            // 未识别类型的控件不留下多余的逗号
+            wrap.Items.Add(Ctrl("prop_5", "细节", "radio", "true"));
+            Dictionary<string, string> dic = new Dictionary<string, string>();
+            dic.Add("材质", "棉");
+            dic.Add("含棉量", "95%");
+            dic.Add("适用季节", "春,秋");
+            dic.Add("风格", "通勤,街头");
+            dic.Add("套餐类型", "官方标配,套餐一");
+            string item = "{{\"value\":\"{0}\",\"remark\":\"\",\"text\":\"{1}\"}}";
+            Assert.Equal("\"prop_20021\":{\"value\":\"1001\",\"text\":\"棉\"},\"prop_1\":\"95%\","
+                + "\"prop_2\":[" + string.Format(item, "1", "春") + "," + string.Format(item, "3", "秋") + "],"
+                + "\"prop_3\":[" + string.Format(item, "11", "通勤") + "," + string.Format(item, "13", "街头") + "],"
+                + "\"prop_4\":[" + string.Format(item, "21", "官方标配") + "," + string.Format(item, "22", "套餐一") + "]",
+                new PageDataCls().GetSubmitStr(new List<UIControl> { wrap }, dic));
+        }
+
+        [Fact]
+        public void MaterialsAreSubmittedFromTheTextAndFromThePanel()
+        {
+            UIControl wrap = Ctrl("props", "宝贝属性", "propWrap", "false");
+            UIControl material = Ctrl("prop_149422948", "材质成分", "material_content", "true", Opt("棉", "1"), Opt("涤纶", "2"));
+            wrap.Items.Add(material);
+            PageDataCls pdc = new PageDataCls();
+            pdc.Groups.Add(new UIGroup());
+            pdc.Groups[0].Controls.Add(wrap);
+            Dictionary<string, string> dic = new Dictionary<string, string>();
+            dic.Add("材质成分", "棉60,涤纶40");
+            Assert.Equal("\"prop_149422948\":[{\"value\":\"棉\",\"content\":\"60\"},{\"value\":\"涤纶\",\"content\":\"40\"}]",
+                pdc.GetSubmitStr(new List<UIControl> { wrap }, dic));
+            // 必填而没有值：提示解析异常，提交空表
+            using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+            {
+                Assert.Equal("\"prop_149422948\":[]", pdc.GetSubmitStr(new List<UIControl> { wrap }, new Dictionary<string, string>()));
+                Assert.Single(boxes.WaitFor(1));
+            }
+
+            // 面板上第二行选了材质，提交串里没有多余的逗号
+            dic["材质成分"] = "棉100%";
+            PtPanel pan = (PtPanel)pdc.GetPropCtrl("宝贝属性", true, 1, 300, dic)[0];
+            pan.Controls.OfType<ComboBox>().ElementAt(1).SelectedIndex = 2;
+            Assert.Equal("棉:100,涤纶:0", pan.VText);
+            Assert.Equal("\"prop_149422948\":[{\"value\":\"棉\",\"content\":\"100\"},{\"value\":\"涤纶\",\"content\":\"0\"}]", pan.SubmitStr);
+        }
+
         #endregion
 
         #region 属性编辑面板与对话框
@@ -332,6 +386,42 @@ namespace tests
                 Assert.True(brand.SubPtPanel.All(p => p.Parent == host));
                 Assert.Single(host.Controls.OfType<PtPanel>().Where(p => p.Title == "货号"));
 
+            }
+        }
+
+        [Fact]
+        public void PanelsStartWithTheirOwnValuesAndQuotedTextStaysJson()
+        {
+            PageDataCls pdc = NewPage();
+            UIControl size = Ctrl("size", "尺寸", "propWrap", "false");
+            size.Items.Add(Ctrl("prop_31", "长", "text", "false"));
+            pdc.SmartMatch("宝贝属性", true)[0].Items.Add(size);
+            Dictionary<string, string> dic = new Dictionary<string, string>();
+            dic.Add("品牌", "晨曦");
+            dic.Add("货号", "CX-2024");
+            dic.Add("长", "30");
+            List<PtPanel> panels = pdc.GetPropCtrl("宝贝属性", true, 1, 300, dic).Cast<PtPanel>().ToList();
+            // 品牌的附加属性与分组下的属性各取自己的值
+            Assert.Equal("CX-2024", panels.Single(p => p.Title == "货号").Controls.OfType<TextBox>().Single().Text);
+            PtPanel length = panels.Single(p => p.Title == "长");
+            Assert.Equal("30", length.Controls.OfType<TextBox>().Single().Text);
+            length.Controls.OfType<TextBox>().Single().Text = "12\"";
+            Assert.Equal("\"prop_31\":\"12\\\"\"", length.SubmitStr);
+        }
+
+        [Fact]
+        public void BlankComboEntryTakesTheFirstOptionOnce()
+        {
+            PageDataCls pdc = NewPage();
+            pdc.SmartMatch("材质", false)[0].Options[0].Items.Add(Ctrl("prop_1", "含棉量", "text", "false"));
+            List<Control> panels = pdc.GetPropCtrl("宝贝属性", true, 1, 300, new Dictionary<string, string>());
+            PtPanel pan = panels.Cast<PtPanel>().Single(p => p.ID == "prop_20021");
+            using (Form host = Host(panels))
+            {
+                pan.Controls.OfType<ComboBox>().Single().SelectedIndex = 0;
+                Assert.Equal("1001", pan.Value);
+                Assert.Equal(new[] { "含棉量" }, pan.SubPtPanel.Select(p => p.Title));
+                Assert.Single(host.Controls.OfType<PtPanel>().Where(p => p.Title == "含棉量"));
             }
         }
 

@@ -517,7 +517,7 @@ namespace TaoBaoModel
                                         foreach (var opitem in op.Items)
                                         {
                                             string str_value = BaseTools.FindValue(opitem.Title, PropertyDic);
-                                            string rs_asyn = GetSubmitStr2(opitem, value, PropertyDic);
+                                            string rs_asyn = GetSubmitStr2(opitem, str_value, PropertyDic);
                                             if (rs_asyn != "")
                                             {
                                                 if (result == "")
@@ -573,7 +573,7 @@ namespace TaoBaoModel
                             {
                                 foreach (string v in values)
                                 {
-                                    if (op.Text.IndexOf(value) >= 0 || value == "")//爬虫用的
+                                    if (op.Text.IndexOf(v) >= 0 || value == "")//爬虫用的
                                     {
                                         if (rs == "")
                                         {
@@ -599,7 +599,7 @@ namespace TaoBaoModel
                             {
                                 foreach (string v in values)
                                 {
-                                    if (op.Text.IndexOf(value) >= 0 || value == "")//爬虫用的
+                                    if (op.Text.IndexOf(v) >= 0 || value == "")//爬虫用的
                                     {
                                         if (rs == "")
                                         {
@@ -636,7 +636,7 @@ namespace TaoBaoModel
                     case "material_content":
                         {
                             string rs = "";
-                            string[] values = null;
+                            string[] values = new string[0];
                             if (value.IndexOf(",") > 0)
                             {
                                 values = value.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
@@ -694,7 +694,7 @@ namespace TaoBaoModel
                                 }
                             }
                             result = result + "[" + rs + "]";
-                            return "";
+                            break;
                         }
                     // Colors, frames, sku blocks and custom sale properties return nothing here.
                     // Their panels get their submit text from the selection dialogs instead.
@@ -714,7 +714,7 @@ namespace TaoBaoModel
                             {
                                 foreach (string v in values)
                                 {
-                                    if (op.Text.IndexOf(value) >= 0 || value == "")//爬虫用的
+                                    if (op.Text.IndexOf(v) >= 0 || value == "")//爬虫用的
                                     {
                                         if (rs == "")
                                         {
@@ -743,11 +743,11 @@ namespace TaoBaoModel
                         {
                             return "";
                         }
-                    // Unknown types return null rather than an empty string.
+                    // Unknown types return an empty string, so they are skipped like empty fragments.
                     default:
                         {
                             Console.WriteLine("未识别的类型:" + uic.Type + "," + uic.Title);
-                            return null;
+                            return "";
                         }
                 }
             }
@@ -799,7 +799,7 @@ namespace TaoBaoModel
                         foreach (UIControl uic2 in uic.Items)
                         {
                             //寻找对应的值
-                            string value = BaseTools.FindValue(uic.Title, dic);
+                            string value = BaseTools.FindValue(uic2.Title, dic);
                             Control ctrl = GetPropCtrl2(uic2, value, BaseWidth, dic);
                             if (ctrl != null)
                             {
@@ -893,7 +893,7 @@ namespace TaoBaoModel
                             List<UIControl> exCtrl = getBrandExCtrl(value);
                             foreach (var item in exCtrl)
                             {
-                                string value_item = BaseTools.FindValue(uic.Title, dic);
+                                string value_item = BaseTools.FindValue(item.Title, dic);
                                 CyviRo.Control.PtPanel ptPanel = (CyviRo.Control.PtPanel)GetPropCtrl2(item, value_item, pan.Width, dic);
                                 pan.SubPtPanel.Add(ptPanel);
                             }
@@ -1496,9 +1496,9 @@ namespace TaoBaoModel
 
                 }
             }
-            if (pan.Text != "")
+            if (pan.VText != "")
             {
-                pan.VText = pan.Text.Substring(0, pan.Text.LastIndexOf(","));
+                pan.VText = pan.VText.Substring(0, pan.VText.LastIndexOf(","));
                 pan.Value = pan.Value.Substring(0, pan.Value.LastIndexOf(","));
                 pan.SubmitStr = pan.SubmitStr.Substring(0, pan.SubmitStr.LastIndexOf(","));
             }
@@ -1682,7 +1682,7 @@ namespace TaoBaoModel
             TextBox tx = (TextBox)sender;
             CyviRo.Control.PtPanel ptp = (CyviRo.Control.PtPanel)tx.Parent;
             ptp.VText = tx.Text;
-            ptp.SubmitStr = "\"" + ptp.ID + "\":\"" + tx.Text.ToString() + "\"";
+            ptp.SubmitStr = "\"" + ptp.ID + "\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(tx.Text) + "\"";
 
 
             foreach (Control ctrl in ptp.Controls)
@@ -1715,7 +1715,7 @@ namespace TaoBaoModel
             CyviRo.Control.PtPanel pan = (CyviRo.Control.PtPanel)cb.Parent;
             foreach (Option op in (List<Option>)cb.Tag)
             {
-                // An empty selection matches every option.
+                // An empty selection takes the first option; the loop stops at the first hit.
                 if (op.Text.Trim() == s || s == "")
                 {
                     pan.VText = op.Text;
@@ -1770,7 +1770,7 @@ namespace TaoBaoModel
                         }
 
                     }
-
+                    break;
                 }
             }
 
