@@ -425,6 +425,26 @@ namespace tests
             }
         }
 
+        [Fact]
+        public void ColourDialogKeepsQuotedRemarksAndFreesTheColoursItReplaces()
+        {
+            FrmColorSelet.ColorGroups = NewPage().SmartMatch("颜色分类", false)[0].ColorGroups;
+            FrmColorSelet.ColorText = "大红色";
+            FrmColorSelet.RemarkText = "长5\"";
+            using (FrmColorSelet f = new FrmColorSelet())
+            {
+                f.Show();
+                Control picker = f.Controls.Find("PanSelectColor", true)[0];
+                Control shown = picker.Controls.OfType<FlowLayoutPanel>().Single().Controls[0];
+                // 移到另一色系时换下的颜色被释放
+                typeof(Control).GetMethod("OnMouseEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(picker.Controls.OfType<Panel>().Last(p => p.Tag is ColorGroup), new object[] { EventArgs.Empty });
+                Assert.True(shown.IsDisposed);
+                Find<Button>(f, "ButSave").PerformClick();
+            }
+            Assert.Equal("长5\"", (string)JsonMapper.ToObject(FrmColorSelet.SubmitDataStr)[0]["remark"]);
+        }
+
         #endregion
 
         #region TaobaoTools 与 PTCommonTools

@@ -209,8 +209,8 @@ namespace TaobaoForm
                     break;
                 }
             }
+            // 勾选时 ucColor1_CheckedChanged 已经添加新的空行
             CurrButton.Checked = true;
-            AddColorCtr();
             PanSelectColor.Hide();
         }
         private void Txb_TextChanged(object sender, EventArgs e)
@@ -256,6 +256,11 @@ namespace TaobaoForm
             }
             // Hidden while refilled so it is not redrawn for every entry added.
             p2.Hide();
+            // 换下的颜色控件要释放，否则窗口句柄越积越多
+            for (int j = p2.Controls.Count - 1; j >= 0; j--)
+            {
+                p2.Controls[j].Dispose();
+            }
             p2.Controls.Clear();
             foreach (var item in cg.Colors)
             {
@@ -416,7 +421,7 @@ namespace TaobaoForm
                     if (item is UcColor)
                     {
                         UcColor uc = (UcColor)item;
-                        if (CurrButton != uc && CurrButton.ColorText == uc.ColorText && CurrButton.Text != "选择颜色")
+                        if (CurrButton != uc && CurrButton.ColorText == uc.ColorText && CurrButton.ColorText != "选择颜色")
                         {
                             MessageBox.Show(this, "与其它颜色重复，请修改");
                             PanSelectColor.Show();
@@ -490,7 +495,7 @@ namespace TaobaoForm
                             // Custom rows get "-10000" followed by n, a 1-based count of every
                             // control in panBack, e.g. the third control yields "-100003";
                             // catalogue colours send their own Value.
-                            sb1.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, uc.ColorText, uc.Text, uc.IsCustom ? "true" : "false");
+                            sb1.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
                             sb1.Append("}");
                             sb2.Append(uc.ColorText);
                             sb3.Append(uc.Text);
@@ -498,7 +503,7 @@ namespace TaobaoForm
                         else
                         {
                             sb1.Append(",{");
-                            sb1.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, uc.ColorText, uc.Text, uc.IsCustom ? "true" : "false");
+                            sb1.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
                             sb1.Append("}");
                             sb2.Append("," + uc.ColorText);
                             sb3.Append("," + uc.Text);
