@@ -75,6 +75,14 @@ namespace tests
         }
 
         [Fact]
+        public void LongTextsDifferingPastThe512thCharacterHashApart()
+        {
+            System.Reflection.MethodInfo hash = typeof(Helper).Assembly.GetType("Common.MyMD5Encrypt").GetMethod("DoEncrypt");
+            string a = new string('a', 600);
+            Assert.NotEqual(hash.Invoke(null, new object[] { a }), hash.Invoke(null, new object[] { a.Substring(0, 550) + "b" + a.Substring(551) }));
+        }
+
+        [Fact]
         public void GoodsAreStoredAndThePublishStateIsRead()
         {
             string db = Helper.GetValue("dataBaseName");
