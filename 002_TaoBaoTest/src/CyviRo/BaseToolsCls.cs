@@ -36,15 +36,16 @@ namespace CyviRo
                 response = (HttpWebResponse)request.GetResponse();
                 using (Stream responseStream = response.GetResponseStream())
                 {
-                    FileStream fs = new FileStream(SavePath, FileMode.Create, FileAccess.Write);
-                    byte[] bArr = new byte[512];
-                    int size = 0;
-                    while ((size = responseStream.Read(bArr, 0, bArr.Length)) > 0)
+                    // 读取中途出错时 using 也会关闭文件，文件不会一直被占用
+                    using (FileStream fs = new FileStream(SavePath, FileMode.Create, FileAccess.Write))
                     {
-                        fs.Write(bArr, 0, size);
+                        byte[] bArr = new byte[512];
+                        int size = 0;
+                        while ((size = responseStream.Read(bArr, 0, bArr.Length)) > 0)
+                        {
+                            fs.Write(bArr, 0, size);
+                        }
                     }
-                    fs.Close();
-                    fs.Dispose();
                 }
                 return true;
             }

@@ -223,7 +223,7 @@ namespace CyviRo
                
             }
 
-            Dictionary<string, string> tempdic = iObject.Get_ItemInfo(result_url, 1, 1, 1);
+            Dictionary<string, string> tempdic = iObject.Get_ItemInfo(result_url, Sku0, IsGoodId_Code, IsColor_SkuPic);
             foreach (string s in tempdic.Keys)
             {
                 if (!returnDic.ContainsKey(s))
@@ -240,8 +240,7 @@ namespace CyviRo
         {
             ptInfo.BindLoginName = System.Web.HttpUtility.UrlEncode(UserName);
             ptInfo.BindLonginPwd = System.Web.HttpUtility.UrlEncode(Pwd);
-            ptInfo.Save();
-            return true;
+            return ptInfo.Save();
         }
 
         public Model.Category_List LoadCategory()

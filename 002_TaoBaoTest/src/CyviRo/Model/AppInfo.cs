@@ -19,7 +19,7 @@ namespace CyviRo.Model
         public string BindLonginPwd = "";
         public Dictionary<string, string> AllCategory = new Dictionary<string, string>();
 
-        public void Save()
+        public bool Save()
         {
             FileStream fileStream = null;
             try
@@ -35,19 +35,22 @@ namespace CyviRo.Model
                 writer.Flush();
                 fileStream.Close();
                 File.SetAttributes(tmpFname, FileAttributes.Hidden);
+                return true;
             }
             catch (Exception ex)
             {
-                // Errors are written to the console and not rethrown.
+                // Errors are written to the console and not rethrown; false tells the caller
+                // nothing was saved.
                 Console.WriteLine(ex.Message);
                 if (fileStream != null) fileStream.Close();
+                return false;
             }
         }
 
         /// <summary>
         /// Same as Save() but with a caller-chosen path, also left hidden.
         /// </summary>
-        public void Save(string fileName)
+        public bool Save(string fileName)
         {
             FileStream fileStream = null;
             try
@@ -59,11 +62,13 @@ namespace CyviRo.Model
                 writer.Flush();
                 fileStream.Close();
                 File.SetAttributes(fileName, FileAttributes.Hidden);
+                return true;
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
                 if (fileStream != null) fileStream.Close();
+                return false;
             }
         }
 
