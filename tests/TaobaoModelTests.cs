@@ -505,7 +505,9 @@ namespace tests
                 Assert.True(new PTCommonTools().BindingLogin("买家 小王", "p&w=1"));
                 CyviRo.Model.AppInfo info = CyviRo.Model.AppInfo.Load();
                 Assert.Equal("%e4%b9%b0%e5%ae%b6+%e5%b0%8f%e7%8e%8b", info.BindLoginName);
-                Assert.Equal("p%26w%3d1", info.BindLonginPwd);
+                Assert.DoesNotContain("p%26w", File.ReadAllText(file));
+                Assert.Equal("p%26w%3d1", System.Text.Encoding.UTF8.GetString(System.Security.Cryptography.ProtectedData.Unprotect(
+                    Convert.FromBase64String(info.BindLonginPwd), null, System.Security.Cryptography.DataProtectionScope.CurrentUser)));
             }
             finally
             {

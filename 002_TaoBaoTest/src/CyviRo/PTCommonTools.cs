@@ -239,7 +239,9 @@ namespace CyviRo
         public bool BindingLogin(string UserName, string Pwd)
         {
             ptInfo.BindLoginName = System.Web.HttpUtility.UrlEncode(UserName);
-            ptInfo.BindLonginPwd = System.Web.HttpUtility.UrlEncode(Pwd);
+            // 密码用当前用户的数据保护加密后再存，设置文件里不留明文
+            ptInfo.BindLonginPwd = Convert.ToBase64String(System.Security.Cryptography.ProtectedData.Protect(
+                Encoding.UTF8.GetBytes(System.Web.HttpUtility.UrlEncode(Pwd)), null, System.Security.Cryptography.DataProtectionScope.CurrentUser));
             return ptInfo.Save();
         }
 
