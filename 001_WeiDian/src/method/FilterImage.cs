@@ -54,12 +54,13 @@ namespace WeiDian.method
                 // The timeout is 200 ms. Any failure leaves width and height at 0, so that image
                 // counts as too small and is dropped.
                 Myrq.Timeout = 200;
-                HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
-                Stream str = myrp.GetResponseStream();
-                System.Drawing.Image myimage = Image.FromStream(str);
-                iWidth = myimage.Width;
-                iHeight = myimage.Height;
-                str.Close();
+                using (HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse())
+                using (Stream str = myrp.GetResponseStream())
+                using (System.Drawing.Image myimage = Image.FromStream(str))
+                {
+                    iWidth = myimage.Width;
+                    iHeight = myimage.Height;
+                }
             }
             catch (Exception)
             {
@@ -75,9 +76,11 @@ namespace WeiDian.method
             {
 
                 // On any failure the caller's width and height stay as they were.
-                Bitmap bMap = new Bitmap(PhotoLocalUrl);
-                iWidth = bMap.Size.Width;
-                iHeight = bMap.Size.Height;
+                using (Bitmap bMap = new Bitmap(PhotoLocalUrl))
+                {
+                    iWidth = bMap.Size.Width;
+                    iHeight = bMap.Size.Height;
+                }
 
             }
             catch (Exception)
