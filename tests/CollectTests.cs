@@ -34,10 +34,16 @@ namespace tests
                 // 文件与粘贴的换行是 \r\n，在框里打字换行是 \n
                 Urls(bj, Taobao + "===66===我的标题===HH01\nhttps://detail.tmall.com/item.htm?id=3001", "",
                     "https://item.jd.com/2001.html\n" + Unsupported, Bao66);
-                DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 4, 1);
-                // 不支持的网址记入采集日志，采集到它时再提示一次
-                Assert.Equal(new[] { "暂时不支持解析指定的页面! url=" + Unsupported }, boxes.Texts.ToArray());
+                Label label1 = Ui.Get<Label>(bj, "label1");
+                int ui = Environment.CurrentManagedThreadId, shownOn = 0;
+                label1.VisibleChanged += (s, e) => shownOn = Environment.CurrentManagedThreadId;
+                DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 4, 0);
+                // 不支持的网址只记入采集日志，不再去采集
+                Assert.Empty(boxes.Texts);
                 Assert.Equal("没有获取到商品信息，请使用淘宝链接:" + Unsupported + "\r\n", Ui.Get<TextBox>(bj, "txtCaiJiLog").Text);
+                // 采完在界面线程上换回提示
+                Main.WaitFor(() => label1.Visible);
+                Assert.Equal(ui, shownOn);
 
                 // 标题、货号、价格（区间取高价）、库存（SKU 库存之和）、主图数、SKU 数、SKU 图
                 string[][] expected = {

@@ -414,9 +414,12 @@ namespace WeiDian
                         if (dic == null)
                         {
                             common.Helper.TiShiShengji_Show();
-                            lbljindu.ForeColor = Color.Red;
-                            lbljindu.Width = 350;
-                            lbljindu.Text = "正在加载第1/1个商品，已停止，此版本不支持该平台";
+                            this.Invoke(new Action(() =>
+                            {
+                                lbljindu.ForeColor = Color.Red;
+                                lbljindu.Width = 350;
+                                lbljindu.Text = "正在加载第1/1个商品，已停止，此版本不支持该平台";
+                            }));
                             return;
                         }
 
@@ -469,22 +472,28 @@ namespace WeiDian
                 ThreadPool.GetAvailableThreads(out int availableThreads, out int _);
                 if (workerThreads2 - availableThreads == 0)
                 {
-                    label1.Visible = true;
-                    lbljindu.Visible = false;
-                    lblguolv.Visible = false;
-                    // In the one-click move mode (leixing 1) the form closes first. fabu then
-                    // receives the number of input lines, not the number stored.
-                    if (leixing == 1)
+                    // 控件只在界面线程上改；窗口已关闭时不再更新
+                    if (IsHandleCreated)
                     {
-                        Close();
-                        fabu(listgoodsInfo.Count);
+                        this.Invoke(new Action(() =>
+                        {
+                            label1.Visible = true;
+                            lbljindu.Visible = false;
+                            lblguolv.Visible = false;
+                            // In the one-click move mode (leixing 1) the form closes first. fabu then
+                            // receives the number of accepted lines, not the number stored.
+                            if (leixing == 1)
+                            {
+                                Close();
+                                fabu(listgoodsInfo.Count);
+                            }
+                        }));
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -1292,7 +1301,7 @@ namespace WeiDian
         private void CommonUrlGuolv(List<string> listgoodsInfo_KL, List<string> listgoodsInfo, List<string> errorInfo, int type, string LocalSavePath, int leixing)
         {
             // The caller's list is replaced by a fresh copy here, so removals below only affect
-            // this local copy. Its count decides whether the worker thread starts at all.
+            // this local copy. It gets the normalized addresses too, and the worker collects it.
             listgoodsInfo_KL = listgoodsInfo.Select(item => (string)item.Clone()).ToList();
 
             List<string> url_Array = new List<string>();
@@ -1342,7 +1351,7 @@ namespace WeiDian
                         // with "===". The worker then splits it again in GetDefinedList, and any
                         // user-supplied price, title and item number are kept.
                         url_Array[0] = returnstr;
-                        listgoodsInfo[0] = string.Join("===", url_Array.ToArray());
+                        listgoodsInfo_KL[0] = listgoodsInfo[0] = string.Join("===", url_Array.ToArray());
                     }
                 }
                 else if (listgoodsInfo.Count > 1)
@@ -1365,7 +1374,7 @@ namespace WeiDian
                     else
                     {
                         url_Array[0] = returnstr;
-                        listgoodsInfo[i] = string.Join("===", url_Array.ToArray());
+                        listgoodsInfo_KL[listgoodsInfo_KL.IndexOf(listgoodsInfo[i])] = listgoodsInfo[i] = string.Join("===", url_Array.ToArray());
                     }
                 }
 
@@ -1389,7 +1398,7 @@ namespace WeiDian
                 lblguolv.Visible = true;
                 //开启线程采集
                 Thread InstanceCaller = new Thread(
-    new ThreadStart(() => TheadLoadGoods(listgoodsInfo, type, LocalSavePath, leixing)));
+    new ThreadStart(() => TheadLoadGoods(listgoodsInfo_KL, type, LocalSavePath, leixing)));
                 // As a background thread it does not keep the process alive once the forms close.
                 InstanceCaller.IsBackground = true;
                 InstanceCaller.Start();
