@@ -176,9 +176,11 @@ namespace tests
                 banjia bj = OpenBanjia(fm);
                 Ui.Get<ComboBox>(fm, "cb_goodsType").SelectedIndex = 2;
                 Ui.Get<TextBox>(fm, "txt_MoRenKucun").Text = "30";
-                // 标题按三字、再按两字关键字匹配分类，都不中时用选中的分类
+                // 标题按三字、再按两字关键字匹配分类，都不中时用选中的分类（关键字库不空时也是）
                 Urls(bj, Taobao, Bao66 + "======韩版女装斜挎包", "https://item.jd.com/2001.html");
+                Form1.Key_Ku.Add("毛衣");
                 DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 3, 0);
+                Form1.Key_Ku.Remove("毛衣");
                 Ui.Get<TextBox>(fm, "txt_MoRenKucun").Text = "";
                 Assert.Empty(boxes.Texts);
                 string[][] expected = {

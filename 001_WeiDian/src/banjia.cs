@@ -1180,7 +1180,6 @@ namespace WeiDian
             //判断关键字
             if (common.Helper.GetValue("cbYouXun") == "1")
             {
-                int count1 = 0;
                 // Category matching tries 3-character keywords first, then 2-character ones. Each
                 // list is reversed, and the first hit in Form1.dic_key_ku wins. The stored value
                 // holds the id and name separated by split_str1.
@@ -1212,7 +1211,7 @@ namespace WeiDian
                     }
                 }
 
-                if (count1 == Form1.Key_Ku.Count && string.IsNullOrEmpty(model.goods_fenlei_id))
+                if (string.IsNullOrEmpty(model.goods_fenlei_id))
                 {
                     //没匹配上 
                     model.goods_fenlei_name = cbgoodsType_Text;
