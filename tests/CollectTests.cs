@@ -88,6 +88,17 @@ namespace tests
                 Assert.Equal(new Size(800, 800), JpgSize(Path.Combine(dir, "主图1.jpg")));
                 Assert.Equal("测试碎花连衣裙\r\n109", File.ReadAllText(Path.Combine(dir, "商品信息.txt")));
                 bj.Close();
+                // 过滤杂图：长或宽小于图片尺寸设置的图不下载（替身的图都是 800x800）
+                using (new Options("cbGuolv", "1", "txtImgSetPx", "900"))
+                {
+                    Fresh(dir);
+                    bj = OpenBanjia(fm);
+                    Ui.Get<TextBox>(bj, "txtgoodsUrl").Text = Taobao;
+                    Run(fm, bj, "btnDownLoadImg_Click", boxes, 2, 0);
+                }
+                Assert.Equal(new[] { "商品信息.txt" }, Files(dir));
+                Assert.Empty(boxes.Texts);
+                bj.Close();
             }
         }
 

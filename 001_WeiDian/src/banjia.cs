@@ -607,7 +607,7 @@ namespace WeiDian
                 // This is a copy, so filtered images can be removed from nj while list_goodsImg is
                 // still being iterated by index.
                 nj = list_goodsImg.Select(item => (string)item.Clone()).ToList();
-                if (common.Helper.GetValue("cbGuolv") == "1")
+                if (common.Helper.GetValue("cbGuolv") == "1" && !string.IsNullOrEmpty(ImgSetPxValue))
                 {
                     try
                     {
@@ -616,9 +616,9 @@ namespace WeiDian
                             int width = 0;
                             int height = 0;
                             FilterImage.GetPhotoInfo(list_goodsImg[list_goodsImgindex].ToString(), ref width, ref height);
-                            // An image is dropped when either side is smaller than the number
-                            // stored in cbGuolv.
-                            if (width < int.Parse(common.Helper.GetValue("cbGuolv")) || height < int.Parse(common.Helper.GetValue("cbGuolv")))
+                            // An image is dropped when either side is smaller than the image size
+                            // setting (txtImgSetPx) handed over by Form1.
+                            if (width < int.Parse(ImgSetPxValue) || height < int.Parse(ImgSetPxValue))
                             {
                                 nj.Remove(list_goodsImg[list_goodsImgindex]);
                             }
