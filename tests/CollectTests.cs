@@ -111,14 +111,17 @@ namespace tests
             {
                 string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
                 banjia bj = OpenBanjia(fm);
-                Urls(bj, Taobao + "======搬家一" + tag, Bao66 + "======搬家二" + tag);
-                DataGridView dgv = Ui.Get<DataGridView>(fm, "dgv_goods");
+                // 先采一个不发布的；没有价格而跳过的网址不把它算进一键搬家
+                Urls(bj, Bao66);
+                DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 1, 0);
+                Urls(bj, "https://item.taobao.com/item.htm?id=1002", Taobao + "======搬家一" + tag, Bao66 + "======搬家二" + tag);
                 Ui.Click(bj, "btnBanJia_Click");
-                Main.WaitFor(() => dgv.Rows.Count == 2 && (string)dgv.Rows[1].Cells[10].Value != "未发布" || boxes.Texts.Count > 0);
-                Assert.Empty(boxes.Texts);
+                Main.WaitFor(() => dgv.Rows.Count == 3 && (string)dgv.Rows[2].Cells[10].Value != "未发布" || boxes.Texts.Count > 1);
+                Assert.Equal(new[] { "网址：https://item.taobao.com/item.htm?id=1002价格不存在,请登录后获取价格之后采集！" }, boxes.Texts.ToArray());
                 Assert.True(bj.IsDisposed);
+                Assert.Equal("未发布", dgv.Rows[0].Cells[10].Value);
                 JArray items = ShopItems();
-                for (int i = 0; i < 2; i++)
+                for (int i = 1; i < 3; i++)
                 {
                     Assert.Equal("发布成功", dgv.Rows[i].Cells[10].Value);
                     JToken item = items.Single(x => (string)x["itemid"] == Main.Goods(dgv.Rows[i])["issue_result"].ToString());

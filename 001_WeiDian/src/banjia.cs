@@ -398,6 +398,7 @@ namespace WeiDian
             try
             {
                 int ss = 0;
+                int rukuCount = 0;//交给入库的商品数，一键搬家按它发布
                 foreach (string item in listgoodsInfo)
                 {
                     List<string> filepathname = new List<string>();
@@ -458,6 +459,7 @@ namespace WeiDian
                         }
                         Run(ss + 1, listgoodsInfo.Count);
                         TheadGuolv(dic, filepathname, type, LocalSavePath, goodsUrl);
+                        rukuCount++;
                     }
                     catch (Exception ex)
                     {
@@ -481,11 +483,12 @@ namespace WeiDian
                             lbljindu.Visible = false;
                             lblguolv.Visible = false;
                             // In the one-click move mode (leixing 1) the form closes first. fabu then
-                            // receives the number of accepted lines, not the number stored.
+                            // receives the number of products handed to storage, so skipped lines
+                            // do not pull earlier rows of the list into the publish.
                             if (leixing == 1)
                             {
                                 Close();
-                                fabu(listgoodsInfo.Count);
+                                fabu(rukuCount);
                             }
                         }));
                     }
