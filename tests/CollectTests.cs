@@ -34,10 +34,16 @@ namespace tests
                 // 文件与粘贴的换行是 \r\n，在框里打字换行是 \n
                 Urls(bj, Taobao + "===66===我的标题===HH01\nhttps://detail.tmall.com/item.htm?id=3001", "",
                     "https://item.jd.com/2001.html\n" + Unsupported, Bao66);
-                DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 4, 1);
-                // 不支持的网址记入采集日志，采集到它时再提示一次
-                Assert.Equal(new[] { "暂时不支持解析指定的页面! url=" + Unsupported }, boxes.Texts.ToArray());
+                Label label1 = Ui.Get<Label>(bj, "label1");
+                int ui = Environment.CurrentManagedThreadId, shownOn = 0;
+                label1.VisibleChanged += (s, e) => shownOn = Environment.CurrentManagedThreadId;
+                DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 4, 0);
+                // 不支持的网址只记入采集日志，不再去采集
+                Assert.Empty(boxes.Texts);
                 Assert.Equal("没有获取到商品信息，请使用淘宝链接:" + Unsupported + "\r\n", Ui.Get<TextBox>(bj, "txtCaiJiLog").Text);
+                // 采完在界面线程上换回提示
+                Main.WaitFor(() => label1.Visible);
+                Assert.Equal(ui, shownOn);
 
                 // 标题、货号、价格（区间取高价）、库存（SKU 库存之和）、主图数、SKU 数、SKU 图
                 string[][] expected = {
@@ -82,6 +88,17 @@ namespace tests
                 Assert.Equal(new Size(800, 800), JpgSize(Path.Combine(dir, "主图1.jpg")));
                 Assert.Equal("测试碎花连衣裙\r\n109", File.ReadAllText(Path.Combine(dir, "商品信息.txt")));
                 bj.Close();
+                // 过滤杂图：长或宽小于图片尺寸设置的图不下载（替身的图都是 800x800）
+                using (new Options("cbGuolv", "1", "txtImgSetPx", "900"))
+                {
+                    Fresh(dir);
+                    bj = OpenBanjia(fm);
+                    Ui.Get<TextBox>(bj, "txtgoodsUrl").Text = Taobao;
+                    Run(fm, bj, "btnDownLoadImg_Click", boxes, 2, 0);
+                }
+                Assert.Equal(new[] { "商品信息.txt" }, Files(dir));
+                Assert.Empty(boxes.Texts);
+                bj.Close();
             }
         }
 
@@ -94,14 +111,17 @@ namespace tests
             {
                 string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
                 banjia bj = OpenBanjia(fm);
-                Urls(bj, Taobao + "======搬家一" + tag, Bao66 + "======搬家二" + tag);
-                DataGridView dgv = Ui.Get<DataGridView>(fm, "dgv_goods");
+                // 先采一个不发布的；没有价格而跳过的网址不把它算进一键搬家
+                Urls(bj, Bao66);
+                DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 1, 0);
+                Urls(bj, "https://item.taobao.com/item.htm?id=1002", Taobao + "======搬家一" + tag, Bao66 + "======搬家二" + tag);
                 Ui.Click(bj, "btnBanJia_Click");
-                Main.WaitFor(() => dgv.Rows.Count == 2 && (string)dgv.Rows[1].Cells[10].Value != "未发布" || boxes.Texts.Count > 0);
-                Assert.Empty(boxes.Texts);
+                Main.WaitFor(() => dgv.Rows.Count == 3 && (string)dgv.Rows[2].Cells[10].Value != "未发布" || boxes.Texts.Count > 1);
+                Assert.Equal(new[] { "网址：https://item.taobao.com/item.htm?id=1002价格不存在,请登录后获取价格之后采集！" }, boxes.Texts.ToArray());
                 Assert.True(bj.IsDisposed);
+                Assert.Equal("未发布", dgv.Rows[0].Cells[10].Value);
                 JArray items = ShopItems();
-                for (int i = 0; i < 2; i++)
+                for (int i = 1; i < 3; i++)
                 {
                     Assert.Equal("发布成功", dgv.Rows[i].Cells[10].Value);
                     JToken item = items.Single(x => (string)x["itemid"] == Main.Goods(dgv.Rows[i])["issue_result"].ToString());
@@ -170,9 +190,11 @@ namespace tests
                 banjia bj = OpenBanjia(fm);
                 Ui.Get<ComboBox>(fm, "cb_goodsType").SelectedIndex = 2;
                 Ui.Get<TextBox>(fm, "txt_MoRenKucun").Text = "30";
-                // 标题按三字、再按两字关键字匹配分类，都不中时用选中的分类
+                // 标题按三字、再按两字关键字匹配分类，都不中时用选中的分类（关键字库不空时也是）
                 Urls(bj, Taobao, Bao66 + "======韩版女装斜挎包", "https://item.jd.com/2001.html");
+                Form1.Key_Ku.Add("毛衣");
                 DataGridView dgv = Run(fm, bj, "btnCaiJi_Click", boxes, 3, 0);
+                Form1.Key_Ku.Remove("毛衣");
                 Ui.Get<TextBox>(fm, "txt_MoRenKucun").Text = "";
                 Assert.Empty(boxes.Texts);
                 string[][] expected = {

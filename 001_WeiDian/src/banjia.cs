@@ -398,6 +398,7 @@ namespace WeiDian
             try
             {
                 int ss = 0;
+                int rukuCount = 0;//交给入库的商品数，一键搬家按它发布
                 foreach (string item in listgoodsInfo)
                 {
                     List<string> filepathname = new List<string>();
@@ -414,9 +415,12 @@ namespace WeiDian
                         if (dic == null)
                         {
                             common.Helper.TiShiShengji_Show();
-                            lbljindu.ForeColor = Color.Red;
-                            lbljindu.Width = 350;
-                            lbljindu.Text = "正在加载第1/1个商品，已停止，此版本不支持该平台";
+                            this.Invoke(new Action(() =>
+                            {
+                                lbljindu.ForeColor = Color.Red;
+                                lbljindu.Width = 350;
+                                lbljindu.Text = "正在加载第1/1个商品，已停止，此版本不支持该平台";
+                            }));
                             return;
                         }
 
@@ -455,6 +459,7 @@ namespace WeiDian
                         }
                         Run(ss + 1, listgoodsInfo.Count);
                         TheadGuolv(dic, filepathname, type, LocalSavePath, goodsUrl);
+                        rukuCount++;
                     }
                     catch (Exception ex)
                     {
@@ -469,22 +474,29 @@ namespace WeiDian
                 ThreadPool.GetAvailableThreads(out int availableThreads, out int _);
                 if (workerThreads2 - availableThreads == 0)
                 {
-                    label1.Visible = true;
-                    lbljindu.Visible = false;
-                    lblguolv.Visible = false;
-                    // In the one-click move mode (leixing 1) the form closes first. fabu then
-                    // receives the number of input lines, not the number stored.
-                    if (leixing == 1)
+                    // 控件只在界面线程上改；窗口已关闭时不再更新
+                    if (IsHandleCreated)
                     {
-                        Close();
-                        fabu(listgoodsInfo.Count);
+                        this.Invoke(new Action(() =>
+                        {
+                            label1.Visible = true;
+                            lbljindu.Visible = false;
+                            lblguolv.Visible = false;
+                            // In the one-click move mode (leixing 1) the form closes first. fabu then
+                            // receives the number of products handed to storage, so skipped lines
+                            // do not pull earlier rows of the list into the publish.
+                            if (leixing == 1)
+                            {
+                                Close();
+                                fabu(rukuCount);
+                            }
+                        }));
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -598,7 +610,7 @@ namespace WeiDian
                 // This is a copy, so filtered images can be removed from nj while list_goodsImg is
                 // still being iterated by index.
                 nj = list_goodsImg.Select(item => (string)item.Clone()).ToList();
-                if (common.Helper.GetValue("cbGuolv") == "1")
+                if (common.Helper.GetValue("cbGuolv") == "1" && !string.IsNullOrEmpty(ImgSetPxValue))
                 {
                     try
                     {
@@ -607,9 +619,9 @@ namespace WeiDian
                             int width = 0;
                             int height = 0;
                             FilterImage.GetPhotoInfo(list_goodsImg[list_goodsImgindex].ToString(), ref width, ref height);
-                            // An image is dropped when either side is smaller than the number
-                            // stored in cbGuolv.
-                            if (width < int.Parse(common.Helper.GetValue("cbGuolv")) || height < int.Parse(common.Helper.GetValue("cbGuolv")))
+                            // An image is dropped when either side is smaller than the image size
+                            // setting (txtImgSetPx) handed over by Form1.
+                            if (width < int.Parse(ImgSetPxValue) || height < int.Parse(ImgSetPxValue))
                             {
                                 nj.Remove(list_goodsImg[list_goodsImgindex]);
                             }
@@ -1171,7 +1183,6 @@ namespace WeiDian
             //判断关键字
             if (common.Helper.GetValue("cbYouXun") == "1")
             {
-                int count1 = 0;
                 // Category matching tries 3-character keywords first, then 2-character ones. Each
                 // list is reversed, and the first hit in Form1.dic_key_ku wins. The stored value
                 // holds the id and name separated by split_str1.
@@ -1203,7 +1214,7 @@ namespace WeiDian
                     }
                 }
 
-                if (count1 == Form1.Key_Ku.Count && string.IsNullOrEmpty(model.goods_fenlei_id))
+                if (string.IsNullOrEmpty(model.goods_fenlei_id))
                 {
                     //没匹配上 
                     model.goods_fenlei_name = cbgoodsType_Text;
@@ -1292,7 +1303,7 @@ namespace WeiDian
         private void CommonUrlGuolv(List<string> listgoodsInfo_KL, List<string> listgoodsInfo, List<string> errorInfo, int type, string LocalSavePath, int leixing)
         {
             // The caller's list is replaced by a fresh copy here, so removals below only affect
-            // this local copy. Its count decides whether the worker thread starts at all.
+            // this local copy. It gets the normalized addresses too, and the worker collects it.
             listgoodsInfo_KL = listgoodsInfo.Select(item => (string)item.Clone()).ToList();
 
             List<string> url_Array = new List<string>();
@@ -1342,7 +1353,7 @@ namespace WeiDian
                         // with "===". The worker then splits it again in GetDefinedList, and any
                         // user-supplied price, title and item number are kept.
                         url_Array[0] = returnstr;
-                        listgoodsInfo[0] = string.Join("===", url_Array.ToArray());
+                        listgoodsInfo_KL[0] = listgoodsInfo[0] = string.Join("===", url_Array.ToArray());
                     }
                 }
                 else if (listgoodsInfo.Count > 1)
@@ -1365,7 +1376,7 @@ namespace WeiDian
                     else
                     {
                         url_Array[0] = returnstr;
-                        listgoodsInfo[i] = string.Join("===", url_Array.ToArray());
+                        listgoodsInfo_KL[listgoodsInfo_KL.IndexOf(listgoodsInfo[i])] = listgoodsInfo[i] = string.Join("===", url_Array.ToArray());
                     }
                 }
 
@@ -1389,7 +1400,7 @@ namespace WeiDian
                 lblguolv.Visible = true;
                 //开启线程采集
                 Thread InstanceCaller = new Thread(
-    new ThreadStart(() => TheadLoadGoods(listgoodsInfo, type, LocalSavePath, leixing)));
+    new ThreadStart(() => TheadLoadGoods(listgoodsInfo_KL, type, LocalSavePath, leixing)));
                 // As a background thread it does not keep the process alive once the forms close.
                 InstanceCaller.IsBackground = true;
                 InstanceCaller.Start();
