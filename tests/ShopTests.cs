@@ -77,6 +77,23 @@ namespace tests
         }
 
         [Fact]
+        public void ReauthorisingTheCurrentShopSavesItsNewToken()
+        {
+            using (new KeepSettings())
+            {
+                Shops.Authorise("shop1001");
+                // 当前店铺的授权已过期，设置里还留着旧的 access_token
+                Helper.SaveValue("access_token", "expired-token");
+                Helper.SaveValue("expire", "1");
+                Shops.Authorise("shop1001");
+                DataRow row = Shops.Row("测试小店一");
+                Assert.Equal(row["access_token"].ToString(), Helper.GetValue("access_token"));
+                Assert.Equal(row["expire"].ToString(), Helper.GetValue("expire"));
+                Assert.Equal(row["refresh_token"].ToString(), Helper.GetValue("refresh_token"));
+            }
+        }
+
+        [Fact]
         public void ExpiredRefreshTokenLeavesSettingsUnchanged()
         {
             using (new KeepSettings())

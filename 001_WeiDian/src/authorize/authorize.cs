@@ -57,9 +57,10 @@ namespace WeiDian.authorize
                     // Expiry is stored as an absolute stamp: current stamp plus expire_in, for
                     // example 1700000000 + 7200 = 1700007200. Both values must fit in Int32.
                     string time_long = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(accesstoken.result.expire_in)).ToString();
-                    // Saved settings are written only when no access_token is stored yet. A later
-                    // shop's authorization updates only its Dp_Info row.
-                    if (String.IsNullOrEmpty(Helper.GetValue("access_token")))
+                    // Saved settings are written when no access_token is stored yet or when the
+                    // authorised shop is the current one (re-authorising it after its token
+                    // expired). Another shop's authorization updates only its Dp_Info row.
+                    if (String.IsNullOrEmpty(Helper.GetValue("access_token")) || accesstoken.result.openid == Helper.GetValue("Dp_id"))
                     {
                         Helper.SaveValue("access_token", accesstoken.result.access_token);
                         Helper.SaveValue("expire", time_long);
