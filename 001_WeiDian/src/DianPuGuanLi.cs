@@ -45,16 +45,17 @@ namespace WeiDian
                     CheckBox cb = new CheckBox();
                     cb.Checked = false;
                     // Row controls are real controls laid over the grid at the cell rectangles, so
-                    // they do not move with the rows.
-                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, index, true).Width - 10;
-                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, index, true).Height - 2;
+                    // they do not move with the rows. Rows outside the visible area have no display
+                    // rectangle, so sizes come from the first row and each row is one row height lower.
+                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Width - 10;
+                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Height - 2;
                     cb.BackColor = Color.White;
                     // The Tag keeps the row index at build time and the database id; switching
                     // reads only the id part.
                     cb.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
                     cb.CheckedChanged += new System.EventHandler(this.cb_CheckedChanged);
                     this.dgv_DianPu.Controls.Add(cb);
-                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, index, true).Y);
+                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
                     Button btnDel = new Button();
                     btnDel.Text = "删除";
@@ -62,7 +63,7 @@ namespace WeiDian
                     btnDel.FlatStyle = FlatStyle.Popup;
                     btnDel.Visible = true;
                     btnDel.Width = 38;
-                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, index, true).Height;
+                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
                     // The delete button carries the same "rowIndex|id" tag, and the index is used
                     // to remove the grid row.
                     btnDel.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
@@ -70,7 +71,7 @@ namespace WeiDian
                     dgv_DianPu.Controls.Add(btnDel);
                     // Fixed x positions 452 and 492 put the two buttons inside the operation
                     // column.
-                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, index, true).Y);
+                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
                     // The refresh button has no Tag; the shop is chosen again in the authorisation
                     // dialog.
@@ -80,10 +81,10 @@ namespace WeiDian
                     btnshouquan.FlatStyle = FlatStyle.System;
                     btnshouquan.Visible = true;
                     btnshouquan.Width = 55;
-                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, index, true).Height;
+                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
                     btnshouquan.Click += new EventHandler(btn_ShouQuan_Click);
                     dgv_DianPu.Controls.Add(btnshouquan);
-                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, index, true).Y);
+                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
                 }
             }
         }
@@ -235,14 +236,14 @@ namespace WeiDian
 
                     CheckBox cb = new CheckBox();
                     cb.Checked = false;
-                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, index, true).Width - 10;
-                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, index, true).Height - 2;
+                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Width - 10;
+                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Height - 2;
                     cb.BackColor = Color.White;
                     // Indexes restart at 0 after the clear, so tags match the new row order.
                     cb.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
                     cb.CheckedChanged += new System.EventHandler(this.cb_CheckedChanged);
                     this.dgv_DianPu.Controls.Add(cb);
-                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, index, true).Y);
+                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
                     Button btnDel = new Button();
                     btnDel.Text = "删除";
@@ -250,11 +251,11 @@ namespace WeiDian
                     btnDel.FlatStyle = FlatStyle.Popup;
                     btnDel.Visible = true;
                     btnDel.Width = 38;
-                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, index, true).Height;
+                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
                     btnDel.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
                     btnDel.Click += new EventHandler(btnDel_Click);
                     dgv_DianPu.Controls.Add(btnDel);
-                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, index, true).Y);
+                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
                     Button btnshouquan = new Button();
                     btnshouquan.Text = "刷新授权";
@@ -262,10 +263,10 @@ namespace WeiDian
                     btnshouquan.FlatStyle = FlatStyle.System;
                     btnshouquan.Visible = true;
                     btnshouquan.Width = 55;
-                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, index, true).Height;
+                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
                     btnshouquan.Click += new EventHandler(btn_ShouQuan_Click);
                     dgv_DianPu.Controls.Add(btnshouquan);
-                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, index, true).Y);
+                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
                 }
             }
         }
