@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using WeiDian;
@@ -225,6 +226,11 @@ namespace tests
                 }
                 Assert.Equal(0, Shops.Count("测试小店二"));
                 Assert.DoesNotContain("测试小店二", Shops.Listed(dp));
+                // 其余店铺的复选框和按钮都还在，并对着各自的行
+                List<string> tags = Shops.Column(dp, 1).Select((id, r) => r + "|" + id).ToList();
+                Assert.Equal(tags, Shops.Ticks(dp).Select(c => c.Tag.ToString()));
+                Assert.Equal(tags, Shops.Buttons(dp, "删除").Select(b => b.Tag.ToString()));
+                Assert.Equal(tags.Count, Shops.Buttons(dp, "刷新授权").Count);
                 dp.Close();
             }
         }

@@ -92,7 +92,7 @@ namespace WeiDian
         {
             CheckBox mind = (CheckBox)sender;
             // Ticking one box unticks all others, so at most one shop is selected; unticking
-            // leaves GouXuan_str unchanged.
+            // the selected box clears GouXuan_str.
             if (mind.Checked == true)
             {
                 GouXuan_str = mind.Tag.ToString();
@@ -105,6 +105,10 @@ namespace WeiDian
 
                     }
                 }
+            }
+            else if (GouXuan_str == mind.Tag.ToString())
+            {
+                GouXuan_str = "";
             }
 
         }
@@ -140,11 +144,11 @@ namespace WeiDian
             string dpid = mystr[1];
             if (MessageBox.Show("请确定是否删除，如果确认删除请点-是", "是否确定删除？", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
-                // The index in the Tag comes from when the row was added, so after earlier deletes
-                // it can point to a different row or past the end.
+                // The index in the Tag matches the grid row, because the list is rebuilt after
+                // every delete.
                 this.dgv_DianPu.Rows.RemoveAt(index);
                 // Clearing the parent removes every checkbox and button overlaid on the grid, not
-                // only this row's.
+                // only this row's; the list is rebuilt below so the remaining rows get theirs again.
                 con.Controls.Clear();//清理父容器控件集合               
                 con.Controls.Remove(mybt);
                 long dpidValue;
@@ -155,7 +159,7 @@ namespace WeiDian
                     string sqlstr = "delete from Dp_Info where id=" + dpidValue + " ";
                     common.SQLiteHelper.CUDData(sqlstr, common.Helper.GetValue("Dp_DbName"));
                 }
-
+                ChongXin_BingDgv();//重新加载剩余的店铺
             }
         }
 
@@ -222,9 +226,14 @@ namespace WeiDian
             DataTable _DataTable = common.SQLiteHelper.QueryData("select id,Dp_id,Dp_no,ShouQuanGuoqi_time,ShouQuan_state from  Dp_Info", common.Helper.GetValue("Dp_DbName"));
             if (_DataTable.Rows.Count > 0)
             {
-                // Only grid rows are cleared; overlaid controls from earlier loads stay in
-                // dgv_DianPu.Controls and new ones are added on top.
+                // Grid rows and the controls overlaid by earlier loads are cleared (the scroll bars
+                // stay), and so is the tick, before new ones are added.
                 dgv_DianPu.Rows.Clear();
+                foreach (Control c in dgv_DianPu.Controls.OfType<Control>().Where(k => k is CheckBox || k is Button).ToList())
+                {
+                    dgv_DianPu.Controls.Remove(c);
+                }
+                GouXuan_str = "";
                 for (int i = 0; i < _DataTable.Rows.Count; i++)
                 {
                     int index = this.dgv_DianPu.Rows.Add();//添加行
