@@ -342,6 +342,28 @@ namespace tests
         }
 
         [Fact]
+        public void EmptyStockBoxesAreShownAndNothingIsEdited()
+        {
+            using (Form1 fm = new Form1())
+            using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+            {
+                DataGridView dgv = Main.AddGoods(fm, Main.Model("空库存", "10", "5"));
+                dgv.Rows[0].Cells[0].Value = true;
+                Ui.Click(fm, "btn_GaiKucun_Click");
+                Edit_Kuncun kc = Ui.Open<Edit_Kuncun>();
+                // 新的库存空着；再换成公式、操作数空着
+                Ui.Click(kc, "btn_Edit_Click");
+                Ui.Get<RadioButton>(kc, "rb_newGongshi").Checked = true;
+                Ui.Click(kc, "btn_Edit_Click");
+                kc.Close();
+                Assert.Equal(2, boxes.WaitFor(2).Count);
+                Assert.Equal("请填写新的库存", boxes.Texts[0]);
+                Assert.Equal("5", dgv.Rows[0].Cells[5].Value);
+                Assert.Equal("5", Main.Goods(dgv.Rows[0])["total_kucun"]);
+            }
+        }
+
+        [Fact]
         public void DivideByZeroGivesInfinityAndABadValueIsShown()
         {
             using (Form1 fm = new Form1())

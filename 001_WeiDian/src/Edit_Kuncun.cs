@@ -42,6 +42,11 @@ namespace WeiDian
             if (rb_newKucun.Checked)
             {
                 kucun = txt_kucun.Text.Trim(' ');
+                if (string.IsNullOrEmpty(kucun))
+                {
+                    MessageBox.Show("请填写新的库存");
+                    return;
+                }
                 Form1.sel_KuCun = kucun;
 
               changelv(kucun,5, Convert.ToDouble(txt_kucun.Text.Trim(' ')),5,2,0);
@@ -52,8 +57,8 @@ namespace WeiDian
                 try
                 {
                     // No rounding is applied, so multiply and divide can leave fractions, e.g. 10
-                    // / 3 gives "3.33333333333333". Dividing by 0 gives Infinity without an
-                    // exception.
+                    // / 3 gives "3.33333333333333". Dividing by 0 would give Infinity without an
+                    // exception, so it is refused below.
                     double gongshi = Convert.ToDouble(txt_Gongshi.Text.Trim(' '));
 
                     if (cb_Gongshi.SelectedIndex == 0)
@@ -71,15 +76,17 @@ namespace WeiDian
 
                     else if (cb_Gongshi.SelectedIndex == 3)
                     {
+                        if (gongshi == 0) throw new DivideByZeroException();
                         kucun = (Convert.ToDouble(kucun) / gongshi).ToString();
                     }
                 }
                 catch (Exception err)
                 {
                     MessageBox.Show(err.Message);
+                    return;
                 }
-                // This runs even after a caught failure and writes back the stock as it stood at
-                // that point. The operand is parsed again for the callback.
+                // A caught failure returns above, so nothing is written back. The operand is
+                // parsed again for the callback.
                 Form1.sel_KuCun = kucun;
 
                 changelv(kucun, 5, Convert.ToDouble(txt_Gongshi.Text.Trim(' ')), cb_Gongshi.SelectedIndex + 1,2,0);
