@@ -62,12 +62,14 @@ namespace WeiDian
 
             if (rb_newJiage.Checked)
             {
-                // If the box is empty, a message is shown and newjiage keeps the current price,
-                // which is still written back below.
+                // If the box is empty, a message is shown and nothing is written back.
                 if (!string.IsNullOrEmpty(txt_newJiage.Text.Trim(' ')))
                     newjiage = txt_newJiage.Text.Trim(' ');
                 else
+                {
                     MessageBox.Show("请填写新的价格");
+                    return;
+                }
             }
             else if (rb_newGongShi.Checked)
             {                                 
@@ -127,7 +129,8 @@ namespace WeiDian
                             else if (cb_Gongshi.SelectedIndex == 3)
                             {
                                 // Dividing a double by 0 gives Infinity rather than an exception,
-                                // so the catch below does not see it.
+                                // so a 0 operand is thrown to the catch below.
+                                if (gongshi == 0) throw new DivideByZeroException();
                                 jiage[i] = jiage[i] / gongshi;
 
                                 if (cb_DaoJIao.Checked)
@@ -192,6 +195,7 @@ namespace WeiDian
 
                         else if (cb_Gongshi.SelectedIndex == 3)
                         {
+                            if (gongshi == 0) throw new DivideByZeroException();
                             newjiage = (Convert.ToDouble(newjiage) /gongshi).ToString();
 
                             if (cb_DaoJIao.Checked)
@@ -207,9 +211,10 @@ namespace WeiDian
                 }
                 catch (Exception err)
                 {
-                    // Any parse failure lands here. Execution then continues and writes back
-                    // whatever newjiage held when the failure happened.
+                    // Any parse failure or a 0 divisor lands here; the edit stops without writing
+                    // anything back.
                     MessageBox.Show(err.Message);
+                    return;
                 }
             }
 
