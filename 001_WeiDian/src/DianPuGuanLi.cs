@@ -45,16 +45,17 @@ namespace WeiDian
                     CheckBox cb = new CheckBox();
                     cb.Checked = false;
                     // Row controls are real controls laid over the grid at the cell rectangles, so
-                    // they do not move with the rows.
-                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, index, true).Width - 10;
-                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, index, true).Height - 2;
+                    // they do not move with the rows. Rows outside the visible area have no display
+                    // rectangle, so sizes come from the first row and each row is one row height lower.
+                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Width - 10;
+                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Height - 2;
                     cb.BackColor = Color.White;
                     // The Tag keeps the row index at build time and the database id; switching
                     // reads only the id part.
                     cb.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
                     cb.CheckedChanged += new System.EventHandler(this.cb_CheckedChanged);
                     this.dgv_DianPu.Controls.Add(cb);
-                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, index, true).Y);
+                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
                     Button btnDel = new Button();
                     btnDel.Text = "删除";
@@ -62,7 +63,7 @@ namespace WeiDian
                     btnDel.FlatStyle = FlatStyle.Popup;
                     btnDel.Visible = true;
                     btnDel.Width = 38;
-                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, index, true).Height;
+                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
                     // The delete button carries the same "rowIndex|id" tag, and the index is used
                     // to remove the grid row.
                     btnDel.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
@@ -70,7 +71,7 @@ namespace WeiDian
                     dgv_DianPu.Controls.Add(btnDel);
                     // Fixed x positions 452 and 492 put the two buttons inside the operation
                     // column.
-                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, index, true).Y);
+                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
                     // The refresh button has no Tag; the shop is chosen again in the authorisation
                     // dialog.
@@ -80,10 +81,10 @@ namespace WeiDian
                     btnshouquan.FlatStyle = FlatStyle.System;
                     btnshouquan.Visible = true;
                     btnshouquan.Width = 55;
-                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, index, true).Height;
+                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
                     btnshouquan.Click += new EventHandler(btn_ShouQuan_Click);
                     dgv_DianPu.Controls.Add(btnshouquan);
-                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, index, true).Y);
+                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
                 }
             }
         }
@@ -91,7 +92,7 @@ namespace WeiDian
         {
             CheckBox mind = (CheckBox)sender;
             // Ticking one box unticks all others, so at most one shop is selected; unticking
-            // leaves GouXuan_str unchanged.
+            // the selected box clears GouXuan_str.
             if (mind.Checked == true)
             {
                 GouXuan_str = mind.Tag.ToString();
@@ -104,6 +105,10 @@ namespace WeiDian
 
                     }
                 }
+            }
+            else if (GouXuan_str == mind.Tag.ToString())
+            {
+                GouXuan_str = "";
             }
 
         }
@@ -139,11 +144,11 @@ namespace WeiDian
             string dpid = mystr[1];
             if (MessageBox.Show("请确定是否删除，如果确认删除请点-是", "是否确定删除？", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
-                // The index in the Tag comes from when the row was added, so after earlier deletes
-                // it can point to a different row or past the end.
+                // The index in the Tag matches the grid row, because the list is rebuilt after
+                // every delete.
                 this.dgv_DianPu.Rows.RemoveAt(index);
                 // Clearing the parent removes every checkbox and button overlaid on the grid, not
-                // only this row's.
+                // only this row's; the list is rebuilt below so the remaining rows get theirs again.
                 con.Controls.Clear();//清理父容器控件集合               
                 con.Controls.Remove(mybt);
                 long dpidValue;
@@ -154,7 +159,7 @@ namespace WeiDian
                     string sqlstr = "delete from Dp_Info where id=" + dpidValue + " ";
                     common.SQLiteHelper.CUDData(sqlstr, common.Helper.GetValue("Dp_DbName"));
                 }
-
+                ChongXin_BingDgv();//重新加载剩余的店铺
             }
         }
 
@@ -221,9 +226,14 @@ namespace WeiDian
             DataTable _DataTable = common.SQLiteHelper.QueryData("select id,Dp_id,Dp_no,ShouQuanGuoqi_time,ShouQuan_state from  Dp_Info", common.Helper.GetValue("Dp_DbName"));
             if (_DataTable.Rows.Count > 0)
             {
-                // Only grid rows are cleared; overlaid controls from earlier loads stay in
-                // dgv_DianPu.Controls and new ones are added on top.
+                // Grid rows and the controls overlaid by earlier loads are cleared (the scroll bars
+                // stay), and so is the tick, before new ones are added.
                 dgv_DianPu.Rows.Clear();
+                foreach (Control c in dgv_DianPu.Controls.OfType<Control>().Where(k => k is CheckBox || k is Button).ToList())
+                {
+                    dgv_DianPu.Controls.Remove(c);
+                }
+                GouXuan_str = "";
                 for (int i = 0; i < _DataTable.Rows.Count; i++)
                 {
                     int index = this.dgv_DianPu.Rows.Add();//添加行
@@ -235,14 +245,14 @@ namespace WeiDian
 
                     CheckBox cb = new CheckBox();
                     cb.Checked = false;
-                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, index, true).Width - 10;
-                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, index, true).Height - 2;
+                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Width - 10;
+                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Height - 2;
                     cb.BackColor = Color.White;
                     // Indexes restart at 0 after the clear, so tags match the new row order.
                     cb.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
                     cb.CheckedChanged += new System.EventHandler(this.cb_CheckedChanged);
                     this.dgv_DianPu.Controls.Add(cb);
-                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, index, true).Y);
+                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
                     Button btnDel = new Button();
                     btnDel.Text = "删除";
@@ -250,11 +260,11 @@ namespace WeiDian
                     btnDel.FlatStyle = FlatStyle.Popup;
                     btnDel.Visible = true;
                     btnDel.Width = 38;
-                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, index, true).Height;
+                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
                     btnDel.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
                     btnDel.Click += new EventHandler(btnDel_Click);
                     dgv_DianPu.Controls.Add(btnDel);
-                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, index, true).Y);
+                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
                     Button btnshouquan = new Button();
                     btnshouquan.Text = "刷新授权";
@@ -262,10 +272,10 @@ namespace WeiDian
                     btnshouquan.FlatStyle = FlatStyle.System;
                     btnshouquan.Visible = true;
                     btnshouquan.Width = 55;
-                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, index, true).Height;
+                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
                     btnshouquan.Click += new EventHandler(btn_ShouQuan_Click);
                     dgv_DianPu.Controls.Add(btnshouquan);
-                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, index, true).Y);
+                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
                 }
             }
         }
