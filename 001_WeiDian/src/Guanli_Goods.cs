@@ -149,11 +149,13 @@ namespace WeiDian
                                     uc2.Text = "(" + (i + 1) + ")" + list_items[i].item_name;
                                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(list_items[i].imgs[0]);
                                     request.Method = "GET";
-                                    HttpWebResponse response = null;
-                                    response = (HttpWebResponse)request.GetResponse();
-                                    StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                                    Stream stream_img = response.GetResponseStream();
-                                    uc2.Image = Image.FromStream(stream_img);
+                                    // 用完即关闭响应，释放连接
+                                    using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                                    using (StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                                    {
+                                        Stream stream_img = response.GetResponseStream();
+                                        uc2.Image = Image.FromStream(stream_img);
+                                    }
                                     uc2.Tag = list_items[i];
                                     uc2.CheckedChanged += new EventHandler(Uc2_CheckedChanged);
                                 }
