@@ -322,6 +322,35 @@ namespace tests
         }
 
         [Fact]
+        public void GoodsManagementStopsALoadWhenTheUserSaysYes()
+        {
+            using (new KeepSettings())
+            {
+                Shops.Authorise("shop1001");
+                string key = AddShopItems(30);
+                Guanli_Goods gl = new Guanli_Goods();
+                gl.Show();
+                Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
+                Ui.Get<TextBox>(gl, "txt_key").Text = key;
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher(DialogResult.Yes))
+                {
+                    Ui.Click(gl, "btn_Jiazai_Click");
+                    // 加载中点“停止加载”并答“是”：加载线程要结束，不能一直挂起
+                    // 线程等网络或界面时按钮不起作用，所以不停地点，直到问话出现或加载完
+                    while (boxes.Texts.Count == 0 && !Ui.Get<Button>(gl, "btn_Jiazai").Enabled)
+                    {
+                        Application.DoEvents();
+                        Ui.Click(gl, "btn_stopJiazai_Click");
+                    }
+                    Assert.True(Ui.Get<Thread>(gl, "trd").Join(10000), "加载线程没有结束");
+                    Assert.True(Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
+                    Assert.Equal(new[] { "正在加载图片，现在停止有些图片将显示不出来，是否停止加载？" }, boxes.Texts.ToArray());
+                }
+                gl.Close();
+            }
+        }
+
+        [Fact]
         public void TheBasicEditionRefusesTheSpeedOptionsAndGoodsManagement()
         {
             using (new KeepOptions())

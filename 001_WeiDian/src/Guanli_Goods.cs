@@ -183,6 +183,10 @@ namespace WeiDian
                     return;
                 }
             }
+            catch (ThreadAbortException)
+            {
+                // 用户停止了加载，不再提示
+            }
             catch (Exception ex)
             {
                // Any failure here, from parsing, the web request, the JSON or an image, ends the
@@ -295,7 +299,7 @@ namespace WeiDian
         {
             // Only acts while a load is running: the load button is disabled for the whole load,
             // and the worker must be in the Running or Background state. Suspend freezes the
-            // worker while the question is shown. Yes leaves it suspended and re-enables the load
+            // worker while the question is shown. Yes ends the worker and re-enables the load
             // button; No resumes it where it stopped.
             if (btn_Jiazai.Enabled == false && ((trd.ThreadState == ThreadState.Running) || (trd.ThreadState == ThreadState.Background)))
             {
@@ -304,6 +308,9 @@ namespace WeiDian
                 DialogResult dr = MessageBox.Show("正在加载图片，现在停止有些图片将显示不出来，是否停止加载？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dr == DialogResult.Yes)
                 {
+                    // 结束加载线程，不让它一直挂起
+                    trd.Resume();
+                    trd.Abort();
                     btn_Jiazai.Enabled = true;
                 }
                 else
