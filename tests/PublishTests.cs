@@ -313,8 +313,16 @@ namespace tests
                 using (MessageBoxWatcher boxes = new MessageBoxWatcher())
                 {
                     Ui.Click(gl, "btn_Jiazai_Click");
-                    Idle(() => Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
+                    Main.WaitFor(() => Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
                     Assert.Equal(new[] { "请填写正确的页码！" }, boxes.Texts.ToArray());
+                }
+                // 页码太大读不出时报错，加载按钮也要恢复
+                Ui.Get<TextBox>(gl, "tb_yeShu2").Text = "99999999999";
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    Ui.Click(gl, "btn_Jiazai_Click");
+                    Main.WaitFor(() => Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
+                    Assert.Single(boxes.Texts);
                 }
                 Assert.Empty(Ui.Get<FlowLayoutPanel>(gl, "flowLayoutPanel1").Controls);
                 gl.Close();

@@ -171,15 +171,18 @@ namespace WeiDian
                             }
 
                         }
-                        // 没有商品时也要恢复加载按钮
-                        btn_Jiazai.Enabled = true;
+                        // 没有商品时也要恢复加载按钮（在界面线程上）
+                        this.Invoke(new Action(() => { btn_Jiazai.Enabled = true; }));
                     }
                 }
                 else
                 {
-                    MessageBox.Show("请填写正确的页码！");
-                    this.pb_Jindu.Value = 0;
-                    btn_Jiazai.Enabled = true;
+                    this.Invoke(new Action(() =>
+                    {
+                        MessageBox.Show("请填写正确的页码！");
+                        this.pb_Jindu.Value = 0;
+                        btn_Jiazai.Enabled = true;
+                    }));
                     return;
                 }
             }
@@ -190,8 +193,16 @@ namespace WeiDian
             catch (Exception ex)
             {
                // Any failure here, from parsing, the web request, the JSON or an image, ends the
-               // whole loop, and the rest of the items are not shown.
-               MessageBox.Show(ex.Message);
+               // whole loop, and the rest of the items are not shown. The load button comes back
+               // so the user can load again; nothing is shown once the window is closed.
+               if (this.IsHandleCreated)
+               {
+                   this.Invoke(new Action(() =>
+                   {
+                       MessageBox.Show(ex.Message);
+                       btn_Jiazai.Enabled = true;
+                   }));
+               }
             }
         }
 
