@@ -251,43 +251,53 @@ namespace tests
         [Fact]
         public void GoodsManagementTakesOffPutsOnAndDeletesTheTickedGoods()
         {
-            using (new KeepSettings())
+            // 加载和批量处理的线程只能经界面线程改控件，否则 Mono 报跨线程访问
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
             {
-                Shops.Authorise("shop1001");
-                string key = AddShopItems(3);
-                Guanli_Goods gl = new Guanli_Goods();
-                gl.Show();
-                Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
-                Ui.Get<TextBox>(gl, "txt_key").Text = key;
-                List<UserControl2> tiles = Load(gl, "rb_Chushou");
-                Assert.Equal(new[] { "(1)" + key + "2", "(2)" + key + "1", "(3)" + key + "0" }, tiles.Select(t => t.Text).ToArray());
-                Assert.All(tiles, t => Assert.NotNull(t.Image));
+                using (new KeepSettings())
+                {
+                    Shops.Authorise("shop1001");
+                    string key = AddShopItems(3);
+                    Guanli_Goods gl = new Guanli_Goods();
+                    gl.Show();
+                    Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
+                    Ui.Get<TextBox>(gl, "txt_key").Text = key;
+                    List<UserControl2> tiles = Load(gl, "rb_Chushou");
+                    Assert.Equal(new[] { "(1)" + key + "2", "(2)" + key + "1", "(3)" + key + "0" }, tiles.Select(t => t.Text).ToArray());
+                    Assert.All(tiles, t => Assert.NotNull(t.Image));
 
-                // 全选后去掉第三个，批量下架
-                Ui.Click(gl, "toolStripMenuItem1_Click");
-                tiles[2].isChanged = false;
-                Assert.Equal("已下架", Batch(gl, "rb_PL_Xiajia", "亲，确定要立即批量下架这些商品吗？"));
-                Assert.Equal(new[] { "(1)" + key + "0" }, Load(gl, "rb_Chushou").Select(t => t.Text).ToArray());
+                    // 全选后去掉第三个，批量下架
+                    Ui.Click(gl, "toolStripMenuItem1_Click");
+                    tiles[2].isChanged = false;
+                    Assert.Equal("已下架", Batch(gl, "rb_PL_Xiajia", "亲，确定要立即批量下架这些商品吗？"));
+                    Assert.Equal(new[] { "(1)" + key + "0" }, Load(gl, "rb_Chushou").Select(t => t.Text).ToArray());
 
-                // 已下架的：全不选、反选后只留第一个，批量删除
-                tiles = Load(gl, "rb_Xiajia");
-                Assert.Equal(2, tiles.Count);
-                Assert.True(Ui.Get<RadioButton>(gl, "rb_PL_Shangjia").Checked);
-                Assert.False(Ui.Get<RadioButton>(gl, "rb_PL_Xiajia").Enabled);
-                Ui.Click(gl, "toolStripMenuItem2_Click");
-                Ui.Click(gl, "toolStripMenuItem3_Click");
-                Assert.All(tiles, t => Assert.True(t.isChanged));
-                tiles[1].isChanged = false;
-                Assert.Equal("已删除", Batch(gl, "rb_PL_Shanchu", "亲，确定要立即批量删除这些商品吗？"));
+                    // 已下架的：全不选、反选后只留第一个，批量删除
+                    tiles = Load(gl, "rb_Xiajia");
+                    Assert.Equal(2, tiles.Count);
+                    Assert.True(Ui.Get<RadioButton>(gl, "rb_PL_Shangjia").Checked);
+                    Assert.False(Ui.Get<RadioButton>(gl, "rb_PL_Xiajia").Enabled);
+                    Ui.Click(gl, "toolStripMenuItem2_Click");
+                    Ui.Click(gl, "toolStripMenuItem3_Click");
+                    Assert.All(tiles, t => Assert.True(t.isChanged));
+                    tiles[1].isChanged = false;
+                    Assert.Equal("已删除", Batch(gl, "rb_PL_Shanchu", "亲，确定要立即批量删除这些商品吗？"));
 
-                // 剩下的一个批量上架
-                tiles = Load(gl, "rb_Xiajia");
-                Assert.Equal(new[] { "(1)" + key + "1" }, tiles.Select(t => t.Text).ToArray());
-                Ui.Click(gl, "toolStripMenuItem1_Click");
-                Assert.Equal("已上架", Batch(gl, "rb_PL_Shangjia", "亲，确定要立即批量上架这些商品吗？"));
-                Assert.Equal(new[] { "(1)" + key + "1", "(2)" + key + "0" }, Load(gl, "rb_Chushou").Select(t => t.Text).ToArray());
-                Assert.Empty(Load(gl, "rb_Xiajia"));
-                gl.Close();
+                    // 剩下的一个批量上架
+                    tiles = Load(gl, "rb_Xiajia");
+                    Assert.Equal(new[] { "(1)" + key + "1" }, tiles.Select(t => t.Text).ToArray());
+                    Ui.Click(gl, "toolStripMenuItem1_Click");
+                    Assert.Equal("已上架", Batch(gl, "rb_PL_Shangjia", "亲，确定要立即批量上架这些商品吗？"));
+                    Assert.Equal(new[] { "(1)" + key + "1", "(2)" + key + "0" }, Load(gl, "rb_Chushou").Select(t => t.Text).ToArray());
+                    Assert.Empty(Load(gl, "rb_Xiajia"));
+                    gl.Close();
+                }
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
             }
         }
 
@@ -428,8 +438,8 @@ namespace tests
             using (MessageBoxWatcher boxes = new MessageBoxWatcher(DialogResult.Yes))
             {
                 Ui.Click(gl, "btn_Chuli_Click");
-                // 提示框是模态的，框在时窗体不可用，图块也显示为不可用
-                Idle(() => boxes.Texts.Count == 1 && gl.Enabled && Ui.Get<FlowLayoutPanel>(gl, "flowLayoutPanel1").Controls.Cast<Control>().All(c => !c.Enabled));
+                // 提示框、记录和图块都经界面线程处理，所以等的时候处理界面消息；框在时窗体不可用
+                Main.WaitFor(() => boxes.Texts.Count == 1 && gl.Enabled && Ui.Get<FlowLayoutPanel>(gl, "flowLayoutPanel1").Controls.Cast<Control>().All(c => !c.Enabled));
                 Assert.Equal(new[] { question }, boxes.Texts.ToArray());
             }
             string[] lines = Done(info);

@@ -380,25 +380,29 @@ namespace WeiDian
         {
             if (rb_PL_Shangjia.Checked)
             {
-                DialogResult dr = MessageBox.Show("亲，确定要立即批量上架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult dr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("亲，确定要立即批量上架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                 if (dr == DialogResult.Yes)
                 {
                     // Only controls that are ticked (isChanged) and carry an item are sent to the
-                    // platform. The calls run one at a time in panel order.
-                    foreach (UserControl2 uc in flowLayoutPanel1.Controls)
+                    // platform. The calls run one at a time in panel order, over the controls
+                    // taken on the UI thread; the box, the log and the controls are touched there too,
+                    // and the batch goes on without them once the window is closed.
+                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //上架
                             Helper.WeiDidian_ShangXiaJia(mi.itemid, "1");
-                            txt_info.AppendText("商品：" + mi.item_name + "已上架" + "\r\n");
+                            if (this.IsHandleCreated)
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + "已上架" + "\r\n")));
                         }
                     }
 
                     // After a confirmed batch, every control is disabled, so the same goods cannot
                     // be sent twice without a reload.
-                    AllNoEnable();
+                    if (this.IsHandleCreated)
+                        this.Invoke(new Action(AllNoEnable));
                     return;
                 }
                 else
@@ -408,21 +412,23 @@ namespace WeiDian
             }
             else if (rb_PL_Xiajia.Checked)
             {
-                DialogResult dr = MessageBox.Show("亲，确定要立即批量下架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult dr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("亲，确定要立即批量下架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                 if (dr == DialogResult.Yes)
                 {
-                    foreach (UserControl2 uc in flowLayoutPanel1.Controls)
+                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //下架
                             Helper.WeiDidian_ShangXiaJia(mi.itemid, "2");
-                            txt_info.AppendText("商品：" + mi.item_name + "已下架" + "\r\n");
+                            if (this.IsHandleCreated)
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + "已下架" + "\r\n")));
                         }
                     }
 
-                    AllNoEnable();
+                    if (this.IsHandleCreated)
+                        this.Invoke(new Action(AllNoEnable));
                     return;
                 }
                 else
@@ -432,21 +438,23 @@ namespace WeiDian
             }
             else if (rb_PL_Shanchu.Checked)
             {
-                DialogResult dr = MessageBox.Show("亲，确定要立即批量删除这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult dr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("亲，确定要立即批量删除这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                 if (dr == DialogResult.Yes)
                 {
-                    foreach (UserControl2 uc in flowLayoutPanel1.Controls)
+                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //删除
                             Helper.WeiDidian_Del_Goods(mi.itemid);
-                            txt_info.AppendText("商品：" + mi.item_name + "已删除" + "\r\n");
+                            if (this.IsHandleCreated)
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + "已删除" + "\r\n")));
                         }
                     }
 
-                    AllNoEnable();
+                    if (this.IsHandleCreated)
+                        this.Invoke(new Action(AllNoEnable));
                     return;
                 }
                 else
