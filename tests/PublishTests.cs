@@ -345,7 +345,16 @@ namespace tests
             using (new KeepSettings())
             {
                 Shops.Authorise("shop1001");
-                string key = AddShopItems(30);
+                // 大图：解码时加载线程在运行（不在等网络或界面），“停止加载”才起作用
+                byte[] big;
+                using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(1500, 1500))
+                using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+                {
+                    b.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    big = ms.ToArray();
+                }
+                string url = (string)JObject.Parse(new CyviRo.BaseToolsCls().UpLoadFile("https://api.vdian.com/media/upload?access_token=" + Helper.GetValue("access_token"), "media", "big.jpg", big, false))["result"];
+                string key = AddShopItems(6, "1", url);
                 Guanli_Goods gl = new Guanli_Goods();
                 gl.Show();
                 Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
@@ -354,13 +363,12 @@ namespace tests
                 {
                     Ui.Click(gl, "btn_Jiazai_Click");
                     // 加载中点“停止加载”并答“是”：加载线程要结束，不能一直挂起
-                    // 线程等网络或界面时按钮不起作用，所以不停地点，直到问话出现或加载完
                     while (boxes.Texts.Count == 0 && !Ui.Get<Button>(gl, "btn_Jiazai").Enabled)
                     {
                         Application.DoEvents();
                         Ui.Click(gl, "btn_stopJiazai_Click");
                     }
-                    Assert.True(Ui.Get<Thread>(gl, "trd").Join(10000), "加载线程没有结束");
+                    Main.WaitFor(() => !Ui.Get<Thread>(gl, "trd").IsAlive);
                     Assert.True(Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
                     Assert.Equal(new[] { "正在加载图片，现在停止有些图片将显示不出来，是否停止加载？" }, boxes.Texts.ToArray());
                 }
@@ -404,13 +412,13 @@ namespace tests
             }
         }
 
-        /// <summary>店铺里加 n 个商品（status 1 出售中/2 已下架，名称为同一个关键字加序号），返回关键字</summary>
-        static string AddShopItems(int n, string status = "1")
+        /// <summary>店铺里加 n 个商品（status 1 出售中/2 已下架，名称为同一个关键字加序号，img 为图片地址），返回关键字</summary>
+        static string AddShopItems(int n, string status = "1", string img = null)
         {
             string key = "管理" + Guid.NewGuid().ToString("N").Substring(0, 6) + "-";
             for (int i = 0; i < n; i++)
             {
-                HttpHelper.HttpPost("https://api.vdian.com/api", "param={\"item_name\":\"" + key + i + "\",\"price\":9,\"stock\":1,\"bigImgs\":[\"" + Img + "guanli" + i + ".jpg\"],\"status\":\"" + status + "\"}&public={\"method\":\"vdian.item.add\",\"access_token\":\"" + Helper.GetValue("access_token") + "\",\"version\":\"1.0\"}");
+                HttpHelper.HttpPost("https://api.vdian.com/api", "param={\"item_name\":\"" + key + i + "\",\"price\":9,\"stock\":1,\"bigImgs\":[\"" + (img ?? Img + "guanli" + i + ".jpg") + "\"],\"status\":\"" + status + "\"}&public={\"method\":\"vdian.item.add\",\"access_token\":\"" + Helper.GetValue("access_token") + "\",\"version\":\"1.0\"}");
             }
             return key;
         }

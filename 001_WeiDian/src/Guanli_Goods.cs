@@ -22,6 +22,10 @@ namespace WeiDian
         /// 要加载的线程
         /// </summary>
         Thread trd;
+        /// <summary>
+        /// 是否停止加载
+        /// </summary>
+        bool isStop = false;
 
         #endregion
 
@@ -45,6 +49,7 @@ namespace WeiDian
             else
             {
                 btn_Jiazai.Enabled = false;
+                isStop = false;
                 // Earlier results are cleared first, so a reload does not append to the last one.
                 list_items.Clear();
                 //界面还原
@@ -116,8 +121,8 @@ namespace WeiDian
                     List<string> list_yema = GetYema_list(yema1, yema2);
                     if (list_yema.Count > 0)
                     {
-                        //获取商品集合
-                        for (int i = 0; i < list_yema.Count; i++)
+                        //获取商品集合（停止加载后不再取后面的页）
+                        for (int i = 0; i < list_yema.Count && !isStop; i++)
                         {
                             List<Model_items> list_one = GetItems_model(iswork, list_yema[i]);
                             list_items.AddRange(list_one);
@@ -133,7 +138,8 @@ namespace WeiDian
                         //生成控件并添加
                         if (list_items.Count > 0)
                         {
-                            for (int i = 0; i < list_items.Count; i++)
+                            // 停止加载后不再加载后面的商品
+                            for (int i = 0; i < list_items.Count && !isStop; i++)
                             {
                                 //获取图片
                                 UserControl2 uc2 = new UserControl2();
@@ -171,7 +177,7 @@ namespace WeiDian
                             }
 
                         }
-                        // 没有商品时也要恢复加载按钮（在界面线程上）
+                        // 没有商品或停止加载时也要恢复加载按钮（在界面线程上）
                         this.Invoke(new Action(() => { btn_Jiazai.Enabled = true; }));
                     }
                 }
@@ -185,10 +191,6 @@ namespace WeiDian
                     }));
                     return;
                 }
-            }
-            catch (ThreadAbortException)
-            {
-                // 用户停止了加载，不再提示
             }
             catch (Exception ex)
             {
@@ -310,8 +312,8 @@ namespace WeiDian
         {
             // Only acts while a load is running: the load button is disabled for the whole load,
             // and the worker must be in the Running or Background state. Suspend freezes the
-            // worker while the question is shown. Yes ends the worker and re-enables the load
-            // button; No resumes it where it stopped.
+            // worker while the question is shown. Yes resumes it only to finish the current item,
+            // after which it ends and re-enables the load button; No resumes it where it stopped.
             if (btn_Jiazai.Enabled == false && ((trd.ThreadState == ThreadState.Running) || (trd.ThreadState == ThreadState.Background)))
             {
                 trd.Suspend();
@@ -319,10 +321,9 @@ namespace WeiDian
                 DialogResult dr = MessageBox.Show("正在加载图片，现在停止有些图片将显示不出来，是否停止加载？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dr == DialogResult.Yes)
                 {
-                    // 结束加载线程，不让它一直挂起
+                    // 让加载线程继续到结束，不让它一直挂起；它结束时恢复加载按钮
+                    isStop = true;
                     trd.Resume();
-                    trd.Abort();
-                    btn_Jiazai.Enabled = true;
                 }
                 else
                 {
