@@ -302,6 +302,30 @@ namespace tests
         }
 
         [Fact]
+        public void GoodsManagementLogsTheGoodsTheShopRefused()
+        {
+            using (new KeepSettings())
+            {
+                Shops.Authorise("shop1001");
+                string key = AddShopItems(2);
+                Guanli_Goods gl = new Guanli_Goods();
+                gl.Show();
+                Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
+                Ui.Get<TextBox>(gl, "txt_key").Text = key;
+                List<UserControl2> tiles = Load(gl, "rb_Chushou");
+                // 加载后第一个商品在别处删除了：它下架失败，记录里不能写“已下架”
+                Helper.WeiDidian_Del_Goods(((WeiDian.Model.GoodsGuanLi.Model_items)tiles[0].Tag).itemid);
+                Ui.Click(gl, "toolStripMenuItem1_Click");
+                Batch(gl, "rb_PL_Xiajia", "亲，确定要立即批量下架这些商品吗？");
+                string[] lines = Done(Ui.Get<TextBox>(gl, "txt_info"));
+                Assert.StartsWith("商品：" + key + "1下架失败：", lines[0]);
+                Assert.Contains("商品不存在", lines[0]);
+                Assert.Equal("商品：" + key + "0已下架", lines[1]);
+                gl.Close();
+            }
+        }
+
+        [Fact]
         public void GoodsManagementLoadsThePagesBetweenTheTwoBoxes()
         {
             using (new KeepSettings())

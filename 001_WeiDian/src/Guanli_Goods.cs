@@ -394,9 +394,11 @@ namespace WeiDian
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //上架
-                            Helper.WeiDidian_ShangXiaJia(mi.itemid, "1");
+                            string res = Helper.WeiDidian_ShangXiaJia(mi.itemid, "1");
+                            // 微店没有上架成功时记下它的返回，不写“已上架”
+                            string jieguo = res.Contains("\"status_code\":0") ? "已上架" : "上架失败：" + res;
                             if (this.IsHandleCreated)
-                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + "已上架" + "\r\n")));
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
                         }
                     }
 
@@ -422,9 +424,11 @@ namespace WeiDian
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //下架
-                            Helper.WeiDidian_ShangXiaJia(mi.itemid, "2");
+                            string res = Helper.WeiDidian_ShangXiaJia(mi.itemid, "2");
+                            // 微店没有下架成功时记下它的返回，不写“已下架”
+                            string jieguo = res.Contains("\"status_code\":0") ? "已下架" : "下架失败：" + res;
                             if (this.IsHandleCreated)
-                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + "已下架" + "\r\n")));
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
                         }
                     }
 
@@ -448,9 +452,11 @@ namespace WeiDian
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //删除
-                            Helper.WeiDidian_Del_Goods(mi.itemid);
+                            string res = Helper.WeiDidian_Del_Goods(mi.itemid);
+                            // 微店没有删除成功时记下它的返回，不写“已删除”
+                            string jieguo = res.Contains("\"status_code\":0") ? "已删除" : "删除失败：" + res;
                             if (this.IsHandleCreated)
-                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + "已删除" + "\r\n")));
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
                         }
                     }
 
