@@ -312,8 +312,8 @@ namespace WeiDian
         {
             // Only acts while a load is running: the load button is disabled for the whole load,
             // and the worker must be in the Running or Background state. Suspend freezes the
-            // worker while the question is shown. Yes resumes it only to finish the current item,
-            // after which it ends and re-enables the load button; No resumes it where it stopped.
+            // worker while the question is shown. Yes resumes it only to finish the page or item it
+            // is on, after which it ends and re-enables the load button; No resumes it where it stopped.
             if (btn_Jiazai.Enabled == false && ((trd.ThreadState == ThreadState.Running) || (trd.ThreadState == ThreadState.Background)))
             {
                 trd.Suspend();
