@@ -251,42 +251,76 @@ namespace tests
         [Fact]
         public void GoodsManagementTakesOffPutsOnAndDeletesTheTickedGoods()
         {
+            // 加载和批量处理的线程只能经界面线程改控件，否则 Mono 报跨线程访问
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                using (new KeepSettings())
+                {
+                    Shops.Authorise("shop1001");
+                    string key = AddShopItems(3);
+                    Guanli_Goods gl = new Guanli_Goods();
+                    gl.Show();
+                    Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
+                    Ui.Get<TextBox>(gl, "txt_key").Text = key;
+                    List<UserControl2> tiles = Load(gl, "rb_Chushou");
+                    Assert.Equal(new[] { "(1)" + key + "2", "(2)" + key + "1", "(3)" + key + "0" }, tiles.Select(t => t.Text).ToArray());
+                    Assert.All(tiles, t => Assert.NotNull(t.Image));
+
+                    // 全选后去掉第三个，批量下架
+                    Ui.Click(gl, "toolStripMenuItem1_Click");
+                    tiles[2].isChanged = false;
+                    Assert.Equal("已下架", Batch(gl, "rb_PL_Xiajia", "亲，确定要立即批量下架这些商品吗？"));
+                    Assert.Equal(new[] { "(1)" + key + "0" }, Load(gl, "rb_Chushou").Select(t => t.Text).ToArray());
+
+                    // 已下架的：全不选、反选后只留第一个，批量删除
+                    tiles = Load(gl, "rb_Xiajia");
+                    Assert.Equal(2, tiles.Count);
+                    Assert.True(Ui.Get<RadioButton>(gl, "rb_PL_Shangjia").Checked);
+                    Assert.False(Ui.Get<RadioButton>(gl, "rb_PL_Xiajia").Enabled);
+                    Ui.Click(gl, "toolStripMenuItem2_Click");
+                    Ui.Click(gl, "toolStripMenuItem3_Click");
+                    Assert.All(tiles, t => Assert.True(t.isChanged));
+                    tiles[1].isChanged = false;
+                    Assert.Equal("已删除", Batch(gl, "rb_PL_Shanchu", "亲，确定要立即批量删除这些商品吗？"));
+
+                    // 剩下的一个批量上架
+                    tiles = Load(gl, "rb_Xiajia");
+                    Assert.Equal(new[] { "(1)" + key + "1" }, tiles.Select(t => t.Text).ToArray());
+                    Ui.Click(gl, "toolStripMenuItem1_Click");
+                    Assert.Equal("已上架", Batch(gl, "rb_PL_Shangjia", "亲，确定要立即批量上架这些商品吗？"));
+                    Assert.Equal(new[] { "(1)" + key + "1", "(2)" + key + "0" }, Load(gl, "rb_Chushou").Select(t => t.Text).ToArray());
+                    Assert.Empty(Load(gl, "rb_Xiajia"));
+                    gl.Close();
+                }
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+            }
+        }
+
+        [Fact]
+        public void GoodsManagementLogsTheGoodsTheShopRefused()
+        {
             using (new KeepSettings())
             {
                 Shops.Authorise("shop1001");
-                string key = AddShopItems(3);
+                string key = AddShopItems(2);
                 Guanli_Goods gl = new Guanli_Goods();
                 gl.Show();
                 Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
                 Ui.Get<TextBox>(gl, "txt_key").Text = key;
                 List<UserControl2> tiles = Load(gl, "rb_Chushou");
-                Assert.Equal(new[] { "(1)" + key + "2", "(2)" + key + "1", "(3)" + key + "0" }, tiles.Select(t => t.Text).ToArray());
-                Assert.All(tiles, t => Assert.NotNull(t.Image));
-
-                // 全选后去掉第三个，批量下架
+                // 加载后第一个商品在别处删除了：它下架失败，记录里不能写“已下架”
+                Helper.WeiDidian_Del_Goods(((WeiDian.Model.GoodsGuanLi.Model_items)tiles[0].Tag).itemid);
                 Ui.Click(gl, "toolStripMenuItem1_Click");
-                tiles[2].isChanged = false;
-                Assert.Equal("已下架", Batch(gl, "rb_PL_Xiajia", "亲，确定要立即批量下架这些商品吗？"));
-                Assert.Equal(new[] { "(1)" + key + "0" }, Load(gl, "rb_Chushou").Select(t => t.Text).ToArray());
-
-                // 已下架的：全不选、反选后只留第一个，批量删除
-                tiles = Load(gl, "rb_Xiajia");
-                Assert.Equal(2, tiles.Count);
-                Assert.True(Ui.Get<RadioButton>(gl, "rb_PL_Shangjia").Checked);
-                Assert.False(Ui.Get<RadioButton>(gl, "rb_PL_Xiajia").Enabled);
-                Ui.Click(gl, "toolStripMenuItem2_Click");
-                Ui.Click(gl, "toolStripMenuItem3_Click");
-                Assert.All(tiles, t => Assert.True(t.isChanged));
-                tiles[1].isChanged = false;
-                Assert.Equal("已删除", Batch(gl, "rb_PL_Shanchu", "亲，确定要立即批量删除这些商品吗？"));
-
-                // 剩下的一个批量上架
-                tiles = Load(gl, "rb_Xiajia");
-                Assert.Equal(new[] { "(1)" + key + "1" }, tiles.Select(t => t.Text).ToArray());
-                Ui.Click(gl, "toolStripMenuItem1_Click");
-                Assert.Equal("已上架", Batch(gl, "rb_PL_Shangjia", "亲，确定要立即批量上架这些商品吗？"));
-                Assert.Equal(new[] { "(1)" + key + "1", "(2)" + key + "0" }, Load(gl, "rb_Chushou").Select(t => t.Text).ToArray());
-                Assert.Empty(Load(gl, "rb_Xiajia"));
+                Batch(gl, "rb_PL_Xiajia", "亲，确定要立即批量下架这些商品吗？");
+                string[] lines = Done(Ui.Get<TextBox>(gl, "txt_info"));
+                Assert.StartsWith("商品：" + key + "1下架失败：", lines[0]);
+                Assert.Contains("商品不存在", lines[0]);
+                Assert.Equal("商品：" + key + "0已下架", lines[1]);
                 gl.Close();
             }
         }
@@ -313,10 +347,55 @@ namespace tests
                 using (MessageBoxWatcher boxes = new MessageBoxWatcher())
                 {
                     Ui.Click(gl, "btn_Jiazai_Click");
-                    Idle(() => Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
+                    Main.WaitFor(() => Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
                     Assert.Equal(new[] { "请填写正确的页码！" }, boxes.Texts.ToArray());
                 }
+                // 页码太大读不出时报错，加载按钮也要恢复
+                Ui.Get<TextBox>(gl, "tb_yeShu2").Text = "99999999999";
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    Ui.Click(gl, "btn_Jiazai_Click");
+                    Main.WaitFor(() => Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
+                    Assert.Single(boxes.Texts);
+                }
                 Assert.Empty(Ui.Get<FlowLayoutPanel>(gl, "flowLayoutPanel1").Controls);
+                gl.Close();
+            }
+        }
+
+        [Fact]
+        public void GoodsManagementStopsALoadWhenTheUserSaysYes()
+        {
+            using (new KeepSettings())
+            {
+                Shops.Authorise("shop1001");
+                // 大图：解码时加载线程在运行（不在等网络或界面），“停止加载”才起作用
+                byte[] big;
+                using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(1500, 1500))
+                using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+                {
+                    b.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    big = ms.ToArray();
+                }
+                string url = (string)JObject.Parse(new CyviRo.BaseToolsCls().UpLoadFile("https://api.vdian.com/media/upload?access_token=" + Helper.GetValue("access_token"), "media", "big.jpg", big, false))["result"];
+                string key = AddShopItems(6, "1", url);
+                Guanli_Goods gl = new Guanli_Goods();
+                gl.Show();
+                Ui.Get<CheckBox>(gl, "cb_BiaoTi_key").Checked = true;
+                Ui.Get<TextBox>(gl, "txt_key").Text = key;
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher(DialogResult.Yes))
+                {
+                    Ui.Click(gl, "btn_Jiazai_Click");
+                    // 加载中点“停止加载”并答“是”：加载线程要结束，不能一直挂起
+                    while (boxes.Texts.Count == 0 && !Ui.Get<Button>(gl, "btn_Jiazai").Enabled)
+                    {
+                        Application.DoEvents();
+                        Ui.Click(gl, "btn_stopJiazai_Click");
+                    }
+                    Main.WaitFor(() => !Ui.Get<Thread>(gl, "trd").IsAlive);
+                    Assert.True(Ui.Get<Button>(gl, "btn_Jiazai").Enabled);
+                    Assert.Equal(new[] { "正在加载图片，现在停止有些图片将显示不出来，是否停止加载？" }, boxes.Texts.ToArray());
+                }
                 gl.Close();
             }
         }
@@ -357,13 +436,13 @@ namespace tests
             }
         }
 
-        /// <summary>店铺里加 n 个商品（status 1 出售中/2 已下架，名称为同一个关键字加序号），返回关键字</summary>
-        static string AddShopItems(int n, string status = "1")
+        /// <summary>店铺里加 n 个商品（status 1 出售中/2 已下架，名称为同一个关键字加序号，img 为图片地址），返回关键字</summary>
+        static string AddShopItems(int n, string status = "1", string img = null)
         {
             string key = "管理" + Guid.NewGuid().ToString("N").Substring(0, 6) + "-";
             for (int i = 0; i < n; i++)
             {
-                HttpHelper.HttpPost("https://api.vdian.com/api", "param={\"item_name\":\"" + key + i + "\",\"price\":9,\"stock\":1,\"bigImgs\":[\"" + Img + "guanli" + i + ".jpg\"],\"status\":\"" + status + "\"}&public={\"method\":\"vdian.item.add\",\"access_token\":\"" + Helper.GetValue("access_token") + "\",\"version\":\"1.0\"}");
+                HttpHelper.HttpPost("https://api.vdian.com/api", "param={\"item_name\":\"" + key + i + "\",\"price\":9,\"stock\":1,\"bigImgs\":[\"" + (img ?? Img + "guanli" + i + ".jpg") + "\"],\"status\":\"" + status + "\"}&public={\"method\":\"vdian.item.add\",\"access_token\":\"" + Helper.GetValue("access_token") + "\",\"version\":\"1.0\"}");
             }
             return key;
         }
@@ -391,8 +470,8 @@ namespace tests
             using (MessageBoxWatcher boxes = new MessageBoxWatcher(DialogResult.Yes))
             {
                 Ui.Click(gl, "btn_Chuli_Click");
-                // 提示框是模态的，框在时窗体不可用，图块也显示为不可用
-                Idle(() => boxes.Texts.Count == 1 && gl.Enabled && Ui.Get<FlowLayoutPanel>(gl, "flowLayoutPanel1").Controls.Cast<Control>().All(c => !c.Enabled));
+                // 提示框、记录和图块都经界面线程处理，所以等的时候处理界面消息；框在时窗体不可用
+                Main.WaitFor(() => boxes.Texts.Count == 1 && gl.Enabled && Ui.Get<FlowLayoutPanel>(gl, "flowLayoutPanel1").Controls.Cast<Control>().All(c => !c.Enabled));
                 Assert.Equal(new[] { question }, boxes.Texts.ToArray());
             }
             string[] lines = Done(info);

@@ -22,6 +22,10 @@ namespace WeiDian
         /// 要加载的线程
         /// </summary>
         Thread trd;
+        /// <summary>
+        /// 是否停止加载
+        /// </summary>
+        bool isStop = false;
 
         #endregion
 
@@ -45,6 +49,7 @@ namespace WeiDian
             else
             {
                 btn_Jiazai.Enabled = false;
+                isStop = false;
                 // Earlier results are cleared first, so a reload does not append to the last one.
                 list_items.Clear();
                 //界面还原
@@ -116,8 +121,8 @@ namespace WeiDian
                     List<string> list_yema = GetYema_list(yema1, yema2);
                     if (list_yema.Count > 0)
                     {
-                        //获取商品集合
-                        for (int i = 0; i < list_yema.Count; i++)
+                        //获取商品集合（停止加载后不再取后面的页）
+                        for (int i = 0; i < list_yema.Count && !isStop; i++)
                         {
                             List<Model_items> list_one = GetItems_model(iswork, list_yema[i]);
                             list_items.AddRange(list_one);
@@ -133,7 +138,8 @@ namespace WeiDian
                         //生成控件并添加
                         if (list_items.Count > 0)
                         {
-                            for (int i = 0; i < list_items.Count; i++)
+                            // 停止加载后不再加载后面的商品
+                            for (int i = 0; i < list_items.Count && !isStop; i++)
                             {
                                 //获取图片
                                 UserControl2 uc2 = new UserControl2();
@@ -149,11 +155,13 @@ namespace WeiDian
                                     uc2.Text = "(" + (i + 1) + ")" + list_items[i].item_name;
                                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(list_items[i].imgs[0]);
                                     request.Method = "GET";
-                                    HttpWebResponse response = null;
-                                    response = (HttpWebResponse)request.GetResponse();
-                                    StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                                    Stream stream_img = response.GetResponseStream();
-                                    uc2.Image = Image.FromStream(stream_img);
+                                    // 用完即关闭响应，释放连接
+                                    using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                                    using (StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                                    {
+                                        Stream stream_img = response.GetResponseStream();
+                                        uc2.Image = Image.FromStream(stream_img);
+                                    }
                                     uc2.Tag = list_items[i];
                                     uc2.CheckedChanged += new EventHandler(Uc2_CheckedChanged);
                                 }
@@ -169,23 +177,34 @@ namespace WeiDian
                             }
 
                         }
-                        // 没有商品时也要恢复加载按钮
-                        btn_Jiazai.Enabled = true;
+                        // 没有商品或停止加载时也要恢复加载按钮（在界面线程上）
+                        this.Invoke(new Action(() => { btn_Jiazai.Enabled = true; }));
                     }
                 }
                 else
                 {
-                    MessageBox.Show("请填写正确的页码！");
-                    this.pb_Jindu.Value = 0;
-                    btn_Jiazai.Enabled = true;
+                    this.Invoke(new Action(() =>
+                    {
+                        MessageBox.Show("请填写正确的页码！");
+                        this.pb_Jindu.Value = 0;
+                        btn_Jiazai.Enabled = true;
+                    }));
                     return;
                 }
             }
             catch (Exception ex)
             {
                // Any failure here, from parsing, the web request, the JSON or an image, ends the
-               // whole loop, and the rest of the items are not shown.
-               MessageBox.Show(ex.Message);
+               // whole loop, and the rest of the items are not shown. The load button comes back
+               // so the user can load again; nothing is shown once the window is closed.
+               if (this.IsHandleCreated)
+               {
+                   this.Invoke(new Action(() =>
+                   {
+                       MessageBox.Show(ex.Message);
+                       btn_Jiazai.Enabled = true;
+                   }));
+               }
             }
         }
 
@@ -293,8 +312,8 @@ namespace WeiDian
         {
             // Only acts while a load is running: the load button is disabled for the whole load,
             // and the worker must be in the Running or Background state. Suspend freezes the
-            // worker while the question is shown. Yes leaves it suspended and re-enables the load
-            // button; No resumes it where it stopped.
+            // worker while the question is shown. Yes resumes it only to finish the page or item it
+            // is on, after which it ends and re-enables the load button; No resumes it where it stopped.
             if (btn_Jiazai.Enabled == false && ((trd.ThreadState == ThreadState.Running) || (trd.ThreadState == ThreadState.Background)))
             {
                 trd.Suspend();
@@ -302,7 +321,9 @@ namespace WeiDian
                 DialogResult dr = MessageBox.Show("正在加载图片，现在停止有些图片将显示不出来，是否停止加载？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dr == DialogResult.Yes)
                 {
-                    btn_Jiazai.Enabled = true;
+                    // 让加载线程继续到结束，不让它一直挂起；它结束时恢复加载按钮
+                    isStop = true;
+                    trd.Resume();
                 }
                 else
                 {
@@ -360,25 +381,31 @@ namespace WeiDian
         {
             if (rb_PL_Shangjia.Checked)
             {
-                DialogResult dr = MessageBox.Show("亲，确定要立即批量上架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult dr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("亲，确定要立即批量上架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                 if (dr == DialogResult.Yes)
                 {
                     // Only controls that are ticked (isChanged) and carry an item are sent to the
-                    // platform. The calls run one at a time in panel order.
-                    foreach (UserControl2 uc in flowLayoutPanel1.Controls)
+                    // platform. The calls run one at a time in panel order, over the controls
+                    // taken on the UI thread; the box, the log and the controls are touched there too,
+                    // and the batch goes on without them once the window is closed.
+                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //上架
-                            Helper.WeiDidian_ShangXiaJia(mi.itemid, "1");
-                            txt_info.AppendText("商品：" + mi.item_name + "已上架" + "\r\n");
+                            string res = Helper.WeiDidian_ShangXiaJia(mi.itemid, "1");
+                            // 微店没有上架成功时记下它的返回，不写“已上架”
+                            string jieguo = res.Contains("\"status_code\":0") ? "已上架" : "上架失败：" + res;
+                            if (this.IsHandleCreated)
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
                         }
                     }
 
                     // After a confirmed batch, every control is disabled, so the same goods cannot
                     // be sent twice without a reload.
-                    AllNoEnable();
+                    if (this.IsHandleCreated)
+                        this.Invoke(new Action(AllNoEnable));
                     return;
                 }
                 else
@@ -388,21 +415,25 @@ namespace WeiDian
             }
             else if (rb_PL_Xiajia.Checked)
             {
-                DialogResult dr = MessageBox.Show("亲，确定要立即批量下架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult dr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("亲，确定要立即批量下架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                 if (dr == DialogResult.Yes)
                 {
-                    foreach (UserControl2 uc in flowLayoutPanel1.Controls)
+                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //下架
-                            Helper.WeiDidian_ShangXiaJia(mi.itemid, "2");
-                            txt_info.AppendText("商品：" + mi.item_name + "已下架" + "\r\n");
+                            string res = Helper.WeiDidian_ShangXiaJia(mi.itemid, "2");
+                            // 微店没有下架成功时记下它的返回，不写“已下架”
+                            string jieguo = res.Contains("\"status_code\":0") ? "已下架" : "下架失败：" + res;
+                            if (this.IsHandleCreated)
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
                         }
                     }
 
-                    AllNoEnable();
+                    if (this.IsHandleCreated)
+                        this.Invoke(new Action(AllNoEnable));
                     return;
                 }
                 else
@@ -412,21 +443,25 @@ namespace WeiDian
             }
             else if (rb_PL_Shanchu.Checked)
             {
-                DialogResult dr = MessageBox.Show("亲，确定要立即批量删除这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult dr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("亲，确定要立即批量删除这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                 if (dr == DialogResult.Yes)
                 {
-                    foreach (UserControl2 uc in flowLayoutPanel1.Controls)
+                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //删除
-                            Helper.WeiDidian_Del_Goods(mi.itemid);
-                            txt_info.AppendText("商品：" + mi.item_name + "已删除" + "\r\n");
+                            string res = Helper.WeiDidian_Del_Goods(mi.itemid);
+                            // 微店没有删除成功时记下它的返回，不写“已删除”
+                            string jieguo = res.Contains("\"status_code\":0") ? "已删除" : "删除失败：" + res;
+                            if (this.IsHandleCreated)
+                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
                         }
                     }
 
-                    AllNoEnable();
+                    if (this.IsHandleCreated)
+                        this.Invoke(new Action(AllNoEnable));
                     return;
                 }
                 else
