@@ -42,7 +42,14 @@ namespace tests
                 DataGridView dgv = Main.AddGoods(fm, sku, webp, cate, cang);
                 SQLiteHelper.CUDData("update goods set dianpu_fenlei_id='110002' where id=@id", Helper.GetValue("dataBaseName"), new SQLiteParameter("@id", dgv.Rows[2].Cells[1].Value));
 
-                issue_Goods ig = Publish(fm, 0, 1, 2);
+                // 发布线程改的控件都交给界面线程去改
+                List<Thread> threads = new List<Thread>();
+                issue_Goods ig = Publish(fm, f =>
+                {
+                    Ui.Get<TextBox>(f, "txt_ShowInfo").TextChanged += (s, e) => threads.Add(Thread.CurrentThread);
+                    Ui.Get<Button>(f, "btn_fabu").EnabledChanged += (s, e) => threads.Add(Thread.CurrentThread);
+                }, 0, 1, 2);
+                Assert.All(threads, t => Assert.Same(Thread.CurrentThread, t));
                 Assert.Equal(new[] { "发布成功，商品已上架", "发布成功，商品已上架", "发布成功，商品已上架" }, States(ig));
                 ig.Close();
                 issue_Goods ig2 = Publish(fm, ig2f => Ui.Get<CheckBox>(ig2f, "cb_Shangjia").Checked = true, 3);
@@ -215,7 +222,7 @@ namespace tests
                 issue_Goods ig = Start(fm, 0, 1);
                 Ui.Click(ig, "btn_fabu_Click");
                 // 发布线程取到第一个商品的主图后开始上传，这时停止
-                Idle(() => Form1.list_ZhuTu.Count == 60);
+                Main.WaitFor(() => Form1.list_ZhuTu.Count == 60);
                 Ui.Click(ig, "btn_StopFabu_Click");
                 Assert.True(Ui.Get<Button>(ig, "btn_fabu").Enabled);
                 Join(ig);
@@ -447,15 +454,15 @@ namespace tests
         }
 
         /// <summary>
-        /// 等发布线程结束。发布线程直接改发布窗体上的控件，Mono 的控件不能被两个线程同时用，
-        /// 所以等的时候不处理界面消息；线程结束后再处理它交给主窗体的结果
+        /// 等发布线程结束，等的时候处理界面消息：发布线程改控件要等界面线程执行
         /// </summary>
         static void Join(issue_Goods ig)
         {
-            Assert.True(Ui.Get<Thread>(ig, "trd").Join(60000), "发布线程没有结束");
+            Thread trd = Ui.Get<Thread>(ig, "trd");
+            Main.WaitFor(() => !trd.IsAlive);
         }
 
-        /// <summary>不处理界面消息地等到条件成立（最多 60 秒），理由同 Join</summary>
+        /// <summary>不处理界面消息地等到条件成立（最多 60 秒）：后台线程直接改窗体上的控件时，Mono 的控件不能被两个线程同时用</summary>
         static void Idle(Func<bool> ok)
         {
             DateTime end = DateTime.Now.AddSeconds(60);

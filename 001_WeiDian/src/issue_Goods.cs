@@ -148,6 +148,17 @@ namespace WeiDian
 
         }
 
+        /// <summary>
+        /// 发布线程里改控件：交给界面线程执行（Mono 不会自动转到界面线程），窗体已关闭时不再改
+        /// </summary>
+        private void JieMian(MethodInvoker m)
+        {
+            if (this.IsHandleCreated)
+            {
+                this.Invoke(m);
+            }
+        }
+
 
         public delegate string Delegate_GetShuxing();
 
@@ -221,7 +232,7 @@ namespace WeiDian
                         {
                             // In random order, i is the shuffled position, so this status text may
                             // land on another product's row.
-                            lv_fabuGoods.Items[i].SubItems[2].Text = "已发布，不再进行发布！";
+                            JieMian(delegate { lv_fabuGoods.Items[i].SubItems[2].Text = "已发布，不再进行发布！"; });
                             // Items skipped as already published still count toward the completion
                             // total.
                             fabuCnt++;
@@ -238,8 +249,7 @@ namespace WeiDian
                     System.Windows.Forms.MessageBox.Show("全部发布完成！");
                 }
 
-                // The worker thread sets Enabled directly. No Invoke is used here.
-                btn_fabu.Enabled = true;
+                JieMian(delegate { btn_fabu.Enabled = true; });
             }
             else
             {
@@ -265,13 +275,13 @@ namespace WeiDian
                         {
                             System.Windows.Forms.MessageBox.Show("全部发布完成！");
                         }
-                        btn_fabu.Enabled = true;
+                        JieMian(delegate { btn_fabu.Enabled = true; });
                     }
                     else
                     {
                         // When a single item is already published, the publish button stays
                         // disabled after this branch.
-                        lv_fabuGoods.Items[0].SubItems[2].Text = "已发布，不再进行发布！";
+                        JieMian(delegate { lv_fabuGoods.Items[0].SubItems[2].Text = "已发布，不再进行发布！"; });
                         FabuCount++;
                     }
                 }
@@ -502,9 +512,7 @@ namespace WeiDian
             {
                 if (dtrow != null)
                 {
-                    // This clears the log on the worker thread. The UI calls in this method run
-                    // off the UI thread.
-                    txt_ShowInfo.Clear();
+                    JieMian(delegate { txt_ShowInfo.Clear(); });
                     //清除图片集合防止商品一个一个发布列表中图片越叠越多
                     listzhutu.Clear();
                     listxiangqing.Clear();
@@ -847,7 +855,8 @@ namespace WeiDian
                     // counter i no longer matches the row position. GetIndex_lv returns -1 when no
                     // Tag matches, so the random-order branches need the id to be present in the
                     // list.
-                    int index = GetIndex_lv(dtrow["id"].ToString());
+                    int index = -1;
+                    JieMian(delegate { index = GetIndex_lv(dtrow["id"].ToString()); });
                     // Success requires both a zero status code and an empty reason. Any reason
                     // text counts as a failure even with code 0.
                     if (status_code == 0 && string.IsNullOrEmpty(status_reason))
@@ -856,44 +865,47 @@ namespace WeiDian
                         //首先更改数据库状态
                         UpdateState((dtrow["id"].ToString()), "1",HandelBaseName(db_Name), weizhi, item_id);
                         //设置发布状态为发布成功或失败
-                        if (Helper.GetValue("cb_Suiji") == "1")
+                        JieMian(delegate
                         {
-                            if (Helper.GetValue("cb_Shangjia") == "1")
+                            if (Helper.GetValue("cb_Suiji") == "1")
                             {
-                                lv_fabuGoods.Items[index].SubItems[2].Text = "发布成功，商品已下架入库";
+                                if (Helper.GetValue("cb_Shangjia") == "1")
+                                {
+                                    lv_fabuGoods.Items[index].SubItems[2].Text = "发布成功，商品已下架入库";
+                                }
+                                else
+                                {
+                                    lv_fabuGoods.Items[index].SubItems[2].Text = "发布成功，商品已上架";
+                                }
+                            
                             }
                             else
                             {
-                                lv_fabuGoods.Items[index].SubItems[2].Text = "发布成功，商品已上架";
-                            }
+                                if (Helper.GetValue("cb_Shangjia") == "1")
+                                {
+                                    // Without random order, the row is addressed by the loop counter,
+                                    // which relies on the list having been filled in the same order as
+                                    // the ids being published.
+                                    lv_fabuGoods.Items[i].SubItems[2].Text = "发布成功，商品已下架入库";
+                                }
+                                else
+                                {
+                                    lv_fabuGoods.Items[i].SubItems[2].Text = "发布成功，商品已上架";
+                                }
                             
-                        }
-                        else
-                        {
+                            }
                             if (Helper.GetValue("cb_Shangjia") == "1")
                             {
-                                // Without random order, the row is addressed by the loop counter,
-                                // which relies on the list having been filled in the same order as
-                                // the ids being published.
-                                lv_fabuGoods.Items[i].SubItems[2].Text = "发布成功，商品已下架入库";
+                                txt_ShowInfo.AppendText("发布成功，商品已下架入库\r\n");
                             }
                             else
                             {
-                                lv_fabuGoods.Items[i].SubItems[2].Text = "发布成功，商品已上架";
+                                txt_ShowInfo.AppendText("发布成功，商品已上架\r\n");
                             }
-                            
-                        }
-                        if (Helper.GetValue("cb_Shangjia") == "1")
-                        {
-                            txt_ShowInfo.AppendText("发布成功，商品已下架入库\r\n");
-                        }
-                        else
-                        {
-                            txt_ShowInfo.AppendText("发布成功，商品已上架\r\n");
-                        }
 
 
-                        txt_ShowInfo.AppendText("已发布结束，发布结果请看列表中的发布状态！\r\n");
+                            txt_ShowInfo.AppendText("已发布结束，发布结果请看列表中的发布状态！\r\n");
+                        });
 
                     }
 
@@ -901,16 +913,19 @@ namespace WeiDian
                     {
                         //更改状态为发布失败
                         UpdateState((dtrow["id"].ToString()), "2",HandelBaseName(db_Name),  weizhi, item_id);
-                        if (Helper.GetValue("cb_Suiji") == "1")
+                        JieMian(delegate
                         {
+                            if (Helper.GetValue("cb_Suiji") == "1")
+                            {
 
-                            lv_fabuGoods.Items[index].SubItems[2].Text = "发布失败";
-                        }
-                        else
-                        {
-                            lv_fabuGoods.Items[i].SubItems[2].Text = "发布失败";
-                        }
-                        txt_ShowInfo.AppendText("发布失败");
+                                lv_fabuGoods.Items[index].SubItems[2].Text = "发布失败";
+                            }
+                            else
+                            {
+                                lv_fabuGoods.Items[i].SubItems[2].Text = "发布失败";
+                            }
+                            txt_ShowInfo.AppendText("发布失败");
+                        });
                         MessageBox.Show(status_code + ":" + status_reason);
 
                     }
@@ -2136,7 +2151,7 @@ namespace WeiDian
                         {
                             System.Windows.Forms.MessageBox.Show("全部发布完成！");
                         }
-                        btn_fabu.Enabled = true;
+                        JieMian(delegate { btn_fabu.Enabled = true; });
                     }
                     else
                     {
@@ -2154,7 +2169,7 @@ namespace WeiDian
                         {
                             System.Windows.Forms.MessageBox.Show("全部发布完成！");
                         }
-                        btn_fabu.Enabled = true;
+                        JieMian(delegate { btn_fabu.Enabled = true; });
                     }
                 }
             }
