@@ -110,6 +110,27 @@ namespace tests
         }
 
         [Fact]
+        public void GoodsGoneFromTheirDatabaseAreLeftOutAndTheOthersPublished()
+        {
+            using (new KeepSettings())
+            using (Form1 fm = Main.OpenShop1())
+            {
+                DataGridView dgv = Main.AddGoods(fm, Main.Model("已从库中删除", "10", "1"), Main.Model("仍在库中", "11", "1"));
+                SQLiteHelper.CUDData("delete from goods where id=@id", Helper.GetValue("dataBaseName"), new SQLiteParameter("@id", dgv.Rows[0].Cells[1].Value));
+                issue_Goods ig = Start(fm, 0, 1);
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    Ui.Click(ig, "btn_fabu_Click");
+                    Join(ig);
+                    Assert.Empty(boxes.Texts);
+                }
+                Main.WaitFor(() => (string)dgv.Rows[1].Cells[10].Value == "发布成功");
+                Assert.Equal(new[] { "", "发布成功，商品已上架" }, States(ig));
+                ig.Close();
+            }
+        }
+
+        [Fact]
         public void AnExpiredTokenIsRefreshedOnceAndThePublishGoesThrough()
         {
             using (new KeepSettings())

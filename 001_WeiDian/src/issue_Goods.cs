@@ -452,11 +452,11 @@ namespace WeiDian
                         //处理多选发布listview加载
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = (i + 1).ToString();
-                        // Each id must exist in its database. An empty result throws while the
-                        // form is loading.
-                        lvi.SubItems.Add(dt.Rows[0]["goods_titile"].ToString());//标题
+                        // An id no longer in its database still takes a row (with an empty title),
+                        // so the rows keep the order of the ids.
+                        lvi.SubItems.Add(dt.Rows.Count > 0 ? dt.Rows[0]["goods_titile"].ToString() : "");//标题
                         lvi.SubItems.Add("");
-                        lvi.Tag = dt.Rows[0]["id"].ToString() + "|" + db_path;
+                        lvi.Tag = (dt.Rows.Count > 0 ? dt.Rows[0]["id"].ToString() : ids_arr[i]) + "|" + db_path;
                         lv_fabuGoods.Items.Add(lvi);
                     }
                 }
@@ -2195,9 +2195,8 @@ namespace WeiDian
             string sql = "select * from  goods where  id=" + SafeIdList(id);
             dt = SQLiteHelper.QueryData(sql, db_path);
             // Only the first row of the result is published, so the id must match exactly one
-            // goods row. An empty result throws here, and the error ends up in common_fabu's
-            // caller rather than in its message box.
-            common_fabu(dt.Rows[0], db_path, weizhi, i);
+            // goods row. An id no longer in the database passes null, which common_fabu skips.
+            common_fabu(dt.Rows.Count > 0 ? dt.Rows[0] : null, db_path, weizhi, i);
         }
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
