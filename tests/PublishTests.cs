@@ -246,7 +246,13 @@ namespace tests
                 Main.WaitFor(() => Form1.list_ZhuTu.Count == 60);
                 Ui.Click(ig, "btn_StopFabu_Click");
                 Assert.True(Ui.Get<Button>(ig, "btn_fabu").Enabled);
-                Join(ig);
+                // 上传还没停下时再点“开始发布”，停止仍然有效
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    Ui.Click(ig, "btn_fabu_Click");
+                    Join(ig);
+                    Assert.Empty(boxes.Texts);
+                }
                 Application.DoEvents();
                 Assert.Equal(new[] { "", "" }, States(ig));
                 Assert.Equal("未发布", dgv.Rows[0].Cells[10].Value);

@@ -97,6 +97,12 @@ namespace WeiDian
 
         private void btn_fabu_Click(object sender, EventArgs e)
         {
+            //上次的发布线程还没停下时不再开线程，免得两个线程同用图片集合和控件
+            if (trd != null && trd.IsAlive)
+            {
+                txt_ShowInfo.AppendText("正在停止，请等待...\r\n");
+                return;
+            }
             Th_state = "";
             btn_fabu.Enabled = false;
             this.txt_ShowInfo.Text = "";
@@ -353,8 +359,8 @@ namespace WeiDian
         {
             txt_ShowInfo.AppendText("正在停止，请等待...\r\n");
             // Stop only sets a flag. Work stops at the next check in the loops, so "stopped" is
-            // logged before the worker has stopped. The publish button is enabled at once, so a
-            // second run can start while the first is still finishing.
+            // logged before the worker has stopped. The publish button is enabled at once; a
+            // click on it starts a new run only once the first has finished.
             Th_state = "1";
             
             txt_ShowInfo.AppendText("已停止发布\r\n");
