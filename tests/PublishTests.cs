@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
@@ -228,6 +229,31 @@ namespace tests
                 Assert.True(Ui.Get<CheckBox>(again, "cb_HHBiaoti").Checked);
                 Assert.False(Ui.Get<CheckBox>(again, "cb_Shangjia").Checked);
                 again.Close();
+            }
+        }
+
+        [Fact]
+        public void RandomOrderKeepsEachIdWithItsDatabaseAndRow()
+        {
+            using (new KeepSettings())
+            using (new KeepOptions())
+            using (new FixedRandom())
+            using (Form1 fm = Main.OpenShop1())
+            {
+                Helper.SaveValue("cbZaiciFaBu", "0");
+                GoodsInfoModel done = Main.Model("随机已发布", "10", "1");
+                done.issue_state = "1";
+                DataGridView dgv = Main.AddGoods(fm, done);
+                // 第二个商品在另一个库里
+                string db2 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "goods-" + Guid.NewGuid().ToString("N") + ".sqlite");
+                int id2 = Helper.Ins_Goods(Main.Model("随机另一库", "11", "1"), db2);
+                fm.BingDg(SQLiteHelper.QueryData("select * from goods where id=" + id2, db2), "", -1);
+                dgv.Rows[1].Cells[11].Value = db2;
+                issue_Goods ig = Publish(fm, f => Ui.Get<CheckBox>(f, "cb_Suiji").Checked = true, 0, 1);
+                Assert.Equal(new[] { "已发布，不再进行发布！", "发布成功，商品已上架" }, States(ig));
+                Assert.Equal("随机另一库", (string)ShopItem((string)Main.Goods(dgv.Rows[1])["issue_result"])["item_name"]);
+                ig.Close();
+                System.IO.File.Delete(db2);
             }
         }
 
@@ -520,6 +546,30 @@ namespace tests
                 }
             }
             return null;
+        }
+    }
+
+    /// <summary>
+    /// 随机顺序固定下来（Helper.RandomSort 每步都与第一个交换，两个时正好倒过来），结束时还原
+    /// </summary>
+    sealed class FixedRandom : Random, IDisposable
+    {
+        static readonly FieldInfo Field = typeof(Helper).GetField("random", BindingFlags.NonPublic | BindingFlags.Static);
+        readonly object saved = Field.GetValue(null);
+
+        public FixedRandom()
+        {
+            Field.SetValue(null, this);
+        }
+
+        public override int Next(int maxValue)
+        {
+            return 0;
+        }
+
+        public void Dispose()
+        {
+            Field.SetValue(null, saved);
         }
     }
 

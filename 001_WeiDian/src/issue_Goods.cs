@@ -198,14 +198,14 @@ namespace WeiDian
             if (id.Contains(",") && dataBaseName.Contains(","))
             {
                 string[] aa = id.Split(',');
+                string[] bb = dataBaseName.Split(',');
                 if (Helper.GetValue("cb_Suiji") == "1")
                 {
-                    // The shuffle applies to the ids only. bb[i] still pairs with aa[i] by
-                    // original position, so after shuffling an id can be looked up in another
-                    // entry's database unless all entries share one.
-                    aa = Helper.RandomSort<string>(aa);
+                    //Id和库名按同一个打乱的次序取，bb[i]仍是aa[i]所在的库
+                    int[] order = Helper.RandomSort<int>(Enumerable.Range(0, aa.Length).ToArray());
+                    aa = order.Select(k => aa[k]).ToArray();
+                    bb = order.Select(k => bb[k]).ToArray();
                 }
-                string[] bb = dataBaseName.Split(',');
 
                 int fabuCnt = 0;
 
@@ -236,9 +236,9 @@ namespace WeiDian
                         }
                         else
                         {
-                            // In random order, i is the shuffled position, so this status text may
-                            // land on another product's row.
-                            JieMian(delegate { lv_fabuGoods.Items[i].SubItems[2].Text = "已发布，不再进行发布！"; });
+                            // In random order, i is the shuffled position, so the row is looked up by
+                            // id, as common_fabu does.
+                            JieMian(delegate { lv_fabuGoods.Items[Helper.GetValue("cb_Suiji") == "1" ? GetIndex_lv(aa[i]) : i].SubItems[2].Text = "已发布，不再进行发布！"; });
                             // Items skipped as already published still count toward the completion
                             // total.
                             fabuCnt++;
