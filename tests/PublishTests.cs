@@ -258,6 +258,28 @@ namespace tests
         }
 
         [Fact]
+        public void OneClickMoveInRandomOrderWritesEachResultOnItsOwnRow()
+        {
+            using (new KeepSettings())
+            using (new KeepOptions())
+            using (new FixedRandom())
+            using (Form1 fm = Main.OpenShop1())
+            {
+                Helper.SaveValue("cb_Suiji", "1");
+                DataGridView dgv = Main.AddGoods(fm, Main.Model("搬家随机一", "10", "1"), Main.Model("搬家随机二", "0", "1"));
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    fm.fabu(2);
+                    Join(Ui.Open<issue_Goods>());
+                    Assert.Equal(new[] { "10002:商品价格不能为空，且必须大于0" }, boxes.Texts.ToArray());
+                }
+                Main.WaitFor(() => (string)dgv.Rows[0].Cells[10].Value != "未发布" && (string)dgv.Rows[1].Cells[10].Value != "未发布");
+                Assert.Equal(new[] { "发布成功", "发布失败" }, new[] { (string)dgv.Rows[0].Cells[10].Value, (string)dgv.Rows[1].Cells[10].Value });
+                Ui.Open<issue_Goods>().Close();
+            }
+        }
+
+        [Fact]
         public void StopEndsThePublishAtTheNextCheck()
         {
             using (new KeepSettings())

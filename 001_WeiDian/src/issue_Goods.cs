@@ -2141,10 +2141,8 @@ namespace WeiDian
                                 return;
                             }
                             // Rows are taken by position i while the ids array may have been
-                            // shuffled. A row and its ht_banjia index therefore line up only when
-                            // random order is off and dt_banjia comes back in the same order as
-                            // banjia_id.
-                            common_fabu(dt_banjia.Rows[i], HandelBaseName(dataBaseName), Convert.ToInt32(ht_banjia[ids[i]]), i);
+                            // shuffled, so the ht_banjia index is looked up by the row's own id.
+                            common_fabu(dt_banjia.Rows[i], HandelBaseName(dataBaseName), Convert.ToInt32(ht_banjia[dt_banjia.Rows[i]["id"].ToString()]), i);
                             // Success is read back from the stored publish state rather than from
                             // common_fabu, because common_fabu returns nothing and reports errors
                             // only through message boxes.
