@@ -107,6 +107,22 @@ namespace tests
                 Assert.Equal("2", Main.Goods(dgv.Rows[0])["issue_state"]);
                 Assert.Contains("发布失败", Ui.Get<TextBox>(ig, "txt_ShowInfo").Text);
                 ig.Close();
+
+                // 不带 result 的错误答复（没有图片要上传时令牌过期）也记为发布失败
+                GoodsInfoModel noImg = Main.Model("无图过期令牌", "10", "1");
+                noImg.goods_master_map = "";
+                Main.AddGoods(fm, noImg);
+                Helper.SaveValue("access_token", "dead-token");
+                ig = Start(fm, 1);
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    Ui.Click(ig, "btn_fabu_Click");
+                    Join(ig);
+                    Assert.Equal(new[] { "10013:access_token无效" }, boxes.Texts.ToArray());
+                }
+                Main.WaitFor(() => (string)dgv.Rows[1].Cells[10].Value == "发布失败");
+                Assert.Equal(new[] { "发布失败" }, States(ig));
+                ig.Close();
             }
         }
 

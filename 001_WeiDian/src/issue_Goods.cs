@@ -845,10 +845,9 @@ namespace WeiDian
                     int status_code = o.status.status_code;
                     string status_reason = o.status.status_reason;
 
-                    // item_id is read before the status is checked, so a reply without a result
-                    // object throws here and goes to the catch even when the status carries an
-                    // error reason.
-                    string item_id = o.result.result.item_id;//发布成功后得到的ID,设置自己的分类用
+                    // item_id is read before the status is checked; an error reply without a result
+                    // object gives null, and the status below reports the failure.
+                    string item_id = o.result?.result?.item_id;//发布成功后得到的ID,设置自己的分类用
                     string Dian_catid = dtrow["dianpu_fenlei_id"].ToString();
 
                     // The shop category is set on the new item whenever the row has one, before
