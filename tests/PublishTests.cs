@@ -34,6 +34,7 @@ namespace tests
                 GoodsInfoModel sku = Main.Model("发布SKU", "39-59", "8");
                 sku.goods_master_map = Img + "a.jpg" + FG2 + Img + "a2.jpg";
                 sku.goods_detailed_map = Img + "d1.jpg";
+                sku.goods_tellof = "领口\"V\"字 & 棉 100%+";
                 sku.goods_colour = "红色" + FG3 + Img + "red.jpg" + FG2 + "蓝色";
                 sku.goods_sku = SkuLine("红色", Img + "red.jpg", "39", "5") + FG2 + SkuLine("蓝色", "--", "59", "3");
                 GoodsInfoModel webp = Main.Model("发布webp", "20", "6");
@@ -73,6 +74,8 @@ namespace tests
                 Assert.Equal(new[] { "39", "59" }, items[0]["skus"].Select(s => (string)s["price"]).ToArray());
                 Assert.Equal(new[] { "5", "3" }, items[0]["skus"].Select(s => (string)s["stock"]).ToArray());
                 Assert.Equal("详情图1", (string)items[0]["item_detail_list"][1]["text"]);
+                Assert.Equal(sku.goods_tellof, (string)items[0]["item_detail_list"][0]["text"]);
+                Assert.Equal(sku.goods_tellof, (string)items[0]["item_comment"]);
                 foreach (JObject it in items)
                 {
                     foreach (JToken u in it["imgs"])

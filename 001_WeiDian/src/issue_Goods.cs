@@ -506,6 +506,14 @@ namespace WeiDian
         }
 
         /// <summary>
+        /// 文字转为带引号的JSON字符串；和号、百分号、加号也写成 \u 转义，在表单正文里不会被拆开或还原
+        /// </summary>
+        private static string JsonStr(string str)
+        {
+            return JsonConvert.ToString(str).Replace("&", "\\u0026").Replace("%", "\\u0025").Replace("+", "\\u002b");
+        }
+
+        /// <summary>
         /// 开始发布的通用方法
         /// </summary>
         /// <param name="dtrow">数据库找到的一行数据</param>
@@ -677,7 +685,7 @@ namespace WeiDian
                             sku_str.Append("\"price\":" + arrs[4] + ",");
                             // The variant title is "colour,size". A size-less variant gets "--" as
                             // its size, for example "Red,--".
-                            sku_str.Append("\"title\":\"" + arrs[1] + "," + arrs[2] + "\",");
+                            sku_str.Append("\"title\":" + JsonStr(arrs[1] + "," + arrs[2]) + ",");
                             int our_sm_open = 0;
                             if (string.IsNullOrEmpty(sm_open))
                             {
@@ -740,7 +748,7 @@ namespace WeiDian
                     item_detail.Append("[");
                     // The first detail entry is always the text description (type 1). Image
                     // entries (type 2) follow, numbered from 1.
-                    item_detail.Append("{\"type\":1,\"text\":\"" + miaoshu + "\"},");
+                    item_detail.Append("{\"type\":1,\"text\":" + JsonStr(miaoshu) + "},");
                     for (int j = 0; j < img_uri_xq_list.Count; j++)
                     {
                         if (j == 0)
@@ -788,11 +796,10 @@ namespace WeiDian
                     string cate_id = dtrow["goods_fenlei_id"].ToString();
                     Dictionary<string, string> dic_param = new Dictionary<string, string>();
                     dic_param.Add("remote_free_delivery", "1");
-                    // miaoshu is spliced between quotes without escaping, so a quote or backslash
-                    // in the description changes the JSON.
-                    dic_param.Add("item_comment", "\"" + miaoshu + "\"");
+                    //文字一律经 JsonStr 转成JSON字符串
+                    dic_param.Add("item_comment", JsonStr(miaoshu));
                     
-                    dic_param.Add("merchant_code", "\"" + dtrow["goods_h_no"].ToString() + "\"");
+                    dic_param.Add("merchant_code", JsonStr(dtrow["goods_h_no"].ToString()));
                     // Status "2" is used when the put-into-stock option is on, and "1" otherwise.
                     // The list and log messages below follow the same option.
                     if (Helper.GetValue("cb_Shangjia") == "1")
@@ -820,7 +827,7 @@ namespace WeiDian
                     dic_param.Add("sku", sku_str.ToString());
                     // Characters stripped from the name are the same set stripped when the title
                     // stands in for an empty description.
-                    dic_param.Add("item_name", "\"" + title.Replace("&", "").Replace("【", "").Replace("】", "").Replace("\r", "").Replace("\n", "") + "\"");
+                    dic_param.Add("item_name", JsonStr(title.Replace("&", "").Replace("【", "").Replace("】", "").Replace("\r", "").Replace("\n", "")));
                     dic_param.Add("price", pri);
                     dic_param.Add("cate_id", cate_id);
 
