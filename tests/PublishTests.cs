@@ -92,6 +92,23 @@ namespace tests
         }
 
         [Fact]
+        public void ColoursWithoutStoredSkusArePublishedAtTheItemsPriceAndStock()
+        {
+            using (new KeepSettings())
+            using (Form1 fm = Main.OpenShop1())
+            {
+                GoodsInfoModel m = Main.Model("有颜色无SKU", "25", "4");
+                m.goods_colour = "红色" + FG2 + "蓝色";
+                DataGridView dgv = Main.AddGoods(fm, m);
+                Publish(fm, 0).Close();
+                JObject item = ShopItem((string)Main.Goods(dgv.Rows[0])["issue_result"]);
+                Assert.Equal("25.00", (string)item["price"]);
+                Assert.Equal(4, (int)item["stock"]);
+                Assert.Empty(item["skus"]);
+            }
+        }
+
+        [Fact]
         public void ARefusedItemIsShownAsFailedWithThePlatformsCodeAndReason()
         {
             using (new KeepSettings())

@@ -1995,6 +1995,11 @@ namespace WeiDian
         {
             List<string> reSult = new List<string>();
             List<string> OldMapList = get_list(old_SkuMap);
+            //没有存的SKU时没有价格和库存可取，不拼SKU，商品按自己的价格和库存发布
+            if (OldMapList.Count == 0)
+            {
+                return reSult;
+            }
             for (int i = 0; i < new_Skulist.Count; i++)
             {
                 string keywords = new_Skulist[i];
@@ -2045,8 +2050,8 @@ namespace WeiDian
         string FindFuHe(List<string> list_oldMap, string s, string s2)
         {
             string post_str = "";
-            // The maximum is taken before the empty check. An empty old map makes Max() throw, so
-            // a stored SKU map must have at least one entry.
+            // The maximum is taken before the empty check. An empty old map would make Max()
+            // throw; Get_newSkuMap does not call this with one.
             string maxPrice = GetMaxPrice_sku(list_oldMap);
             if (list_oldMap.Count > 0)
             {
