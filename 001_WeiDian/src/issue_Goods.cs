@@ -155,7 +155,7 @@ namespace WeiDian
         }
 
         /// <summary>
-        /// 发布线程里改控件：交给界面线程执行（Mono 不会自动转到界面线程），窗体已关闭时不再改
+        /// 发布线程里改控件、弹提示：交给界面线程执行（Mono 不会自动转到界面线程），窗体已关闭时不再执行
         /// </summary>
         private void JieMian(MethodInvoker m)
         {
@@ -252,7 +252,7 @@ namespace WeiDian
                 // the skipped ones.
                 if (Helper.GetValue("cb_HaveTishi") == "1" && fabuCnt == aa.Length)
                 {
-                    System.Windows.Forms.MessageBox.Show("全部发布完成！");
+                    JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                 }
 
                 JieMian(delegate { btn_fabu.Enabled = true; });
@@ -279,7 +279,7 @@ namespace WeiDian
                         }
                         if (Helper.GetValue("cb_HaveTishi") == "1" && FabuCount == 1)
                         {
-                            System.Windows.Forms.MessageBox.Show("全部发布完成！");
+                            JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                         }
                         JieMian(delegate { btn_fabu.Enabled = true; });
                     }
@@ -938,7 +938,7 @@ namespace WeiDian
                             }
                             txt_ShowInfo.AppendText("发布失败");
                         });
-                        MessageBox.Show(status_code + ":" + status_reason);
+                        JieMian(delegate { MessageBox.Show(status_code + ":" + status_reason); });
 
                     }
 
@@ -947,7 +947,7 @@ namespace WeiDian
             }
             catch(Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                JieMian(delegate { MessageBox.Show(ex.Message); });
             }
         }
 
@@ -2164,7 +2164,7 @@ namespace WeiDian
                         }
                         if (Helper.GetValue("cb_HaveTishi") == "1" && fabuCnt == ids.Length)
                         {
-                            System.Windows.Forms.MessageBox.Show("全部发布完成！");
+                            JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                         }
                         JieMian(delegate { btn_fabu.Enabled = true; });
                     }
@@ -2182,7 +2182,7 @@ namespace WeiDian
                         }
                         if (Helper.GetValue("cb_HaveTishi") == "1" && fabuCnt == 1)
                         {
-                            System.Windows.Forms.MessageBox.Show("全部发布完成！");
+                            JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                         }
                         JieMian(delegate { btn_fabu.Enabled = true; });
                     }
@@ -2190,7 +2190,7 @@ namespace WeiDian
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                JieMian(delegate { MessageBox.Show(ex.Message); });
             }
         }
 
