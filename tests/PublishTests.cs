@@ -187,6 +187,15 @@ namespace tests
                 Assert.NotEqual(refresh, Helper.GetValue("refresh_token"));
                 JObject item = ShopItem((string)Main.Goods(dgv.Rows[0])["issue_result"]);
                 Assert.Equal(new WebClient().DownloadData(file), new WebClient().DownloadData((string)item["imgs"][0]));
+
+                // 令牌过期后的重试与第一次同样上传：webp 换成 jpg 地址转 JPEG，本地图片传文件本身
+                WebClient wc = new WebClient();
+                foreach (Tuple<string, int> up in new[] { Tuple.Create(Img + "retry.jpg_.webp", 1), Tuple.Create(file, 0) })
+                {
+                    byte[] once = wc.DownloadData(WeiDianHelper.Img_up_weidian(up.Item1, "重试.jpg", up.Item2));
+                    Helper.SaveValue("access_token", "dead-token");
+                    Assert.Equal(once, wc.DownloadData(WeiDianHelper.Img_up_weidian(up.Item1, "重试.jpg", up.Item2)));
+                }
             }
         }
 

@@ -44,7 +44,8 @@ namespace WeiDian.common
                             // An invalid-token response triggers one refresh and a single retry. A
                             // second failure is not retried, and its JSON is parsed as is.
                             WeiDian.authorize.authorize.refreshAccess_token();
-                            string newJson = Helper.UpLoadPicture_Uri_Caijian_WeiDian(imgUrl, imgName, type);
+                            //重试与第一次同样上传（webp 换成 jpg 地址）
+                            string newJson = imgUrl.Contains("webp") ? Helper.UpLoadPicture_Webp(imgUrl.Replace("webp", "jpg"), imgName, type) : Helper.UpLoadPicture_Uri_Caijian_WeiDian(imgUrl, imgName, type);
                             JsonData jd_r = JsonMapper.ToObject(newJson);
                             result = jd_r["result"].ToString();
                         }
@@ -106,7 +107,8 @@ namespace WeiDian.common
                         if (errJson.Contains("access_token无效"))
                         {
                             WeiDian.authorize.authorize.refreshAccess_token();
-                            string newJson = Helper.UpLoadPicture_Uri_Caijian_WeiDian(imgUrl, imgName, type);
+                            //本地图片仍按本地文件重传
+                            string newJson = Helper.UpLoadPicture_WeiDian(imgUrl, type);
                             JsonData jd_r = JsonMapper.ToObject(newJson);
                             result = jd_r["result"].ToString();
                         }
