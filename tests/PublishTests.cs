@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
@@ -33,6 +34,7 @@ namespace tests
                 GoodsInfoModel sku = Main.Model("发布SKU", "39-59", "8");
                 sku.goods_master_map = Img + "a.jpg" + FG2 + Img + "a2.jpg";
                 sku.goods_detailed_map = Img + "d1.jpg";
+                sku.goods_tellof = "领口\"V\"字 & 棉 100%+";
                 sku.goods_colour = "红色" + FG3 + Img + "red.jpg" + FG2 + "蓝色";
                 sku.goods_sku = SkuLine("红色", Img + "red.jpg", "39", "5") + FG2 + SkuLine("蓝色", "--", "59", "3");
                 GoodsInfoModel webp = Main.Model("发布webp", "20", "6");
@@ -42,7 +44,14 @@ namespace tests
                 DataGridView dgv = Main.AddGoods(fm, sku, webp, cate, cang);
                 SQLiteHelper.CUDData("update goods set dianpu_fenlei_id='110002' where id=@id", Helper.GetValue("dataBaseName"), new SQLiteParameter("@id", dgv.Rows[2].Cells[1].Value));
 
-                issue_Goods ig = Publish(fm, 0, 1, 2);
+                // 发布线程改的控件都交给界面线程去改
+                List<Thread> threads = new List<Thread>();
+                issue_Goods ig = Publish(fm, f =>
+                {
+                    Ui.Get<TextBox>(f, "txt_ShowInfo").TextChanged += (s, e) => threads.Add(Thread.CurrentThread);
+                    Ui.Get<Button>(f, "btn_fabu").EnabledChanged += (s, e) => threads.Add(Thread.CurrentThread);
+                }, 0, 1, 2);
+                Assert.All(threads, t => Assert.Same(Thread.CurrentThread, t));
                 Assert.Equal(new[] { "发布成功，商品已上架", "发布成功，商品已上架", "发布成功，商品已上架" }, States(ig));
                 ig.Close();
                 issue_Goods ig2 = Publish(fm, ig2f => Ui.Get<CheckBox>(ig2f, "cb_Shangjia").Checked = true, 3);
@@ -65,6 +74,8 @@ namespace tests
                 Assert.Equal(new[] { "39", "59" }, items[0]["skus"].Select(s => (string)s["price"]).ToArray());
                 Assert.Equal(new[] { "5", "3" }, items[0]["skus"].Select(s => (string)s["stock"]).ToArray());
                 Assert.Equal("详情图1", (string)items[0]["item_detail_list"][1]["text"]);
+                Assert.Equal(sku.goods_tellof, (string)items[0]["item_detail_list"][0]["text"]);
+                Assert.Equal(sku.goods_tellof, (string)items[0]["item_comment"]);
                 foreach (JObject it in items)
                 {
                     foreach (JToken u in it["imgs"])
@@ -77,6 +88,23 @@ namespace tests
                 Assert.Equal("110002", (string)items[2]["cates"][0]["cate_id"]);
                 Assert.Empty(items[0]["cates"]);
                 Assert.Equal(new[] { "1", "1", "1", "2" }, items.Select(it => (string)it["status"]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void ColoursWithoutStoredSkusArePublishedAtTheItemsPriceAndStock()
+        {
+            using (new KeepSettings())
+            using (Form1 fm = Main.OpenShop1())
+            {
+                GoodsInfoModel m = Main.Model("有颜色无SKU", "25", "4");
+                m.goods_colour = "红色" + FG2 + "蓝色";
+                DataGridView dgv = Main.AddGoods(fm, m);
+                Publish(fm, 0).Close();
+                JObject item = ShopItem((string)Main.Goods(dgv.Rows[0])["issue_result"]);
+                Assert.Equal("25.00", (string)item["price"]);
+                Assert.Equal(4, (int)item["stock"]);
+                Assert.Empty(item["skus"]);
             }
         }
 
@@ -98,6 +126,43 @@ namespace tests
                 Assert.Equal(new[] { "发布失败" }, States(ig));
                 Assert.Equal("2", Main.Goods(dgv.Rows[0])["issue_state"]);
                 Assert.Contains("发布失败", Ui.Get<TextBox>(ig, "txt_ShowInfo").Text);
+                ig.Close();
+
+                // 不带 result 的错误答复（没有图片要上传时令牌过期）也记为发布失败
+                GoodsInfoModel noImg = Main.Model("无图过期令牌", "10", "1");
+                noImg.goods_master_map = "";
+                Main.AddGoods(fm, noImg);
+                Helper.SaveValue("access_token", "dead-token");
+                ig = Start(fm, 1);
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    Ui.Click(ig, "btn_fabu_Click");
+                    Join(ig);
+                    Assert.Equal(new[] { "10013:access_token无效" }, boxes.Texts.ToArray());
+                }
+                Main.WaitFor(() => (string)dgv.Rows[1].Cells[10].Value == "发布失败");
+                Assert.Equal(new[] { "发布失败" }, States(ig));
+                ig.Close();
+            }
+        }
+
+        [Fact]
+        public void GoodsGoneFromTheirDatabaseAreLeftOutAndTheOthersPublished()
+        {
+            using (new KeepSettings())
+            using (Form1 fm = Main.OpenShop1())
+            {
+                DataGridView dgv = Main.AddGoods(fm, Main.Model("已从库中删除", "10", "1"), Main.Model("仍在库中", "11", "1"));
+                SQLiteHelper.CUDData("delete from goods where id=@id", Helper.GetValue("dataBaseName"), new SQLiteParameter("@id", dgv.Rows[0].Cells[1].Value));
+                issue_Goods ig = Start(fm, 0, 1);
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    Ui.Click(ig, "btn_fabu_Click");
+                    Join(ig);
+                    Assert.Empty(boxes.Texts);
+                }
+                Main.WaitFor(() => (string)dgv.Rows[1].Cells[10].Value == "发布成功");
+                Assert.Equal(new[] { "", "发布成功，商品已上架" }, States(ig));
                 ig.Close();
             }
         }
@@ -122,6 +187,15 @@ namespace tests
                 Assert.NotEqual(refresh, Helper.GetValue("refresh_token"));
                 JObject item = ShopItem((string)Main.Goods(dgv.Rows[0])["issue_result"]);
                 Assert.Equal(new WebClient().DownloadData(file), new WebClient().DownloadData((string)item["imgs"][0]));
+
+                // 令牌过期后的重试与第一次同样上传：webp 换成 jpg 地址转 JPEG，本地图片传文件本身
+                WebClient wc = new WebClient();
+                foreach (Tuple<string, int> up in new[] { Tuple.Create(Img + "retry.jpg_.webp", 1), Tuple.Create(file, 0) })
+                {
+                    byte[] once = wc.DownloadData(WeiDianHelper.Img_up_weidian(up.Item1, "重试.jpg", up.Item2));
+                    Helper.SaveValue("access_token", "dead-token");
+                    Assert.Equal(once, wc.DownloadData(WeiDianHelper.Img_up_weidian(up.Item1, "重试.jpg", up.Item2)));
+                }
             }
         }
 
@@ -204,6 +278,53 @@ namespace tests
         }
 
         [Fact]
+        public void RandomOrderKeepsEachIdWithItsDatabaseAndRow()
+        {
+            using (new KeepSettings())
+            using (new KeepOptions())
+            using (new FixedRandom())
+            using (Form1 fm = Main.OpenShop1())
+            {
+                Helper.SaveValue("cbZaiciFaBu", "0");
+                GoodsInfoModel done = Main.Model("随机已发布", "10", "1");
+                done.issue_state = "1";
+                DataGridView dgv = Main.AddGoods(fm, done);
+                // 第二个商品在另一个库里
+                string db2 = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "goods-" + Guid.NewGuid().ToString("N") + ".sqlite");
+                int id2 = Helper.Ins_Goods(Main.Model("随机另一库", "11", "1"), db2);
+                fm.BingDg(SQLiteHelper.QueryData("select * from goods where id=" + id2, db2), "", -1);
+                dgv.Rows[1].Cells[11].Value = db2;
+                issue_Goods ig = Publish(fm, f => Ui.Get<CheckBox>(f, "cb_Suiji").Checked = true, 0, 1);
+                Assert.Equal(new[] { "已发布，不再进行发布！", "发布成功，商品已上架" }, States(ig));
+                Assert.Equal("随机另一库", (string)ShopItem((string)Main.Goods(dgv.Rows[1])["issue_result"])["item_name"]);
+                ig.Close();
+                System.IO.File.Delete(db2);
+            }
+        }
+
+        [Fact]
+        public void OneClickMoveInRandomOrderWritesEachResultOnItsOwnRow()
+        {
+            using (new KeepSettings())
+            using (new KeepOptions())
+            using (new FixedRandom())
+            using (Form1 fm = Main.OpenShop1())
+            {
+                Helper.SaveValue("cb_Suiji", "1");
+                DataGridView dgv = Main.AddGoods(fm, Main.Model("搬家随机一", "10", "1"), Main.Model("搬家随机二", "0", "1"));
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    fm.fabu(2);
+                    Join(Ui.Open<issue_Goods>());
+                    Assert.Equal(new[] { "10002:商品价格不能为空，且必须大于0" }, boxes.Texts.ToArray());
+                }
+                Main.WaitFor(() => (string)dgv.Rows[0].Cells[10].Value != "未发布" && (string)dgv.Rows[1].Cells[10].Value != "未发布");
+                Assert.Equal(new[] { "发布成功", "发布失败" }, new[] { (string)dgv.Rows[0].Cells[10].Value, (string)dgv.Rows[1].Cells[10].Value });
+                Ui.Open<issue_Goods>().Close();
+            }
+        }
+
+        [Fact]
         public void StopEndsThePublishAtTheNextCheck()
         {
             using (new KeepSettings())
@@ -215,10 +336,16 @@ namespace tests
                 issue_Goods ig = Start(fm, 0, 1);
                 Ui.Click(ig, "btn_fabu_Click");
                 // 发布线程取到第一个商品的主图后开始上传，这时停止
-                Idle(() => Form1.list_ZhuTu.Count == 60);
+                Main.WaitFor(() => Form1.list_ZhuTu.Count == 60);
                 Ui.Click(ig, "btn_StopFabu_Click");
                 Assert.True(Ui.Get<Button>(ig, "btn_fabu").Enabled);
-                Join(ig);
+                // 上传还没停下时再点“开始发布”，停止仍然有效
+                using (MessageBoxWatcher boxes = new MessageBoxWatcher())
+                {
+                    Ui.Click(ig, "btn_fabu_Click");
+                    Join(ig);
+                    Assert.Empty(boxes.Texts);
+                }
                 Application.DoEvents();
                 Assert.Equal(new[] { "", "" }, States(ig));
                 Assert.Equal("未发布", dgv.Rows[0].Cells[10].Value);
@@ -526,15 +653,15 @@ namespace tests
         }
 
         /// <summary>
-        /// 等发布线程结束。发布线程直接改发布窗体上的控件，Mono 的控件不能被两个线程同时用，
-        /// 所以等的时候不处理界面消息；线程结束后再处理它交给主窗体的结果
+        /// 等发布线程结束，等的时候处理界面消息：发布线程改控件要等界面线程执行
         /// </summary>
         static void Join(issue_Goods ig)
         {
-            Assert.True(Ui.Get<Thread>(ig, "trd").Join(60000), "发布线程没有结束");
+            Thread trd = Ui.Get<Thread>(ig, "trd");
+            Main.WaitFor(() => !trd.IsAlive);
         }
 
-        /// <summary>不处理界面消息地等到条件成立（最多 60 秒），理由同 Join</summary>
+        /// <summary>不处理界面消息地等到条件成立（最多 60 秒）：后台线程直接改窗体上的控件时，Mono 的控件不能被两个线程同时用</summary>
         static void Idle(Func<bool> ok)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
@@ -565,6 +692,30 @@ namespace tests
                 }
             }
             return null;
+        }
+    }
+
+    /// <summary>
+    /// 随机顺序固定下来（Helper.RandomSort 每步都与第一个交换，两个时正好倒过来），结束时还原
+    /// </summary>
+    sealed class FixedRandom : Random, IDisposable
+    {
+        static readonly FieldInfo Field = typeof(Helper).GetField("random", BindingFlags.NonPublic | BindingFlags.Static);
+        readonly object saved = Field.GetValue(null);
+
+        public FixedRandom()
+        {
+            Field.SetValue(null, this);
+        }
+
+        public override int Next(int maxValue)
+        {
+            return 0;
+        }
+
+        public void Dispose()
+        {
+            Field.SetValue(null, saved);
         }
     }
 

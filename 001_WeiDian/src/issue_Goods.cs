@@ -97,6 +97,12 @@ namespace WeiDian
 
         private void btn_fabu_Click(object sender, EventArgs e)
         {
+            //上次的发布线程还没停下时不再开线程，免得两个线程同用图片集合和控件
+            if (trd != null && trd.IsAlive)
+            {
+                txt_ShowInfo.AppendText("正在停止，请等待...\r\n");
+                return;
+            }
             Th_state = "";
             btn_fabu.Enabled = false;
             this.txt_ShowInfo.Text = "";
@@ -148,6 +154,17 @@ namespace WeiDian
 
         }
 
+        /// <summary>
+        /// 发布线程里改控件、弹提示：交给界面线程执行（Mono 不会自动转到界面线程），窗体已关闭时不再执行
+        /// </summary>
+        private void JieMian(MethodInvoker m)
+        {
+            if (this.IsHandleCreated)
+            {
+                this.Invoke(m);
+            }
+        }
+
 
         public delegate string Delegate_GetShuxing();
 
@@ -181,14 +198,14 @@ namespace WeiDian
             if (id.Contains(",") && dataBaseName.Contains(","))
             {
                 string[] aa = id.Split(',');
+                string[] bb = dataBaseName.Split(',');
                 if (Helper.GetValue("cb_Suiji") == "1")
                 {
-                    // The shuffle applies to the ids only. bb[i] still pairs with aa[i] by
-                    // original position, so after shuffling an id can be looked up in another
-                    // entry's database unless all entries share one.
-                    aa = Helper.RandomSort<string>(aa);
+                    //Id和库名按同一个打乱的次序取，bb[i]仍是aa[i]所在的库
+                    int[] order = Helper.RandomSort<int>(Enumerable.Range(0, aa.Length).ToArray());
+                    aa = order.Select(k => aa[k]).ToArray();
+                    bb = order.Select(k => bb[k]).ToArray();
                 }
-                string[] bb = dataBaseName.Split(',');
 
                 int fabuCnt = 0;
 
@@ -219,9 +236,9 @@ namespace WeiDian
                         }
                         else
                         {
-                            // In random order, i is the shuffled position, so this status text may
-                            // land on another product's row.
-                            lv_fabuGoods.Items[i].SubItems[2].Text = "已发布，不再进行发布！";
+                            // In random order, i is the shuffled position, so the row is looked up by
+                            // id, as common_fabu does.
+                            JieMian(delegate { lv_fabuGoods.Items[Helper.GetValue("cb_Suiji") == "1" ? GetIndex_lv(aa[i]) : i].SubItems[2].Text = "已发布，不再进行发布！"; });
                             // Items skipped as already published still count toward the completion
                             // total.
                             fabuCnt++;
@@ -235,11 +252,10 @@ namespace WeiDian
                 // the skipped ones.
                 if (Helper.GetValue("cb_HaveTishi") == "1" && fabuCnt == aa.Length)
                 {
-                    System.Windows.Forms.MessageBox.Show("全部发布完成！");
+                    JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                 }
 
-                // The worker thread sets Enabled directly. No Invoke is used here.
-                btn_fabu.Enabled = true;
+                JieMian(delegate { btn_fabu.Enabled = true; });
             }
             else
             {
@@ -263,15 +279,15 @@ namespace WeiDian
                         }
                         if (Helper.GetValue("cb_HaveTishi") == "1" && FabuCount == 1)
                         {
-                            System.Windows.Forms.MessageBox.Show("全部发布完成！");
+                            JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                         }
-                        btn_fabu.Enabled = true;
+                        JieMian(delegate { btn_fabu.Enabled = true; });
                     }
                     else
                     {
                         // When a single item is already published, the publish button stays
                         // disabled after this branch.
-                        lv_fabuGoods.Items[0].SubItems[2].Text = "已发布，不再进行发布！";
+                        JieMian(delegate { lv_fabuGoods.Items[0].SubItems[2].Text = "已发布，不再进行发布！"; });
                         FabuCount++;
                     }
                 }
@@ -343,8 +359,8 @@ namespace WeiDian
         {
             txt_ShowInfo.AppendText("正在停止，请等待...\r\n");
             // Stop only sets a flag. Work stops at the next check in the loops, so "stopped" is
-            // logged before the worker has stopped. The publish button is enabled at once, so a
-            // second run can start while the first is still finishing.
+            // logged before the worker has stopped. The publish button is enabled at once; a
+            // click on it starts a new run only once the first has finished.
             Th_state = "1";
             
             txt_ShowInfo.AppendText("已停止发布\r\n");
@@ -442,11 +458,11 @@ namespace WeiDian
                         //处理多选发布listview加载
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = (i + 1).ToString();
-                        // Each id must exist in its database. An empty result throws while the
-                        // form is loading.
-                        lvi.SubItems.Add(dt.Rows[0]["goods_titile"].ToString());//标题
+                        // An id no longer in its database still takes a row (with an empty title),
+                        // so the rows keep the order of the ids.
+                        lvi.SubItems.Add(dt.Rows.Count > 0 ? dt.Rows[0]["goods_titile"].ToString() : "");//标题
                         lvi.SubItems.Add("");
-                        lvi.Tag = dt.Rows[0]["id"].ToString() + "|" + db_path;
+                        lvi.Tag = (dt.Rows.Count > 0 ? dt.Rows[0]["id"].ToString() : ids_arr[i]) + "|" + db_path;
                         lv_fabuGoods.Items.Add(lvi);
                     }
                 }
@@ -490,6 +506,14 @@ namespace WeiDian
         }
 
         /// <summary>
+        /// 文字转为带引号的JSON字符串；和号、百分号、加号也写成 \u 转义，在表单正文里不会被拆开或还原
+        /// </summary>
+        private static string JsonStr(string str)
+        {
+            return JsonConvert.ToString(str).Replace("&", "\\u0026").Replace("%", "\\u0025").Replace("+", "\\u002b");
+        }
+
+        /// <summary>
         /// 开始发布的通用方法
         /// </summary>
         /// <param name="dtrow">数据库找到的一行数据</param>
@@ -502,9 +526,7 @@ namespace WeiDian
             {
                 if (dtrow != null)
                 {
-                    // This clears the log on the worker thread. The UI calls in this method run
-                    // off the UI thread.
-                    txt_ShowInfo.Clear();
+                    JieMian(delegate { txt_ShowInfo.Clear(); });
                     //清除图片集合防止商品一个一个发布列表中图片越叠越多
                     listzhutu.Clear();
                     listxiangqing.Clear();
@@ -663,7 +685,7 @@ namespace WeiDian
                             sku_str.Append("\"price\":" + arrs[4] + ",");
                             // The variant title is "colour,size". A size-less variant gets "--" as
                             // its size, for example "Red,--".
-                            sku_str.Append("\"title\":\"" + arrs[1] + "," + arrs[2] + "\",");
+                            sku_str.Append("\"title\":" + JsonStr(arrs[1] + "," + arrs[2]) + ",");
                             int our_sm_open = 0;
                             if (string.IsNullOrEmpty(sm_open))
                             {
@@ -726,7 +748,7 @@ namespace WeiDian
                     item_detail.Append("[");
                     // The first detail entry is always the text description (type 1). Image
                     // entries (type 2) follow, numbered from 1.
-                    item_detail.Append("{\"type\":1,\"text\":\"" + miaoshu + "\"},");
+                    item_detail.Append("{\"type\":1,\"text\":" + JsonStr(miaoshu) + "},");
                     for (int j = 0; j < img_uri_xq_list.Count; j++)
                     {
                         if (j == 0)
@@ -774,11 +796,10 @@ namespace WeiDian
                     string cate_id = dtrow["goods_fenlei_id"].ToString();
                     Dictionary<string, string> dic_param = new Dictionary<string, string>();
                     dic_param.Add("remote_free_delivery", "1");
-                    // miaoshu is spliced between quotes without escaping, so a quote or backslash
-                    // in the description changes the JSON.
-                    dic_param.Add("item_comment", "\"" + miaoshu + "\"");
+                    //文字一律经 JsonStr 转成JSON字符串
+                    dic_param.Add("item_comment", JsonStr(miaoshu));
                     
-                    dic_param.Add("merchant_code", "\"" + dtrow["goods_h_no"].ToString() + "\"");
+                    dic_param.Add("merchant_code", JsonStr(dtrow["goods_h_no"].ToString()));
                     // Status "2" is used when the put-into-stock option is on, and "1" otherwise.
                     // The list and log messages below follow the same option.
                     if (Helper.GetValue("cb_Shangjia") == "1")
@@ -806,7 +827,7 @@ namespace WeiDian
                     dic_param.Add("sku", sku_str.ToString());
                     // Characters stripped from the name are the same set stripped when the title
                     // stands in for an empty description.
-                    dic_param.Add("item_name", "\"" + title.Replace("&", "").Replace("【", "").Replace("】", "").Replace("\r", "").Replace("\n", "") + "\"");
+                    dic_param.Add("item_name", JsonStr(title.Replace("&", "").Replace("【", "").Replace("】", "").Replace("\r", "").Replace("\n", "")));
                     dic_param.Add("price", pri);
                     dic_param.Add("cate_id", cate_id);
 
@@ -831,10 +852,9 @@ namespace WeiDian
                     int status_code = o.status.status_code;
                     string status_reason = o.status.status_reason;
 
-                    // item_id is read before the status is checked, so a reply without a result
-                    // object throws here and goes to the catch even when the status carries an
-                    // error reason.
-                    string item_id = o.result.result.item_id;//发布成功后得到的ID,设置自己的分类用
+                    // item_id is read before the status is checked; an error reply without a result
+                    // object gives null, and the status below reports the failure.
+                    string item_id = o.result?.result?.item_id;//发布成功后得到的ID,设置自己的分类用
                     string Dian_catid = dtrow["dianpu_fenlei_id"].ToString();
 
                     // The shop category is set on the new item whenever the row has one, before
@@ -847,7 +867,8 @@ namespace WeiDian
                     // counter i no longer matches the row position. GetIndex_lv returns -1 when no
                     // Tag matches, so the random-order branches need the id to be present in the
                     // list.
-                    int index = GetIndex_lv(dtrow["id"].ToString());
+                    int index = -1;
+                    JieMian(delegate { index = GetIndex_lv(dtrow["id"].ToString()); });
                     // Success requires both a zero status code and an empty reason. Any reason
                     // text counts as a failure even with code 0.
                     if (status_code == 0 && string.IsNullOrEmpty(status_reason))
@@ -856,44 +877,47 @@ namespace WeiDian
                         //首先更改数据库状态
                         UpdateState((dtrow["id"].ToString()), "1",HandelBaseName(db_Name), weizhi, item_id);
                         //设置发布状态为发布成功或失败
-                        if (Helper.GetValue("cb_Suiji") == "1")
+                        JieMian(delegate
                         {
-                            if (Helper.GetValue("cb_Shangjia") == "1")
+                            if (Helper.GetValue("cb_Suiji") == "1")
                             {
-                                lv_fabuGoods.Items[index].SubItems[2].Text = "发布成功，商品已下架入库";
+                                if (Helper.GetValue("cb_Shangjia") == "1")
+                                {
+                                    lv_fabuGoods.Items[index].SubItems[2].Text = "发布成功，商品已下架入库";
+                                }
+                                else
+                                {
+                                    lv_fabuGoods.Items[index].SubItems[2].Text = "发布成功，商品已上架";
+                                }
+                            
                             }
                             else
                             {
-                                lv_fabuGoods.Items[index].SubItems[2].Text = "发布成功，商品已上架";
-                            }
+                                if (Helper.GetValue("cb_Shangjia") == "1")
+                                {
+                                    // Without random order, the row is addressed by the loop counter,
+                                    // which relies on the list having been filled in the same order as
+                                    // the ids being published.
+                                    lv_fabuGoods.Items[i].SubItems[2].Text = "发布成功，商品已下架入库";
+                                }
+                                else
+                                {
+                                    lv_fabuGoods.Items[i].SubItems[2].Text = "发布成功，商品已上架";
+                                }
                             
-                        }
-                        else
-                        {
+                            }
                             if (Helper.GetValue("cb_Shangjia") == "1")
                             {
-                                // Without random order, the row is addressed by the loop counter,
-                                // which relies on the list having been filled in the same order as
-                                // the ids being published.
-                                lv_fabuGoods.Items[i].SubItems[2].Text = "发布成功，商品已下架入库";
+                                txt_ShowInfo.AppendText("发布成功，商品已下架入库\r\n");
                             }
                             else
                             {
-                                lv_fabuGoods.Items[i].SubItems[2].Text = "发布成功，商品已上架";
+                                txt_ShowInfo.AppendText("发布成功，商品已上架\r\n");
                             }
-                            
-                        }
-                        if (Helper.GetValue("cb_Shangjia") == "1")
-                        {
-                            txt_ShowInfo.AppendText("发布成功，商品已下架入库\r\n");
-                        }
-                        else
-                        {
-                            txt_ShowInfo.AppendText("发布成功，商品已上架\r\n");
-                        }
 
 
-                        txt_ShowInfo.AppendText("已发布结束，发布结果请看列表中的发布状态！\r\n");
+                            txt_ShowInfo.AppendText("已发布结束，发布结果请看列表中的发布状态！\r\n");
+                        });
 
                     }
 
@@ -901,17 +925,20 @@ namespace WeiDian
                     {
                         //更改状态为发布失败
                         UpdateState((dtrow["id"].ToString()), "2",HandelBaseName(db_Name),  weizhi, item_id);
-                        if (Helper.GetValue("cb_Suiji") == "1")
+                        JieMian(delegate
                         {
+                            if (Helper.GetValue("cb_Suiji") == "1")
+                            {
 
-                            lv_fabuGoods.Items[index].SubItems[2].Text = "发布失败";
-                        }
-                        else
-                        {
-                            lv_fabuGoods.Items[i].SubItems[2].Text = "发布失败";
-                        }
-                        txt_ShowInfo.AppendText("发布失败");
-                        MessageBox.Show(status_code + ":" + status_reason);
+                                lv_fabuGoods.Items[index].SubItems[2].Text = "发布失败";
+                            }
+                            else
+                            {
+                                lv_fabuGoods.Items[i].SubItems[2].Text = "发布失败";
+                            }
+                            txt_ShowInfo.AppendText("发布失败");
+                        });
+                        JieMian(delegate { MessageBox.Show(status_code + ":" + status_reason); });
 
                     }
 
@@ -920,7 +947,7 @@ namespace WeiDian
             }
             catch(Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                JieMian(delegate { MessageBox.Show(ex.Message); });
             }
         }
 
@@ -1968,6 +1995,11 @@ namespace WeiDian
         {
             List<string> reSult = new List<string>();
             List<string> OldMapList = get_list(old_SkuMap);
+            //没有存的SKU时没有价格和库存可取，不拼SKU，商品按自己的价格和库存发布
+            if (OldMapList.Count == 0)
+            {
+                return reSult;
+            }
             for (int i = 0; i < new_Skulist.Count; i++)
             {
                 string keywords = new_Skulist[i];
@@ -2018,8 +2050,8 @@ namespace WeiDian
         string FindFuHe(List<string> list_oldMap, string s, string s2)
         {
             string post_str = "";
-            // The maximum is taken before the empty check. An empty old map makes Max() throw, so
-            // a stored SKU map must have at least one entry.
+            // The maximum is taken before the empty check. An empty old map would make Max()
+            // throw; Get_newSkuMap does not call this with one.
             string maxPrice = GetMaxPrice_sku(list_oldMap);
             if (list_oldMap.Count > 0)
             {
@@ -2120,10 +2152,8 @@ namespace WeiDian
                                 return;
                             }
                             // Rows are taken by position i while the ids array may have been
-                            // shuffled. A row and its ht_banjia index therefore line up only when
-                            // random order is off and dt_banjia comes back in the same order as
-                            // banjia_id.
-                            common_fabu(dt_banjia.Rows[i], HandelBaseName(dataBaseName), Convert.ToInt32(ht_banjia[ids[i]]), i);
+                            // shuffled, so the ht_banjia index is looked up by the row's own id.
+                            common_fabu(dt_banjia.Rows[i], HandelBaseName(dataBaseName), Convert.ToInt32(ht_banjia[dt_banjia.Rows[i]["id"].ToString()]), i);
                             // Success is read back from the stored publish state rather than from
                             // common_fabu, because common_fabu returns nothing and reports errors
                             // only through message boxes.
@@ -2134,9 +2164,9 @@ namespace WeiDian
                         }
                         if (Helper.GetValue("cb_HaveTishi") == "1" && fabuCnt == ids.Length)
                         {
-                            System.Windows.Forms.MessageBox.Show("全部发布完成！");
+                            JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                         }
-                        btn_fabu.Enabled = true;
+                        JieMian(delegate { btn_fabu.Enabled = true; });
                     }
                     else
                     {
@@ -2152,15 +2182,15 @@ namespace WeiDian
                         }
                         if (Helper.GetValue("cb_HaveTishi") == "1" && fabuCnt == 1)
                         {
-                            System.Windows.Forms.MessageBox.Show("全部发布完成！");
+                            JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                         }
-                        btn_fabu.Enabled = true;
+                        JieMian(delegate { btn_fabu.Enabled = true; });
                     }
                 }
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                JieMian(delegate { MessageBox.Show(ex.Message); });
             }
         }
 
@@ -2180,9 +2210,8 @@ namespace WeiDian
             string sql = "select * from  goods where  id=" + SafeIdList(id);
             dt = SQLiteHelper.QueryData(sql, db_path);
             // Only the first row of the result is published, so the id must match exactly one
-            // goods row. An empty result throws here, and the error ends up in common_fabu's
-            // caller rather than in its message box.
-            common_fabu(dt.Rows[0], db_path, weizhi, i);
+            // goods row. An id no longer in the database passes null, which common_fabu skips.
+            common_fabu(dt.Rows.Count > 0 ? dt.Rows[0] : null, db_path, weizhi, i);
         }
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
