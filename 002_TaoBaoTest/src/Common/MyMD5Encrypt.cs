@@ -140,9 +140,9 @@ namespace Common
             //获取密钥结果集
             for (int i = 0; i < 16; i++)
             {
-                // Each word is zero-padded to 4 hex digits (0x000A gives "000a"), so the result is
-                // always 64 characters long.
-                strReturn += Convert.ToString(Key[i], 16).PadLeft(4, '0');
+                // Hex digits are not zero-padded (0x000A gives "a", 0xFFFF gives "ffff"), so the
+                // result is 16 to 64 characters long.
+                strReturn += Convert.ToString(Key[i], 16);
             }
             return strReturn;
         }
