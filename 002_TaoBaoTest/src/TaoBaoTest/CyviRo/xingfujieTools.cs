@@ -95,8 +95,7 @@ namespace TaoBaoTest.CyviRo
             {
                 // Sizes come from one text split on ';', and empty entries are removed, for example
                 // "S;M;" gives "S", "M".
-                GoodSize = dxian[0].Replace("\n", "").Trim().Split(';').ToList();
-                GoodSize = GoodSize.Where(s => !string.IsNullOrEmpty(s)).ToList();
+                GoodSize = dxian[0].Replace("\n", "").Trim().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             }
             else
             {
