@@ -861,7 +861,7 @@ namespace WeiDian
                     // and regardless of the success check below.
                     if (!string.IsNullOrEmpty(Dian_catid))
                     {
-                        string stwoo = Helper.WeiDidian_SheZhiFenLei(item_id, Dian_catid);
+                        Helper.WeiDidian_SheZhiFenLei(item_id, Dian_catid);
                     }
                     // The list row is looked up by product id because, in random order, the loop
                     // counter i no longer matches the row position. GetIndex_lv returns -1 when no
