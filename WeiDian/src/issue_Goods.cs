@@ -848,13 +848,13 @@ namespace WeiDian
                     post_str += "&public={\"access_token\":\"" + Helper.GetValue("access_token") + "\",\"version\":\"1.4\",\"method\":\"vdian.item.add\",\"format\":\"json\",\"auth_userid\":\"" + Helper.GetValue("app_id") + "\"}";
                     //这里是post请求
                     string result_str = common.HttpHelper.HttpPost("https://api.vdian.com/api", post_str);
-                    var o = JsonConvert.DeserializeObject<WeiDian_Fabu_Back>(result_str);
-                    int status_code = o.status.status_code;
-                    string status_reason = o.status.status_reason;
+                    var fabu_back = JsonConvert.DeserializeObject<WeiDian_Fabu_Back>(result_str);
+                    int status_code = fabu_back.status.status_code;
+                    string status_reason = fabu_back.status.status_reason;
 
                     // item_id is read before the status is checked; an error reply without a result
                     // object gives null, and the status below reports the failure.
-                    string item_id = o.result?.result?.item_id;//发布成功后得到的ID,设置自己的分类用
+                    string item_id = fabu_back.result?.result?.item_id;//发布成功后得到的ID,设置自己的分类用
                     string Dian_catid = dtrow["dianpu_fenlei_id"].ToString();
 
                     // The shop category is set on the new item whenever the row has one, before
