@@ -197,19 +197,19 @@ namespace WeiDian
             // A list of ids with a single database name goes to the single-item branch.
             if (id.Contains(",") && dataBaseName.Contains(","))
             {
-                string[] aa = id.Split(',');
-                string[] bb = dataBaseName.Split(',');
+                string[] ids_arr = id.Split(',');
+                string[] db_arr = dataBaseName.Split(',');
                 if (Helper.GetValue("cb_Suiji") == "1")
                 {
-                    //Id和库名按同一个打乱的次序取，bb[i]仍是aa[i]所在的库
-                    int[] order = Helper.RandomSort<int>(Enumerable.Range(0, aa.Length).ToArray());
-                    aa = order.Select(k => aa[k]).ToArray();
-                    bb = order.Select(k => bb[k]).ToArray();
+                    //Id和库名按同一个打乱的次序取，db_arr[i]仍是ids_arr[i]所在的库
+                    int[] order = Helper.RandomSort<int>(Enumerable.Range(0, ids_arr.Length).ToArray());
+                    ids_arr = order.Select(k => ids_arr[k]).ToArray();
+                    db_arr = order.Select(k => db_arr[k]).ToArray();
                 }
 
                 int fabuCnt = 0;
 
-                for (int i = 0; i < aa.Length; i++)
+                for (int i = 0; i < ids_arr.Length; i++)
                 {
 
 
@@ -217,18 +217,18 @@ namespace WeiDian
                     {
                         // With republish on, the stored state is not checked first, so items
                         // already published are sent again.
-                        fabu(aa[i], bb[i], Convert.ToInt32(ht[aa[i]]), i);
-                        if (Helper.judgeFabuState(aa[i], bb[i]))
+                        fabu(ids_arr[i], db_arr[i], Convert.ToInt32(ht[ids_arr[i]]), i);
+                        if (Helper.judgeFabuState(ids_arr[i], db_arr[i]))
                         {
                             fabuCnt++;
                         }
                     }
                     else
                     {
-                        if (!Helper.judgeFabuState(aa[i], bb[i]))
+                        if (!Helper.judgeFabuState(ids_arr[i], db_arr[i]))
                         {
-                            fabu(aa[i], bb[i], Convert.ToInt32(ht[aa[i]]), i);
-                            if (Helper.judgeFabuState(aa[i], bb[i]))
+                            fabu(ids_arr[i], db_arr[i], Convert.ToInt32(ht[ids_arr[i]]), i);
+                            if (Helper.judgeFabuState(ids_arr[i], db_arr[i]))
                             {
                                 fabuCnt++;
                             }
@@ -238,7 +238,7 @@ namespace WeiDian
                         {
                             // In random order, i is the shuffled position, so the row is looked up by
                             // id, as common_fabu does.
-                            JieMian(delegate { lv_fabuGoods.Items[Helper.GetValue("cb_Suiji") == "1" ? GetIndex_lv(aa[i]) : i].SubItems[2].Text = "已发布，不再进行发布！"; });
+                            JieMian(delegate { lv_fabuGoods.Items[Helper.GetValue("cb_Suiji") == "1" ? GetIndex_lv(ids_arr[i]) : i].SubItems[2].Text = "已发布，不再进行发布！"; });
                             // Items skipped as already published still count toward the completion
                             // total.
                             fabuCnt++;
@@ -250,7 +250,7 @@ namespace WeiDian
 
                 // The completion message appears only when every item ended as published, counting
                 // the skipped ones.
-                if (Helper.GetValue("cb_HaveTishi") == "1" && fabuCnt == aa.Length)
+                if (Helper.GetValue("cb_HaveTishi") == "1" && fabuCnt == ids_arr.Length)
                 {
                     JieMian(delegate { System.Windows.Forms.MessageBox.Show("全部发布完成！"); });
                 }
