@@ -2268,15 +2268,15 @@ namespace WeiDian
         int GetIndex_lv(string idstr)
         {
             int index = -1;
-            for (int aaa = 0; aaa < lv_fabuGoods.Items.Count; aaa++)
+            for (int i = 0; i < lv_fabuGoods.Items.Count; i++)
             {
                 // Tags must be "id|database". The comparison is on the id only, so the same id in
                 // two databases matches the first row.
-                string ids_str = lv_fabuGoods.Items[aaa].Tag.ToString().Split('|')[0];
+                string ids_str = lv_fabuGoods.Items[i].Tag.ToString().Split('|')[0];
 
                 if (ids_str == idstr)
                 {
-                    index = aaa;
+                    index = i;
                     break;
                 }
             }
