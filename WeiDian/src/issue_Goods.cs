@@ -1676,16 +1676,16 @@ namespace WeiDian
 
         string GetTotal_kucun(List<string> list_oldMap)
         {
-            int post_str = 0;
+            int total_kucun = 0;
 
             for (int i = 0; i < list_oldMap.Count; i++)
             {
                 string[] ga = Helper.splitSpecial(list_oldMap[i], "*M*-*FG3*", true);
 
-                post_str += Convert.ToInt32(ga[6]);
+                total_kucun += Convert.ToInt32(ga[6]);
             }
             
-            return post_str.ToString();
+            return total_kucun.ToString();
         }
 
 
