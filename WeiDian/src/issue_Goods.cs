@@ -1531,10 +1531,10 @@ namespace WeiDian
             {
                 foreach (var w in uilist[0].Sku_Headers)
                 {
-                    var ss = pdc.SmartMatchByID(w.Id, true);
+                    var header_ctrl = pdc.SmartMatchByID(w.Id, true);
 
 
-                    switch (ss.Type)
+                    switch (header_ctrl.Type)
                     {
                         case "sku_color_new":
                             break;
@@ -1623,7 +1623,7 @@ namespace WeiDian
                 {
                     return "";
                 }
-                string kk = "";
+                string header_text = "";
                 // The last header that is not a colour heading decides the size property, so with
                 // several such headers only the final one is used.
                 foreach (var w in uilist2[0].Sku_Headers)
@@ -1631,11 +1631,11 @@ namespace WeiDian
                     if (w.Text != "颜色" && w.Text != "颜色分类" && w.Text != "主要颜色")
                     {
                         sku_id2 = w.Id;
-                        kk = w.Text;
+                        header_text = w.Text;
                     }
                 }
 
-                if (kk == "尺码")
+                if (header_text == "尺码")
                 {
                     //sizemap 
 
@@ -1651,8 +1651,8 @@ namespace WeiDian
                 }
 
             }
-            string qq = post_str2.Substring(post_str2.Length - 1, 1);
-            if (qq != "\"")
+            string last_char = post_str2.Substring(post_str2.Length - 1, 1);
+            if (last_char != "\"")
             {
                 post_str2 += "\"";
             }
@@ -1665,9 +1665,9 @@ namespace WeiDian
             List<double> Pricelist = new List<double>();
             for (int i = 0; i < list_oldMap.Count; i++)
             {
-                string[] ga = Helper.splitSpecial(list_oldMap[i], "*M*-*FG3*", true);
+                string[] arrs = Helper.splitSpecial(list_oldMap[i], "*M*-*FG3*", true);
 
-                Pricelist.Add(Convert.ToDouble(ga[4]));
+                Pricelist.Add(Convert.ToDouble(arrs[4]));
             }
 
             post_str = Pricelist.Max().ToString();
@@ -1680,9 +1680,9 @@ namespace WeiDian
 
             for (int i = 0; i < list_oldMap.Count; i++)
             {
-                string[] ga = Helper.splitSpecial(list_oldMap[i], "*M*-*FG3*", true);
+                string[] arrs = Helper.splitSpecial(list_oldMap[i], "*M*-*FG3*", true);
 
-                total_kucun += Convert.ToInt32(ga[6]);
+                total_kucun += Convert.ToInt32(arrs[6]);
             }
             
             return total_kucun.ToString();
@@ -2073,17 +2073,17 @@ namespace WeiDian
 
             if (string.IsNullOrEmpty(post_str))
             {
-                string[] kk = Helper.splitSpecial(s2, "*M*-*FG3*", true);
+                string[] arrs = Helper.splitSpecial(s2, "*M*-*FG3*", true);
                 // A variant missing from the stored map gets the highest stored price and a stock
                 // of 200. It gets a colour image when the global colour table has one for its
                 // colour.
-                kk[4] = maxPrice;
-                kk[6] = "200";
-                if (GlobalParams.dic_YanseTu.ContainsKey(kk[1]))
+                arrs[4] = maxPrice;
+                arrs[6] = "200";
+                if (GlobalParams.dic_YanseTu.ContainsKey(arrs[1]))
                 {
-                    kk[3] = GlobalParams.dic_YanseTu[kk[1]];
+                    arrs[3] = GlobalParams.dic_YanseTu[arrs[1]];
                 }
-                post_str = string.Join("*M*-*FG3*", kk);
+                post_str = string.Join("*M*-*FG3*", arrs);
             }
 
 
