@@ -997,17 +997,17 @@ namespace WeiDian
                     
                     if (Helper.JudgeIsNoUri(url))
                     {
-                        string image_base64 = "";
+                        string upstr = "";
                         if (Helper.GetValue("cb_KuaiSuUp") == "1")
                         {
-                            image_base64 = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 1);
+                            upstr = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 1);
 
                         }
                         else
                         {
-                            image_base64 = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 0);
+                            upstr = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 0);
                         }
-                        JsonData jd = JsonMapper.ToObject(image_base64);
+                        JsonData jd = JsonMapper.ToObject(upstr);
                         string json = Regex.Unescape(JsonMapper.ToJson(jd["success"]));
                         if (json == "true")
                         {
@@ -1060,17 +1060,17 @@ namespace WeiDian
                 {
                     if (Helper.JudgeIsNoUri(url))
                     {
-                        string image_base64 = "";
+                        string upstr = "";
                         if (Helper.GetValue("cb_KuaiSuUp") == "1")
                         {
-                            image_base64 = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 1);
+                            upstr = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 1);
 
                         }
                         else
                         {
-                            image_base64 = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 0);
+                            upstr = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 0);
                         }
-                        JsonData jd = JsonMapper.ToObject(image_base64);
+                        JsonData jd = JsonMapper.ToObject(upstr);
                         string replacejson = Regex.Unescape(JsonMapper.ToJson(jd[0]));
                         string json = Regex.Unescape(JsonMapper.ToJson(jd["success"]));
 
@@ -1117,17 +1117,17 @@ namespace WeiDian
         string Up_SkuImg(string url, string type_name, int Jishu)
         {
             string jsonstr = "";
-            string image_base64 = "";
+            string upstr = "";
             if (Helper.GetValue("cb_KuaiSuUp") == "1")
             {
-                image_base64 = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 1);
+                upstr = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 1);
 
             }
             else
             {
-                image_base64 = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 0);
+                upstr = Helper.UpLoadPicture_Uri_Caijian(url, type_name + (Jishu + 1).ToString() + ".jpg", 0);
             }
-            JsonData jd = JsonMapper.ToObject(image_base64);
+            JsonData jd = JsonMapper.ToObject(upstr);
             string replacejson = Regex.Unescape(JsonMapper.ToJson(jd[0]));
             string json = Regex.Unescape(JsonMapper.ToJson(jd["success"]));
 
