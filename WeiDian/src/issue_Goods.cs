@@ -1427,9 +1427,8 @@ namespace WeiDian
         string GetSku_Post_str(string catid, TaoBaoModel.PageDataCls pdc, string sku_gouzao)
         {
             string post_str = "";
-            string sku_gouzao2 = sku_gouzao;
 
-            string[] sku_split_arr = Helper.splitSpecial(sku_gouzao2, "*M*-*FG2*", true);
+            string[] sku_split_arr = Helper.splitSpecial(sku_gouzao, "*M*-*FG2*", true);
 
             foreach (var s in sku_split_arr)
             {
