@@ -1173,14 +1173,14 @@ namespace WeiDian
                         {
                             // A dotted control id such as "a.b" becomes a nested object
                             // "a":{"b":value}.
-                            if (pdc.Groups[i].Controls[j].ID.ToString().Contains("."))
+                            if (pdc.Groups[i].Controls[j].ID.Contains("."))
                             {
-                                string[] ids = pdc.Groups[i].Controls[j].ID.ToString().Split('.');
-                                if (pdc.Groups[i].Controls[j].ID.ToString() == "payMode.type")
+                                string[] ids = pdc.Groups[i].Controls[j].ID.Split('.');
+                                if (pdc.Groups[i].Controls[j].ID == "payMode.type")
                                 {
                                     post_str += "\"" + ids[0] + "\":{\"" + ids[1] + "\":" + pdc.Groups[i].Controls[j].Options[0].Value + "},";
                                 }
-                                else if (pdc.Groups[i].Controls[j].ID.ToString() == "startTime.startType")
+                                else if (pdc.Groups[i].Controls[j].ID == "startTime.startType")
                                 {
                                     if (Helper.GetValue("cb_Shangjia") == "1")
                                     {
@@ -1201,21 +1201,21 @@ namespace WeiDian
                             }
                             else
                             {
-                                if (pdc.Groups[i].Controls[j].ID.ToString() == "deliverWay")
+                                if (pdc.Groups[i].Controls[j].ID == "deliverWay")
                                 {
                                     if (pdc.Groups[i].Controls[j].Options.Count > 0)
-                                        post_str += "\"" + pdc.Groups[i].Controls[j].ID.ToString() + "\":[" + pdc.Groups[i].Controls[j].Options[0].Value + "],";
+                                        post_str += "\"" + pdc.Groups[i].Controls[j].ID + "\":[" + pdc.Groups[i].Controls[j].Options[0].Value + "],";
                                 }
                                 else
                                 {
-                                    if (!string.IsNullOrEmpty(Form1.Yunfei_text) && !string.IsNullOrEmpty(Form1.Yunfei_value) && pdc.Groups[i].Controls[j].ID.ToString() == "deliverTemplate")
+                                    if (!string.IsNullOrEmpty(Form1.Yunfei_text) && !string.IsNullOrEmpty(Form1.Yunfei_value) && pdc.Groups[i].Controls[j].ID == "deliverTemplate")
                                     {
-                                        post_str += "\"" + pdc.Groups[i].Controls[j].ID.ToString() + "\":" + Form1.Yunfei_value + ",";
+                                        post_str += "\"" + pdc.Groups[i].Controls[j].ID + "\":" + Form1.Yunfei_value + ",";
                                     }
                                     else
                                     {
                                         if (pdc.Groups[i].Controls[j].Options.Count > 0)
-                                            post_str += "\"" + pdc.Groups[i].Controls[j].ID.ToString() + "\":" + pdc.Groups[i].Controls[j].Options[0].Value + ",";
+                                            post_str += "\"" + pdc.Groups[i].Controls[j].ID + "\":" + pdc.Groups[i].Controls[j].Options[0].Value + ",";
                                     }
 
                                 }
@@ -1437,7 +1437,7 @@ namespace WeiDian
                 // field means that dimension is absent.
                 if (!string.IsNullOrEmpty(double_arr[1]))
                 {
-                    if (double_arr[1].ToString() != "0")
+                    if (double_arr[1] != "0")
                     {
                         if (!string.IsNullOrEmpty(GetYanseForSku(catid, double_arr[1], pdc)))
                         {
@@ -1448,7 +1448,7 @@ namespace WeiDian
 
                 if (!string.IsNullOrEmpty(double_arr[2]))
                 {
-                    if (double_arr[2].ToString() != "0")
+                    if (double_arr[2] != "0")
                     {
                         if (!string.IsNullOrEmpty(GetChimaForSku(catid, double_arr[2], pdc)))
                         {
