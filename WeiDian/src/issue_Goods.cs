@@ -2253,7 +2253,7 @@ namespace WeiDian
 
         private void toolStripMenuItem4_Click(object sender, EventArgs e)
         {
-            string url = "https://d.weidian.com/index/?spider_token=6671&spider=seller_pc.item_add._.1#/index"; ;
+            string url = "https://d.weidian.com/index/?spider_token=6671&spider=seller_pc.item_add._.1#/index";
             Helper.Open_Moren_url(url);
         }
 
