@@ -470,9 +470,9 @@ namespace WeiDian
                 // This compares the pool's maximum worker count with the available count. A
                 // difference of zero means no thread-pool work is outstanding, and only then are
                 // the progress labels reset.
-                ThreadPool.GetMaxThreads(out int workerThreads2, out int _);
+                ThreadPool.GetMaxThreads(out int workerThreads, out int _);
                 ThreadPool.GetAvailableThreads(out int availableThreads, out int _);
-                if (workerThreads2 - availableThreads == 0)
+                if (workerThreads - availableThreads == 0)
                 {
                     // 控件只在界面线程上改；窗口已关闭时不再更新
                     if (IsHandleCreated)
