@@ -401,10 +401,10 @@ namespace WeiDian
                 int rukuCount = 0;//交给入库的商品数，一键搬家按它发布
                 foreach (string item in listgoodsInfo)
                 {
-                    List<string> filepathname = new List<string>();
+                    List<string> listdefined = new List<string>();
                     string goodsUrlstr = item;
-                    filepathname = GetDefinedList(goodsUrlstr, 0);
-                    string goodsUrl = filepathname[0];
+                    listdefined = GetDefinedList(goodsUrlstr, 0);
+                    string goodsUrl = listdefined[0];
                     try
                     {
                         PTCommonTools commonTools = new PTCommonTools();
@@ -433,32 +433,32 @@ namespace WeiDian
                         }
                         // Only lines written with "===" reach four entries here, because type 0 is
                         // passed. Plain URLs never override the scraped data.
-                        if (filepathname.Count == 4)
+                        if (listdefined.Count == 4)
                         {
-                            if (!string.IsNullOrEmpty(filepathname[1]))
+                            if (!string.IsNullOrEmpty(listdefined[1]))
                             {
                                 // Non-empty user fields replace the scraped price and title. The
                                 // item number is added if the scraper did not return one.
-                                dic["商品价格"] = filepathname[1];
+                                dic["商品价格"] = listdefined[1];
                             }
-                            if (!string.IsNullOrEmpty(filepathname[2]))
+                            if (!string.IsNullOrEmpty(listdefined[2]))
                             {
-                                dic["商品标题"] = filepathname[2];
+                                dic["商品标题"] = listdefined[2];
                             }
-                            if (!string.IsNullOrEmpty(filepathname[3]))
+                            if (!string.IsNullOrEmpty(listdefined[3]))
                             {
                                 if (!dic.ContainsKey("商品货号"))
                                 {
-                                    dic.Add("商品货号", filepathname[3]);
+                                    dic.Add("商品货号", listdefined[3]);
                                 }
                                 else
                                 {
-                                    dic["商品货号"] = filepathname[3];
+                                    dic["商品货号"] = listdefined[3];
                                 }
                             }
                         }
                         Run(ss + 1, listgoodsInfo.Count);
-                        TheadGuolv(dic, filepathname, type, LocalSavePath, goodsUrl);
+                        TheadGuolv(dic, listdefined, type, LocalSavePath, goodsUrl);
                         rukuCount++;
                     }
                     catch (Exception ex)
