@@ -402,8 +402,7 @@ namespace WeiDian
                 foreach (string item in listgoodsInfo)
                 {
                     List<string> listdefined = new List<string>();
-                    string goodsUrlstr = item;
-                    listdefined = GetDefinedList(goodsUrlstr, 0);
+                    listdefined = GetDefinedList(item, 0);
                     string goodsUrl = listdefined[0];
                     try
                     {
