@@ -1045,8 +1045,7 @@ namespace WeiDian
                 // with "*M*-*FG2*".
                 if (!String.IsNullOrEmpty(model.goods_colour))
                 {
-                    string colorstr = model.goods_colour;
-                    List<string> list_skutu = common.Helper.Get_skuTu(colorstr);
+                    List<string> list_skutu = common.Helper.Get_skuTu(model.goods_colour);
                     model.goods_sku_map = String.Join("*M*-*FG2*", list_skutu.ToArray());
                 }
             }
@@ -1081,8 +1080,7 @@ namespace WeiDian
                         }
                         // Here the fields are rejoined with the literal "*M*-*FG3*" and the
                         // entries with "*M*-*FG2*", not with split_str2 and split_str1.
-                        string bb = String.Join("*M*-*FG3*", skuArray);
-                        skumapnew.Add(bb);
+                        skumapnew.Add(String.Join("*M*-*FG3*", skuArray));
                     }
                     // This replaces goods_sku_map with only the mapped images. SKUs with no match
                     // contribute nothing.
