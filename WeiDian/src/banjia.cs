@@ -990,10 +990,10 @@ namespace WeiDian
                 string[] skuArray_150901 = common.Helper.splitSpecial(model.goods_sku, common.Helper.split_str1, true);
                 for (int b = 0; b < skuArray_150901.Length; b++)
                 {
-                    string[] c = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
-                    if (c[6] != ("0"))
+                    string[] skuArray = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
+                    if (skuArray[6] != ("0"))
                     {
-                        sku_list.Add(String.Join(common.Helper.split_str2, c));
+                        sku_list.Add(String.Join(common.Helper.split_str2, skuArray));
                     }
                 }
                 model.goods_sku = String.Join(common.Helper.split_str1, sku_list.ToArray());
@@ -1005,11 +1005,11 @@ namespace WeiDian
                 string[] skuArray_150901 = common.Helper.splitSpecial(model.goods_sku, common.Helper.split_str1, true);
                 for (int b = 0; b < skuArray_150901.Length; b++)
                 {
-                    string[] c = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
+                    string[] skuArray = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
                     // Field index 7 of every SKU entry is set either to the item number or to
                     // "--". Every entry must therefore have at least eight fields.
-                    c[7] = model.goods_h_no;
-                    sku_list2.Add(String.Join(common.Helper.split_str2, c));
+                    skuArray[7] = model.goods_h_no;
+                    sku_list2.Add(String.Join(common.Helper.split_str2, skuArray));
                 }
                 model.goods_sku = String.Join(common.Helper.split_str1, sku_list2.ToArray());
             }
@@ -1019,9 +1019,9 @@ namespace WeiDian
                 string[] skuArray_150901 = common.Helper.splitSpecial(model.goods_sku, common.Helper.split_str1, true);
                 for (int b = 0; b < skuArray_150901.Length; b++)
                 {
-                    string[] c = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
-                    c[7] = "--";
-                    sku_list2.Add(String.Join(common.Helper.split_str2, c));
+                    string[] skuArray = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
+                    skuArray[7] = "--";
+                    sku_list2.Add(String.Join(common.Helper.split_str2, skuArray));
                 }
                 model.goods_sku = String.Join(common.Helper.split_str1, sku_list2.ToArray());
             }
