@@ -401,10 +401,9 @@ namespace WeiDian
                 int rukuCount = 0;//交给入库的商品数，一键搬家按它发布
                 foreach (string item in listgoodsInfo)
                 {
-                    List<string> filepathname = new List<string>();
-                    string goodsUrlstr = item;
-                    filepathname = GetDefinedList(goodsUrlstr, 0);
-                    string goodsUrl = filepathname[0];
+                    List<string> listdefined = new List<string>();
+                    listdefined = GetDefinedList(item, 0);
+                    string goodsUrl = listdefined[0];
                     try
                     {
                         PTCommonTools commonTools = new PTCommonTools();
@@ -433,32 +432,32 @@ namespace WeiDian
                         }
                         // Only lines written with "===" reach four entries here, because type 0 is
                         // passed. Plain URLs never override the scraped data.
-                        if (filepathname.Count == 4)
+                        if (listdefined.Count == 4)
                         {
-                            if (!string.IsNullOrEmpty(filepathname[1]))
+                            if (!string.IsNullOrEmpty(listdefined[1]))
                             {
                                 // Non-empty user fields replace the scraped price and title. The
                                 // item number is added if the scraper did not return one.
-                                dic["商品价格"] = filepathname[1];
+                                dic["商品价格"] = listdefined[1];
                             }
-                            if (!string.IsNullOrEmpty(filepathname[2]))
+                            if (!string.IsNullOrEmpty(listdefined[2]))
                             {
-                                dic["商品标题"] = filepathname[2];
+                                dic["商品标题"] = listdefined[2];
                             }
-                            if (!string.IsNullOrEmpty(filepathname[3]))
+                            if (!string.IsNullOrEmpty(listdefined[3]))
                             {
                                 if (!dic.ContainsKey("商品货号"))
                                 {
-                                    dic.Add("商品货号", filepathname[3]);
+                                    dic.Add("商品货号", listdefined[3]);
                                 }
                                 else
                                 {
-                                    dic["商品货号"] = filepathname[3];
+                                    dic["商品货号"] = listdefined[3];
                                 }
                             }
                         }
                         Run(ss + 1, listgoodsInfo.Count);
-                        TheadGuolv(dic, filepathname, type, LocalSavePath, goodsUrl);
+                        TheadGuolv(dic, listdefined, type, LocalSavePath, goodsUrl);
                         rukuCount++;
                     }
                     catch (Exception ex)
@@ -470,9 +469,9 @@ namespace WeiDian
                 // This compares the pool's maximum worker count with the available count. A
                 // difference of zero means no thread-pool work is outstanding, and only then are
                 // the progress labels reset.
-                ThreadPool.GetMaxThreads(out int workerThreads2, out int _);
+                ThreadPool.GetMaxThreads(out int workerThreads, out int _);
                 ThreadPool.GetAvailableThreads(out int availableThreads, out int _);
-                if (workerThreads2 - availableThreads == 0)
+                if (workerThreads - availableThreads == 0)
                 {
                     // 控件只在界面线程上改；窗口已关闭时不再更新
                     if (IsHandleCreated)
@@ -991,10 +990,10 @@ namespace WeiDian
                 string[] skuArray_150901 = common.Helper.splitSpecial(model.goods_sku, common.Helper.split_str1, true);
                 for (int b = 0; b < skuArray_150901.Length; b++)
                 {
-                    string[] c = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
-                    if (c[6] != ("0"))
+                    string[] skuArray = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
+                    if (skuArray[6] != ("0"))
                     {
-                        sku_list.Add(String.Join(common.Helper.split_str2, c));
+                        sku_list.Add(String.Join(common.Helper.split_str2, skuArray));
                     }
                 }
                 model.goods_sku = String.Join(common.Helper.split_str1, sku_list.ToArray());
@@ -1006,11 +1005,11 @@ namespace WeiDian
                 string[] skuArray_150901 = common.Helper.splitSpecial(model.goods_sku, common.Helper.split_str1, true);
                 for (int b = 0; b < skuArray_150901.Length; b++)
                 {
-                    string[] c = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
+                    string[] skuArray = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
                     // Field index 7 of every SKU entry is set either to the item number or to
                     // "--". Every entry must therefore have at least eight fields.
-                    c[7] = model.goods_h_no;
-                    sku_list2.Add(String.Join(common.Helper.split_str2, c));
+                    skuArray[7] = model.goods_h_no;
+                    sku_list2.Add(String.Join(common.Helper.split_str2, skuArray));
                 }
                 model.goods_sku = String.Join(common.Helper.split_str1, sku_list2.ToArray());
             }
@@ -1020,9 +1019,9 @@ namespace WeiDian
                 string[] skuArray_150901 = common.Helper.splitSpecial(model.goods_sku, common.Helper.split_str1, true);
                 for (int b = 0; b < skuArray_150901.Length; b++)
                 {
-                    string[] c = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
-                    c[7] = "--";
-                    sku_list2.Add(String.Join(common.Helper.split_str2, c));
+                    string[] skuArray = common.Helper.splitSpecial(skuArray_150901[b], common.Helper.split_str2, true);
+                    skuArray[7] = "--";
+                    sku_list2.Add(String.Join(common.Helper.split_str2, skuArray));
                 }
                 model.goods_sku = String.Join(common.Helper.split_str1, sku_list2.ToArray());
             }
@@ -1046,8 +1045,7 @@ namespace WeiDian
                 // with "*M*-*FG2*".
                 if (!String.IsNullOrEmpty(model.goods_colour))
                 {
-                    string colorstr = model.goods_colour;
-                    List<string> list_skutu = common.Helper.Get_skuTu(colorstr);
+                    List<string> list_skutu = common.Helper.Get_skuTu(model.goods_colour);
                     model.goods_sku_map = String.Join("*M*-*FG2*", list_skutu.ToArray());
                 }
             }
@@ -1082,8 +1080,7 @@ namespace WeiDian
                         }
                         // Here the fields are rejoined with the literal "*M*-*FG3*" and the
                         // entries with "*M*-*FG2*", not with split_str2 and split_str1.
-                        string bb = String.Join("*M*-*FG3*", skuArray);
-                        skumapnew.Add(bb);
+                        skumapnew.Add(String.Join("*M*-*FG3*", skuArray));
                     }
                     // This replaces goods_sku_map with only the mapped images. SKUs with no match
                     // contribute nothing.
