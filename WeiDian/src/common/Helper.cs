@@ -386,7 +386,7 @@ namespace WeiDian.common
         /// </summary>
         public static void txtInputNum(KeyPressEventArgs e, TextBox tb)
         {
-            if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)8)
+            if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
             }
