@@ -172,8 +172,7 @@ namespace WeiDian.method
             string url = "http://api.open.chuchujie.com/index.php/Api/Category/getAttr";
             string body = "app_id=YOUR_APP_ID&cat_id=" + cat_id + "&access_token=" + Helper.GetValue("access_token");
             string returnJson = HttpHelper.HttpGet(url, body);
-            getAttrModel lists = JsonConvert.DeserializeObject<getAttrModel>(returnJson);
-            return lists;
+            return JsonConvert.DeserializeObject<getAttrModel>(returnJson);
         }
         /// <summary>
         /// 获取微店分类 （单独请求）
