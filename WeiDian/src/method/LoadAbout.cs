@@ -154,7 +154,7 @@ namespace WeiDian.method
             string s;
             while ((s = file.ReadLine()) != null)
             {
-                list.Add(s.ToString());
+                list.Add(s);
                 i++;
             }
             file.Close();
