@@ -82,8 +82,7 @@ namespace WeiDian.authorize
                     dpInfo.refresh_token = accesstoken.result.refresh_token;
                     //插入之前查看是否有此账号信息
                     string safeOpenid = (accesstoken.result.openid ?? "").Replace("'", "''");
-                    System.Data.DataTable dt = new System.Data.DataTable();
-                    dt = SQLiteHelper.QueryData("select * from Dp_Info where Dp_id='" + safeOpenid + "'", Helper.GetValue("Dp_DbName"));
+                    System.Data.DataTable dt = SQLiteHelper.QueryData("select * from Dp_Info where Dp_id='" + safeOpenid + "'", Helper.GetValue("Dp_DbName"));
                     // Keeps one row per Dp_id: insert when absent, otherwise update.
                     if (dt.Rows.Count == 0)
                     {
