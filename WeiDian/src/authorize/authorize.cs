@@ -129,7 +129,7 @@ namespace WeiDian.authorize
         /// </summary>
         public static void refreshAccess_token()
         {
-            string url = "https://oauth.open.weidian.com/oauth2/refresh_token"; ;
+            string url = "https://oauth.open.weidian.com/oauth2/refresh_token";
             Dictionary<string, string> mDictionary = new Dictionary<string, string>();
             mDictionary.Add("appkey", Helper.GetValue("app_id"));
             mDictionary.Add("grant_type", "refresh_token");
