@@ -281,19 +281,19 @@ namespace WeiDian.common
             int pos = 0;
             while (true)
             {
-                int a = str.IndexOf(start, pos);
-                if (a < 0)
+                int startPos = str.IndexOf(start, pos);
+                if (startPos < 0)
                 {
                     break;
                 }
-                a += start.Length;
-                int b = str.IndexOf(end, a);
-                if (b < 0)
+                startPos += start.Length;
+                int endPos = str.IndexOf(end, startPos);
+                if (endPos < 0)
                 {
                     break;
                 }
-                list.Add(qianzhui + str.Substring(a, b - a) + houzhui);
-                pos = b + end.Length;
+                list.Add(qianzhui + str.Substring(startPos, endPos - startPos) + houzhui);
+                pos = endPos + end.Length;
             }
             if (type == 1)
             {
