@@ -241,7 +241,7 @@ namespace WeiDian
         {
             // Only digits, backspace (8) and '.' (46) pass, so a minus sign cannot be typed.
             // Pasted text does not raise KeyPress.
-            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)8 && e.KeyChar != (char)46) //如果输入不是数字或退格而且不是."."也被禁用
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)Keys.Back && e.KeyChar != (char)46) //如果输入不是数字或退格而且不是."."也被禁用
             { e.Handled = true; }//e.Handled = true吃掉输入除数字以外的字符
             // A '.' is refused in an empty box, and also whenever appending it makes text that no
             // longer parses. For example, "12" plus "." gives "12.", which is kept, while "1.5"
@@ -274,7 +274,7 @@ namespace WeiDian
         /// </summary>
         private void txt_Gongshi_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)8 && e.KeyChar != (char)46) //如果输入不是数字或退格而且不是."."也被禁用
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)Keys.Back && e.KeyChar != (char)46) //如果输入不是数字或退格而且不是."."也被禁用
             { e.Handled = true; }//e.Handled = true吃掉输入除数字以外的字符
             if (e.KeyChar == (char)46)//输入的是"."
             {
