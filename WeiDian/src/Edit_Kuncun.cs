@@ -106,7 +106,7 @@ namespace WeiDian
         /// </summary>
         private void txt_kucun_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)8 && e.KeyChar != (char)46) //如果输入不是数字或退格而且不是."."也被禁用
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)Keys.Back && e.KeyChar != (char)46) //如果输入不是数字或退格而且不是."."也被禁用
             { e.Handled = true; }//e.Handled = true吃掉输入除数字以外的字符
             if (e.KeyChar == (char)46)//输入的是"."
             {
@@ -133,7 +133,7 @@ namespace WeiDian
 
         private void txt_Gongshi_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)8 && e.KeyChar != (char)46) //如果输入不是数字或退格而且不是."."也被禁用
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)Keys.Back && e.KeyChar != (char)46) //如果输入不是数字或退格而且不是."."也被禁用
             { e.Handled = true; }//e.Handled = true吃掉输入除数字以外的字符
             if (e.KeyChar == (char)46)//输入的是"."
             {
