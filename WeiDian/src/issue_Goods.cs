@@ -995,7 +995,7 @@ namespace WeiDian
                 if (type == 0)
                 {
                     
-                    if (Helper.JudgeIsNoUri(url))
+                    if (Helper.JudgeIsUri(url))
                     {
                         string upstr = "";
                         if (Helper.GetValue("cb_KuaiSuUp") == "1")
@@ -1058,7 +1058,7 @@ namespace WeiDian
                 }
                 else
                 {
-                    if (Helper.JudgeIsNoUri(url))
+                    if (Helper.JudgeIsUri(url))
                     {
                         string upstr = "";
                         if (Helper.GetValue("cb_KuaiSuUp") == "1")

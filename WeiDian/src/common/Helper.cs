@@ -352,7 +352,7 @@ namespace WeiDian.common
         /// <summary>
         /// 是否网络地址（http、https 或 // 开头），否则为本地文件
         /// </summary>
-        public static bool JudgeIsNoUri(string url)
+        public static bool JudgeIsUri(string url)
         {
             return url.StartsWith("http://") || url.StartsWith("https://") || url.StartsWith("//");
         }

@@ -16,7 +16,7 @@ namespace WeiDian.method
         /// </summary>
         static Image LoadImg(string imgUrl)
         {
-            if (!common.Helper.JudgeIsNoUri(imgUrl))
+            if (!common.Helper.JudgeIsUri(imgUrl))
             {
                 return Image.FromFile(imgUrl);
             }
