@@ -1384,8 +1384,7 @@ namespace TaoBaoModel
                         {
                             if (c.Top > pan.Top && c.Left == pan.Left)
                             {
-                                Control cs = c;
-                                cs.Top = cs.Top - height;
+                                c.Top = c.Top - height;
                             }
                         }
                     }
@@ -1404,8 +1403,7 @@ namespace TaoBaoModel
                         {
                             if (c.Top > pan.Top && c.Left == pan.Left)
                             {
-                                Control cs = c;
-                                cs.Top = cs.Top + height;
+                                c.Top = c.Top + height;
                             }
                         }
                         pa.Controls.AddRange(pan.SubPtPanel.ToArray());
@@ -1741,8 +1739,7 @@ namespace TaoBaoModel
                             {
                                 if (c.Top > pan.Top && c.Left == pan.Left)
                                 {
-                                    Control cs = c;
-                                    cs.Top = cs.Top - height;
+                                    c.Top = c.Top - height;
                                 }
                             }
                         }
@@ -1761,8 +1758,7 @@ namespace TaoBaoModel
                             {
                                 if (c.Top > pan.Top && c.Left == pan.Left)
                                 {
-                                    Control cs = c;
-                                    cs.Top = cs.Top + height;
+                                    c.Top = c.Top + height;
                                 }
                             }
                             pa.Controls.AddRange(pan.SubPtPanel.ToArray());
