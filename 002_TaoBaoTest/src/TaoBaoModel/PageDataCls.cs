@@ -1594,7 +1594,7 @@ namespace TaoBaoModel
         {
             TextBox tx = (TextBox)sender;
             e.Handled = true;
-            if ((e.KeyChar >= 47 && e.KeyChar <= 58) || (e.KeyChar == 8))
+            if ((e.KeyChar >= 47 && e.KeyChar <= 58) || (e.KeyChar == (char)Keys.Back))
             {
                 e.Handled = false;
             }
