@@ -440,7 +440,7 @@ namespace TaoBaoModel
                                 string pattern = "data\":[";
                                 string pat_a = "]";
                                 List<String> szContents = BaseTools.str_FindStr(html, pattern, pat_a, 0, true, false, false, "[", "]");
-                                List<Object> str = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0].ToString());
+                                List<Object> str = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0]);
                                 bool flag_brand = false;
                                 foreach (Object obj in str)
                                 {
@@ -1896,7 +1896,7 @@ namespace TaoBaoModel
             string pattern = "data\":[";
             string pat_a = "]";
             List<String> szContents = BaseTools.str_FindStr(html, pattern, pat_a, 0, true, false, false, "[", "]");
-            List<Object> str = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0].ToString());
+            List<Object> str = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0]);
             foreach (Object obj in str)
             {
                 Dictionary<string, Object> dic = null;
