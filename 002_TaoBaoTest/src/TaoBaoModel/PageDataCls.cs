@@ -440,9 +440,9 @@ namespace TaoBaoModel
                                 string pattern = "data\":[";
                                 string pat_a = "]";
                                 List<String> szContents = BaseTools.str_FindStr(html, pattern, pat_a, 0, true, false, false, "[", "]");
-                                List<Object> str = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0]);
+                                List<Object> brandList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0]);
                                 bool flag_brand = false;
-                                foreach (Object obj in str)
+                                foreach (Object obj in brandList)
                                 {
                                     Dictionary<string, Object> dic = null;
                                     try
@@ -1896,8 +1896,8 @@ namespace TaoBaoModel
             string pattern = "data\":[";
             string pat_a = "]";
             List<String> szContents = BaseTools.str_FindStr(html, pattern, pat_a, 0, true, false, false, "[", "]");
-            List<Object> str = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0]);
-            foreach (Object obj in str)
+            List<Object> brandList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0]);
+            foreach (Object obj in brandList)
             {
                 Dictionary<string, Object> dic = null;
                 try
