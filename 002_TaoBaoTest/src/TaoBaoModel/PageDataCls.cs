@@ -50,10 +50,9 @@ namespace TaoBaoModel
         #region 宝贝属性
 
         /// <summary>
-        /// Places a control in the column with the smallest total height. The variable named
-        /// ColMaxHeight actually holds that minimum. Example: column heights [120, 60, 90] pick
-        /// column 1, so Top = 70 and Left = Width*1 + 10. ColList must hold at least one column, or
-        /// ColHeights[0] throws.
+        /// Places a control in the column with the smallest total height. Example: column heights
+        /// [120, 60, 90] pick column 1, so Top = 70 and Left = Width*1 + 10. ColList must hold at
+        /// least one column, or ColHeights[0] throws.
         /// </summary>
         private void SmartAddControl(Control ctrl,ref List<List<Control>> ColList)
         {
@@ -65,19 +64,19 @@ namespace TaoBaoModel
                     ColHeights[i] += con.Height;
                 }
             }
-            int ColMaxHeight = ColHeights[0];
+            int ColMinHeight = ColHeights[0];
             int ColNum = 0;
             for(int i = 1; i < ColHeights.Length; i++)
             {
-                if (ColHeights[i] < ColMaxHeight)
+                if (ColHeights[i] < ColMinHeight)
                 {
-                    ColMaxHeight = ColHeights[i];
+                    ColMinHeight = ColHeights[i];
                     ColNum = i;
                 }
             }
             // The 10 px offset is a margin. Left assumes every control in a column has the same
             // width as this one.
-            ctrl.Top = ColMaxHeight+10;
+            ctrl.Top = ColMinHeight+10;
             ctrl.Left = ctrl.Width * (ColNum % ColList.Count)+10;
             //查看是否存在子面板
             ColList[ColNum].Add(ctrl);
