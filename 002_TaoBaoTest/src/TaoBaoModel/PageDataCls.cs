@@ -50,10 +50,9 @@ namespace TaoBaoModel
         #region 宝贝属性
 
         /// <summary>
-        /// Places a control in the column with the smallest total height. The variable named
-        /// ColMaxHeight actually holds that minimum. Example: column heights [120, 60, 90] pick
-        /// column 1, so Top = 70 and Left = Width*1 + 10. ColList must hold at least one column, or
-        /// ColHeights[0] throws.
+        /// Places a control in the column with the smallest total height. Example: column heights
+        /// [120, 60, 90] pick column 1, so Top = 70 and Left = Width*1 + 10. ColList must hold at
+        /// least one column, or ColHeights[0] throws.
         /// </summary>
         private void SmartAddControl(Control ctrl,ref List<List<Control>> ColList)
         {
@@ -65,19 +64,19 @@ namespace TaoBaoModel
                     ColHeights[i] += con.Height;
                 }
             }
-            int ColMaxHeight = ColHeights[0];
+            int ColMinHeight = ColHeights[0];
             int ColNum = 0;
             for(int i = 1; i < ColHeights.Length; i++)
             {
-                if (ColHeights[i] < ColMaxHeight)
+                if (ColHeights[i] < ColMinHeight)
                 {
-                    ColMaxHeight = ColHeights[i];
+                    ColMinHeight = ColHeights[i];
                     ColNum = i;
                 }
             }
             // The 10 px offset is a margin. Left assumes every control in a column has the same
             // width as this one.
-            ctrl.Top = ColMaxHeight+10;
+            ctrl.Top = ColMinHeight+10;
             ctrl.Left = ctrl.Width * (ColNum % ColList.Count)+10;
             //查看是否存在子面板
             ColList[ColNum].Add(ctrl);
@@ -440,9 +439,9 @@ namespace TaoBaoModel
                                 string pattern = "data\":[";
                                 string pat_a = "]";
                                 List<String> szContents = BaseTools.str_FindStr(html, pattern, pat_a, 0, true, false, false, "[", "]");
-                                List<Object> str = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0].ToString());
+                                List<Object> brandList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0]);
                                 bool flag_brand = false;
-                                foreach (Object obj in str)
+                                foreach (Object obj in brandList)
                                 {
                                     Dictionary<string, Object> dic = null;
                                     try
@@ -1384,8 +1383,7 @@ namespace TaoBaoModel
                         {
                             if (c.Top > pan.Top && c.Left == pan.Left)
                             {
-                                Control cs = c;
-                                cs.Top = cs.Top - height;
+                                c.Top = c.Top - height;
                             }
                         }
                     }
@@ -1404,8 +1402,7 @@ namespace TaoBaoModel
                         {
                             if (c.Top > pan.Top && c.Left == pan.Left)
                             {
-                                Control cs = c;
-                                cs.Top = cs.Top + height;
+                                c.Top = c.Top + height;
                             }
                         }
                         pa.Controls.AddRange(pan.SubPtPanel.ToArray());
@@ -1596,7 +1593,7 @@ namespace TaoBaoModel
         {
             TextBox tx = (TextBox)sender;
             e.Handled = true;
-            if ((e.KeyChar >= 47 && e.KeyChar <= 58) || (e.KeyChar == 8))
+            if ((e.KeyChar >= 47 && e.KeyChar <= 58) || (e.KeyChar == (char)Keys.Back))
             {
                 e.Handled = false;
             }
@@ -1741,8 +1738,7 @@ namespace TaoBaoModel
                             {
                                 if (c.Top > pan.Top && c.Left == pan.Left)
                                 {
-                                    Control cs = c;
-                                    cs.Top = cs.Top - height;
+                                    c.Top = c.Top - height;
                                 }
                             }
                         }
@@ -1761,8 +1757,7 @@ namespace TaoBaoModel
                             {
                                 if (c.Top > pan.Top && c.Left == pan.Left)
                                 {
-                                    Control cs = c;
-                                    cs.Top = cs.Top + height;
+                                    c.Top = c.Top + height;
                                 }
                             }
                             pa.Controls.AddRange(pan.SubPtPanel.ToArray());
@@ -1900,8 +1895,8 @@ namespace TaoBaoModel
             string pattern = "data\":[";
             string pat_a = "]";
             List<String> szContents = BaseTools.str_FindStr(html, pattern, pat_a, 0, true, false, false, "[", "]");
-            List<Object> str = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0].ToString());
-            foreach (Object obj in str)
+            List<Object> brandList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Object>>(szContents[0]);
+            foreach (Object obj in brandList)
             {
                 Dictionary<string, Object> dic = null;
                 try
