@@ -162,8 +162,7 @@ namespace CyviRo
             }
             catch (Exception e1)
             {
-                string s = e1.Message;
-                return s;
+                return e1.Message;
             }
         }
     }
