@@ -270,8 +270,7 @@ namespace CyviRo
                 sukstrs += skuid + SkuStr3;
                 if (ds.ContainsKey("颜色"))
                 {
-                    string ys = ds["颜色"];
-                    sukstrs += ys + SkuStr3;
+                    sukstrs += ds["颜色"] + SkuStr3;
                 }
                 else
                 {
@@ -280,8 +279,7 @@ namespace CyviRo
 
                 if (ds.ContainsKey("尺码"))
                 {
-                    string cm = ds["尺码"];
-                    sukstrs += cm + SkuStr3;
+                    sukstrs += ds["尺码"] + SkuStr3;
                 }
                 else
                 {
@@ -313,20 +311,17 @@ namespace CyviRo
                 sukstrs += sku_img + SkuStr3;
 
                 //售价
-                string _shoujia = jiage;
-                sukstrs += _shoujia + SkuStr3;
+                sukstrs += jiage + SkuStr3;
 
                 //原价
-                string _yuanjia = jiage;
-                sukstrs += _yuanjia + SkuStr3;
+                sukstrs += jiage + SkuStr3;
 
                 //库存数量
                 string StockNum = "200";
                 sukstrs += StockNum + SkuStr3;
 
                 //标价
-                string bj_code = KuanID;
-                sukstrs += bj_code + SkuStr3;
+                sukstrs += KuanID + SkuStr3;
 
                 //状态
                 sukstrs += "1";
