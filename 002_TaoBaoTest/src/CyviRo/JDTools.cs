@@ -123,21 +123,21 @@ namespace CyviRo
                                 // Each object is split on commas and then at the first colon, e.g.
                                 // {"skuId":1,"颜色":"红"} gives skuId=1 and 颜色=红. stype gathers the
                                 // distinct values per key in first-seen order.
-                                string[] nn = ss.Replace("\"", "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                                foreach (string nnn in nn)
+                                string[] pairs = ss.Replace("\"", "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                                foreach (string pair in pairs)
                                 {
-                                    string kkk = nnn.Substring(0, nnn.IndexOf(":")).Trim();
-                                    string vvv = nnn.Substring(nnn.IndexOf(":") + 1).Trim();
-                                    _dic.Add(kkk, vvv);
-                                    if (stype.ContainsKey(kkk))
+                                    string key = pair.Substring(0, pair.IndexOf(":")).Trim();
+                                    string value = pair.Substring(pair.IndexOf(":") + 1).Trim();
+                                    _dic.Add(key, value);
+                                    if (stype.ContainsKey(key))
                                     {
-                                        if (!stype[kkk].Contains(vvv)) stype[kkk].Add(vvv);
+                                        if (!stype[key].Contains(value)) stype[key].Add(value);
                                     }
                                     else
                                     {
                                         List<string> sslist = new List<string>();
-                                        sslist.Add(vvv);
-                                        stype.Add(kkk, sslist);
+                                        sslist.Add(value);
+                                        stype.Add(key, sslist);
                                     }
                                 }
                                 skulist.Add(_dic);
