@@ -235,21 +235,21 @@ namespace CyviRo
             {
                 if (HtmlsalesProperty["商品属性"].Contains("货号"))
                 {
-                    Dictionary<string, string> ddd = new Dictionary<string, string>();
+                    Dictionary<string, string> attributeDic = new Dictionary<string, string>();
                     string[] ss = HtmlsalesProperty["商品属性"].Split(new string[] { SkuStr2 }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < ss.Length; i++)
                     {
                         // Only the text between the first and second colon is kept as the value,
                         // e.g. "a:b:c" gives "b". A repeated name keeps its first value.
-                        if (!ddd.ContainsKey(ss[i].Split(':')[0]))
+                        if (!attributeDic.ContainsKey(ss[i].Split(':')[0]))
                         {
-                            ddd.Add(ss[i].Split(':')[0], ss[i].Split(':')[1]);
+                            attributeDic.Add(ss[i].Split(':')[0], ss[i].Split(':')[1]);
                         }
                     }
                     // "货号"只出现在别的属性名或值里时没有货号
-                    if (ddd.ContainsKey("货号"))
+                    if (attributeDic.ContainsKey("货号"))
                     {
-                        HtmlsalesProperty.Add("商品货号", ddd["货号"]);
+                        HtmlsalesProperty.Add("商品货号", attributeDic["货号"]);
                     }
                 }
             }
@@ -378,13 +378,13 @@ namespace CyviRo
                                 string yscm = "";
                                 s1 = "\"";
                                 s2 = "\":{";
-                                string nser1 = BaseTools.str_FindStr(skustr, s1, s2, 0)[0];
-                                string[] ndr = nser1.Split(new string[] { "\\u0026gt;" }, System.StringSplitOptions.RemoveEmptyEntries);
-                                skuStr = skuStr + ndr[0] + SkuStr3;
-                                yscm = ndr[0];
-                                if (ndr.Length > 1)
+                                string skuName = BaseTools.str_FindStr(skustr, s1, s2, 0)[0];
+                                string[] skuNameParts = skuName.Split(new string[] { "\\u0026gt;" }, System.StringSplitOptions.RemoveEmptyEntries);
+                                skuStr = skuStr + skuNameParts[0] + SkuStr3;
+                                yscm = skuNameParts[0];
+                                if (skuNameParts.Length > 1)
                                 {
-                                    skuStr = skuStr + ndr[1] + SkuStr3;
+                                    skuStr = skuStr + skuNameParts[1] + SkuStr3;
                                 }
                                 else
                                 {
