@@ -96,19 +96,19 @@ namespace CyviRo
                 fStr = "\"";
                 rStr = "\"";
                 strTemp2 = BaseTools.str_FindStr(strTemp[0], fStr, rStr);
-                string str4 = "";
-                foreach(string i1 in strTemp2)
+                string mainPicStr = "";
+                foreach(string img in strTemp2)
                 {
-                    if (str4 != "")
+                    if (mainPicStr != "")
                     {
-                        str4 = str4 + spete1 + i1;
+                        mainPicStr = mainPicStr + spete1 + img;
                     }
                     else
                     {
-                        str4 = i1;
+                        mainPicStr = img;
                     }
                 }
-                returnDic.Add("商品主图", str4);
+                returnDic.Add("商品主图", mainPicStr);
             }
 
 
@@ -118,19 +118,19 @@ namespace CyviRo
             strTemp = BaseTools.str_FindStr(GoodPageStr, fStr, rStr, 0, true);
             if (strTemp != null && strTemp.Count > 0)
             {
-                foreach(string i1 in strTemp)
+                foreach(string label in strTemp)
                 {
                     bool isSet = false;
-                    foreach(string i2 in isExits_color)
+                    foreach(string seenLabel in isExits_color)
                     {
-                        if (i2.Trim() == i1.Trim())
+                        if (seenLabel.Trim() == label.Trim())
                         {
                             isSet = true; break;
                         }
                     }
                     if (isSet) continue;
-                    isExits_color.Add(i1);
-                    fStr = "{\"default\":false,\"label\":\"" + i1 + ":\",\"list\":[";
+                    isExits_color.Add(label);
+                    fStr = "{\"default\":false,\"label\":\"" + label + ":\",\"list\":[";
                     rStr = "]";
                     strTemp2 = BaseTools.str_FindStr(GoodPageStr, fStr, rStr, 1, false);
                     if (strTemp2 != null && strTemp2.Count > 0)
@@ -139,11 +139,11 @@ namespace CyviRo
                         rStr = "}";
                         strTemp3 = BaseTools.str_FindStr(strTemp2[0], fStr, rStr);
                         string strTemp4_2 = "";
-                        foreach(string i2 in strTemp3)
+                        foreach(string option in strTemp3)
                         {
                             fStr = "name\":\"";
                             rStr = "\"";
-                            string strTemp5 = BaseTools.str_FindStr(i2, fStr, rStr)[0];
+                            string strTemp5 = BaseTools.str_FindStr(option, fStr, rStr)[0];
                             strTemp5 = strTemp5.Substring(strTemp5.IndexOf(">") + 1);
                             if (strTemp4_2 != "")
                             {
@@ -154,7 +154,7 @@ namespace CyviRo
                                 strTemp4_2 = strTemp5;
                             }
                         }
-                        if (i1.Contains("颜色"))
+                        if (label.Contains("颜色"))
                         {
                             returnDic.Add("颜色", strTemp4_2);
                         }
@@ -181,15 +181,15 @@ namespace CyviRo
                     if (strTemp != null && strTemp.Count > 0)
                     {
                         string ChiMaBiao = "";
-                        foreach (string c1 in strTemp)
+                        foreach (string row in strTemp)
                         {
                             if (ChiMaBiao == "")
                             {
-                                ChiMaBiao = ChiMaBiao + c1.Replace("\"", "");
+                                ChiMaBiao = ChiMaBiao + row.Replace("\"", "");
                             }
                             else
                             {
-                                ChiMaBiao = ChiMaBiao + spete1 + c1.Replace("\"", "");
+                                ChiMaBiao = ChiMaBiao + spete1 + row.Replace("\"", "");
                             }
                         }
                         returnDic.Add("尺码表", ChiMaBiao);
@@ -205,25 +205,25 @@ namespace CyviRo
                     fStr = "{";
                     rStr = "}";
                     strTemp2 = BaseTools.str_FindStr(strTemp[0], fStr, rStr);
-                    string str_temp6 = "";
-                    foreach (string i1 in strTemp2)
+                    string attributeStr = "";
+                    foreach (string entry in strTemp2)
                     {
                         fStr = "key\":\"";
                         rStr = "\"";
-                        strTemp3 = BaseTools.str_FindStr(i1, fStr, rStr);
+                        strTemp3 = BaseTools.str_FindStr(entry, fStr, rStr);
                         fStr = "value\":\"";
-                        strTemp4 = BaseTools.str_FindStr(i1, fStr, rStr);
-                        if (str_temp6 != "")
+                        strTemp4 = BaseTools.str_FindStr(entry, fStr, rStr);
+                        if (attributeStr != "")
                         {
-                            str_temp6 = str_temp6 + spete1 + strTemp3[0] + ":" + strTemp4[0];
+                            attributeStr = attributeStr + spete1 + strTemp3[0] + ":" + strTemp4[0];
                         }
                         else
                         {
-                            str_temp6 = strTemp3[0] + ":" + strTemp4[0];
+                            attributeStr = strTemp3[0] + ":" + strTemp4[0];
                         }
                     }
-                    str_temp6 = BaseTools.UnicodeReplace(str_temp6);
-                    returnDic.Add("商品属性", str_temp6);
+                    attributeStr = BaseTools.UnicodeReplace(attributeStr);
+                    returnDic.Add("商品属性", attributeStr);
                 }
 
             }
@@ -235,28 +235,28 @@ namespace CyviRo
                 strTemp = BaseTools.str_FindStr(result, fStr, rStr);
                 if (strTemp != null && strTemp.Count > 0)
                 {
-                    foreach (string c1 in strTemp)
+                    foreach (string listItem in strTemp)
                     {
                         fStr = "key\":\"";
                         rStr = "\"";
-                        string str_get = BaseTools.str_FindStr(c1, fStr, rStr)[0];
+                        string str_get = BaseTools.str_FindStr(listItem, fStr, rStr)[0];
 
                         fStr = "http:";
                         rStr = "\"";
-                        strTemp2 = BaseTools.str_FindStr(c1, fStr, rStr,0,false, false, false, "http:");
-                        string strxxx = "";
-                        foreach (string c2 in strTemp2)
+                        strTemp2 = BaseTools.str_FindStr(listItem, fStr, rStr,0,false, false, false, "http:");
+                        string picStr = "";
+                        foreach (string img in strTemp2)
                         {
-                            if (strxxx != "")
+                            if (picStr != "")
                             {
-                                strxxx = strxxx + spete1 + c2;
+                                picStr = picStr + spete1 + img;
                             }
                             else
                             {
-                                strxxx = c2;
+                                picStr = img;
                             }
                         }
-                        returnDic.Add(str_get + "图", strxxx);
+                        returnDic.Add(str_get + "图", picStr);
                     }
                 }
                
@@ -339,10 +339,10 @@ namespace CyviRo
                     List<string> str_newcolor = new List<string>();
                     if (returnDic.ContainsKey("颜色"))
                     {
-                        string str_ysxdfsd = returnDic["颜色"];
-                        if (str_ysxdfsd.Contains(spete1))
+                        string str_color = returnDic["颜色"];
+                        if (str_color.Contains(spete1))
                         {
-                            string[] str_vals_cl = str_ysxdfsd.Split(new string[] { spete1 }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] str_vals_cl = str_color.Split(new string[] { spete1 }, StringSplitOptions.RemoveEmptyEntries);
                             if (temp_col.Count > 0)
                             {
                                 for (int kk = 0; kk < str_vals_cl.Length; kk++)
@@ -360,13 +360,13 @@ namespace CyviRo
                         }
                         else
                         {
-                            if (temp_col.ContainsKey(str_ysxdfsd))
+                            if (temp_col.ContainsKey(str_color))
                             {
-                                str_newcolor.Add(str_ysxdfsd + valsplit + temp_col[str_ysxdfsd]);
+                                str_newcolor.Add(str_color + valsplit + temp_col[str_color]);
                             }
                             else
                             {
-                                str_newcolor.Add(str_ysxdfsd + valsplit + "");
+                                str_newcolor.Add(str_color + valsplit + "");
                             }
                         }
                         if (str_newcolor.Count > 0)
