@@ -47,7 +47,7 @@ namespace CyviRo
             string spete1 = "*M*-*FG2*";
             string valsplit = "*M*-*FG3*";
             string strPrice = "";
-            string strOldPrice = "";
+            string strNowPrice = "";
             Dictionary<string, string> returnDic = new Dictionary<string, string>();
             List<string> strTemp = null;
             List<string> strTemp2 = null;
@@ -284,11 +284,11 @@ namespace CyviRo
             rStr = "'";
             if (BaseTools.str_FindStr(GoodPageStr, fStr, rStr).Count > 0)
             {
-                strOldPrice = BaseTools.str_FindStr(GoodPageStr, fStr, rStr)[0];
+                strNowPrice = BaseTools.str_FindStr(GoodPageStr, fStr, rStr)[0];
             }
            
             returnDic.Add("原价", strPrice.Replace("¥", "").Replace("￥", ""));
-            returnDic.Add("商品价格", strOldPrice.Replace("¥", "").Replace("￥", ""));
+            returnDic.Add("商品价格", strNowPrice.Replace("¥", "").Replace("￥", ""));
 
 
 
