@@ -41,8 +41,8 @@ namespace CyviRo
         //普通商品页获取属性
         public Dictionary<string, string> Get_ItemInfo(string GoodPageStr, int Sku0, int IsGoodId_Code, int IsColor_SkuPic)//1添加
         {
-            string valsplit = "*M*-*FG2*";
-            string spete1 = "*M*-*FG3*";
+            string spete1 = "*M*-*FG2*";
+            string valsplit = "*M*-*FG3*";
             Dictionary<string, string> info = new Dictionary<string, string>();
 
             Dictionary<string, object> dic = JsonConvert.DeserializeObject<Dictionary<string, object>>(GoodPageStr);
@@ -76,7 +76,7 @@ namespace CyviRo
                             Dictionary<string, object> t_d = JsonConvert.DeserializeObject<Dictionary<string, object>>(temp);
                             if (gallery_value != "")
                             {
-                                gallery_value = gallery_value + valsplit + t_d["url"].ToString();
+                                gallery_value = gallery_value + spete1 + t_d["url"].ToString();
                             }
                             else
                             {
@@ -95,7 +95,7 @@ namespace CyviRo
                             string temp = e.ToString();
                             Dictionary<string, object> t_d = JsonConvert.DeserializeObject<Dictionary<string, object>>(temp);
 
-                            valc = valc + t_d["sku_id"] + spete1;
+                            valc = valc + t_d["sku_id"] + valsplit;
                             List<object> t_d_specs = JsonConvert.DeserializeObject<List<object>>(t_d["specs"].ToString());
                             string col_name = "";
                             string si_name = "";
@@ -115,7 +115,7 @@ namespace CyviRo
                             {
                                 col_name = "--";
                             }
-                            valc = valc + col_name + spete1;
+                            valc = valc + col_name + valsplit;
                             if(!color.ContainsKey(col_name))
                             {
                                  color.Add(col_name,  t_d["thumb_url"].ToString());
@@ -124,25 +124,25 @@ namespace CyviRo
                             {
                                 si_name = "--";
                             }
-                            valc = valc + si_name + spete1;
+                            valc = valc + si_name + valsplit;
                             if (!size.ContainsKey(si_name))
                             {
                                 size.Add(si_name, "");
                             }
                             if(string.IsNullOrEmpty(t_d["thumb_url"].ToString()))
                             {
-                                valc = valc + "--" + spete1;
+                                valc = valc + "--" + valsplit;
                             }
                             else
                             {
-                                valc = valc + t_d["thumb_url"] + spete1;
+                                valc = valc + t_d["thumb_url"] + valsplit;
                             }
-                            valc = valc + (System.Convert.ToInt32(t_d["group_price"]) / 100f).ToString("0.00") + spete1;//起价价格，价格
-                            valc = valc + (System.Convert.ToInt32(t_d["normal_price"]) / 100f).ToString("0.00") + spete1;//销售价
-                            valc = valc + t_d["quantity"] + spete1;//库存
-                            valc = valc + t_d["goods_id"] + spete1;
+                            valc = valc + (System.Convert.ToInt32(t_d["group_price"]) / 100f).ToString("0.00") + valsplit;//起价价格，价格
+                            valc = valc + (System.Convert.ToInt32(t_d["normal_price"]) / 100f).ToString("0.00") + valsplit;//销售价
+                            valc = valc + t_d["quantity"] + valsplit;//库存
+                            valc = valc + t_d["goods_id"] + valsplit;
                             valc += "1" ;
-                            valc = valc + valsplit + "\r\n";
+                            valc = valc + spete1 + "\r\n";
                         }
                         info.Add("商品SKU图构造", valc);
                         string colzz = "";
@@ -150,11 +150,11 @@ namespace CyviRo
                         {
                             if(colzz == "")
                             {
-                                colzz = colzz + s+ spete1 + color[s];
+                                colzz = colzz + s+ valsplit + color[s];
                             }
                             else
                             {
-                                colzz = colzz + "," + s + spete1 + color[s];
+                                colzz = colzz + "," + s + valsplit + color[s];
                             }
                         }
                         info.Add("颜色", colzz);
