@@ -228,7 +228,7 @@ namespace CyviRo
                     EndStr = "</li>";
                     temp_regexResultList2 = BaseTools.str_FindStr(temp_regexResultList1[0], StartStr, EndStr, 0, false, false, false, "", "", "", "");
 
-                    string ColorTemp = "";
+                    string SizeTemp = "";
                     foreach (string tmp3 in temp_regexResultList2)
                     {
                         StartStr = "<span>";
@@ -237,13 +237,13 @@ namespace CyviRo
                         // colour branch.
                         string result_str = BaseTools.str_FindStr(tmp3, StartStr, EndStr, 0, false, false, false, "", "", "", "")[0];
 
-                        if (ColorTemp != "")
+                        if (SizeTemp != "")
                         {
-                            ColorTemp += skuPic_Sign + result_str;
+                            SizeTemp += skuPic_Sign + result_str;
                         }
                         else
                         {
-                            ColorTemp = result_str;
+                            SizeTemp = result_str;
                         }
 
                         StartStr = "data-value=\"";
@@ -258,7 +258,7 @@ namespace CyviRo
                     // 不带图的属性有几个（如尺码、型号）时尺码取第一个
                     if (!returnResult.ContainsKey("尺码"))
                     {
-                        returnResult.Add("尺码", ColorTemp);
+                        returnResult.Add("尺码", SizeTemp);
                     }
                 }
             }
@@ -445,9 +445,9 @@ namespace CyviRo
                         m_begin += temp1.Length;
 
                         int m_end = result_str.IndexOf("}", m_begin);
-                        string tmpPrice = result_str.Substring(m_begin, m_end - m_begin);
+                        string tmpStock = result_str.Substring(m_begin, m_end - m_begin);
 
-                        temp_Stock.Add(PID, tmpPrice);
+                        temp_Stock.Add(PID, tmpStock);
 
                     }
                 }
