@@ -514,19 +514,19 @@ namespace CyviRo
                     // "-" marks missing stock.
                     tmp += key + sku_Sign;
 
-                    string tmpColorID = ""; //获取颜色图片用
+                    string tmpColorName = ""; //获取颜色图片用
 
                     if (tmp1 != null && tmp1.Count() > 1)
                     {
                         if (ColorPID.Count > 0 && ColorPID.ContainsKey(tmp1[0]))
                         {
                             tmp += ColorPID[tmp1[0]] + sku_Sign;
-                            tmpColorID = ColorPID[tmp1[0]];
+                            tmpColorName = ColorPID[tmp1[0]];
                         }
                         else if (ColorPID.Count > 0 && ColorPID.ContainsKey(tmp1[1]))
                         {
                             tmp += ColorPID[tmp1[1]] + sku_Sign;
-                            tmpColorID = ColorPID[tmp1[1]];
+                            tmpColorName = ColorPID[tmp1[1]];
                         }
                         else
                         {
@@ -553,11 +553,11 @@ namespace CyviRo
 
 
                     string temp_img = "--";
-                    // tmpColorID holds the colour display name, matching temp_ColorIMGurl's keys.
+                    // tmpColorName holds the colour display name, matching temp_ColorIMGurl's keys.
                     // It stays "" when no colour matched.
-                    if (temp_ColorIMGurl.ContainsKey(tmpColorID))
+                    if (temp_ColorIMGurl.ContainsKey(tmpColorName))
                     {
-                        temp_img = temp_ColorIMGurl[tmpColorID];
+                        temp_img = temp_ColorIMGurl[tmpColorName];
                     }
                     tmp += temp_img + sku_Sign;
 
