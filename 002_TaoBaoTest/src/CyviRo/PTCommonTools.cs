@@ -51,28 +51,28 @@ namespace CyviRo
             Dictionary<string, string> returnDic = new Dictionary<string, string>();
             returnDic.Add("商品网址", GoodUrl);
             I_CyviRo iObject = null;
-            string result_url = "";
+            string result_html = "";
 
             if (GoodUrl.IndexOf("https://item.taobao.com/item.htm") == 0)
             {
                 iObject = getPT("taobao");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", true, null, Encoding.GetEncoding("gbk"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", true, null, Encoding.GetEncoding("gbk"));
             }
             else if (GoodUrl.IndexOf("https://item.jd.com") == 0 || GoodUrl.IndexOf("https://item.jd.hk") == 0)
             {
                 iObject = getPT("jd");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("gbk"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("gbk"));
             }
             else if (GoodUrl.IndexOf("https://detail.tmall.com/item.htm") == 0 || GoodUrl.IndexOf("https://detail.tmall.hk") == 0)
             {
                 iObject = getPT("tianmao");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("gbk"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("gbk"));
             }
             else if (GoodUrl.IndexOf("https://detail.1688.com/offer/") == 0)
             {
                 iObject = getPT("1688");
                 GoodUrl = GoodUrl.Replace("detail.1688.com", "m.1688.com");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.IndexOf("http://shop.mogujie.com/") == 0)
             {
@@ -81,7 +81,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject = getPT("mogujie");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false,null,Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false,null,Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("meilishuo.com"))
             {
@@ -90,13 +90,13 @@ namespace CyviRo
                     return null;
                 }
                 iObject = getPT("meilishuo");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.IndexOf("https://m.1688.com/offer/") == 0)
             {
                
                 iObject = getPT("1688");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("2tong.cn") || GoodUrl.Contains("k3.cn") || GoodUrl.Contains("juyi5.cn"))
             {
@@ -105,12 +105,12 @@ namespace CyviRo
                     return null;
                 }
                 iObject =getPT("K3");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("bao66.cn"))
             {
                 iObject = getPT("bao66");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("xingfujie.cn"))
             {
@@ -119,7 +119,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject =getPT("xingfujie");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("www.go2.cn") || GoodUrl.Contains("2mm.cn"))
             {
@@ -128,7 +128,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject =getPT("go22mm");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("sooxie.com"))
             {
@@ -137,7 +137,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject = getPT("sooxie");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("mmgg.com"))
             {
@@ -146,7 +146,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject =getPT("mmgg");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("hznzcn.com"))
             {
@@ -155,7 +155,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject =getPT("hznzcn");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("juanpi.com"))
             {
@@ -164,7 +164,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject = getPT("juanpi");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("suning.com"))
             {
@@ -173,12 +173,12 @@ namespace CyviRo
                     return null;
                 }
                 iObject =getPT("suning");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("wbssfs.com"))
             {
                 iObject = getPT("wbssfs");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false,null,Encoding.GetEncoding("gb2312"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false,null,Encoding.GetEncoding("gb2312"));
 
             }
             else if (GoodUrl.Contains("zhe800.com"))
@@ -188,7 +188,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject =getPT("zhe800");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("3e3e.cn"))
             {
@@ -197,7 +197,7 @@ namespace CyviRo
                     return null;
                 }
                 iObject =getPT("3e3e");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else if (GoodUrl.Contains("mobile.yangkeduo.com/goods.html?goods_id="))
             {
@@ -215,7 +215,7 @@ namespace CyviRo
 
                 GoodUrl = "http://apiv2.yangkeduo.com/v3/goods/" + goodid;
                 iObject = getPT("pdd");
-                result_url = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
+                result_html = iObject.OpenUrl(GoodUrl, "Get", "", false, null, Encoding.GetEncoding("utf-8"));
             }
             else
             {
@@ -223,7 +223,7 @@ namespace CyviRo
                
             }
 
-            Dictionary<string, string> tempdic = iObject.Get_ItemInfo(result_url, Sku0, IsGoodId_Code, IsColor_SkuPic);
+            Dictionary<string, string> tempdic = iObject.Get_ItemInfo(result_html, Sku0, IsGoodId_Code, IsColor_SkuPic);
             foreach (string s in tempdic.Keys)
             {
                 if (!returnDic.ContainsKey(s))
