@@ -265,7 +265,7 @@ namespace CyviRo
 
             foreach (string t in titles)
             {
-                int index = dgv.Columns.Add(t, t);
+                dgv.Columns.Add(t, t);
             }
             try
             {
