@@ -110,10 +110,10 @@ namespace CyviRo.Model
         /// <summary>
         /// Same as Load() for one caller-chosen path.
         /// </summary>
-        public static AppInfo Load(string fileName1)
+        public static AppInfo Load(string fileName)
         {
             List<string> fns = new List<string>();
-            fns.Add(fileName1);
+            fns.Add(fileName);
             FileStream fileStream = null;
 
             try
