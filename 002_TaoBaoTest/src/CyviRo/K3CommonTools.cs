@@ -84,7 +84,7 @@ namespace CyviRo
         /// </summary>
         public List<string> GetSkuMapStr(List<string> listChima, List<string> listYanse, List<string> skuImglist, string tempXj, string jiage)
         {
-            List<string> yyll = new List<string>();
+            List<string> skuRows = new List<string>();
             string Fgstr = "*M*-*FG3*";
             // Each price fills in for the other when one is empty. After both fallbacks jiage is
             // empty only if both were empty, and then both become "--".
@@ -123,7 +123,7 @@ namespace CyviRo
                         {
                             s = "--" + Fgstr + listYanse[i] + Fgstr + listChima[j] + Fgstr + "--" + Fgstr + tempXj + Fgstr + jiage + Fgstr + "200" + Fgstr + "--" + Fgstr + "1";
                         }
-                        yyll.Add(s);
+                        skuRows.Add(s);
                     }
                 }
             }
@@ -140,10 +140,10 @@ namespace CyviRo
                     {
                         s = "--" + Fgstr + listYanse[i] + Fgstr + "--" + Fgstr + "--" + Fgstr + tempXj + Fgstr + jiage + Fgstr + "200" + Fgstr + "--" + Fgstr + "1";
                     }
-                    yyll.Add(s);
+                    skuRows.Add(s);
                 }
             }
-            return yyll;
+            return skuRows;
         }
     }
 }
