@@ -450,7 +450,7 @@ namespace tests
             string text = "src=\"//img/a_220\" src=\"//img/b_220\"";
             Assert.Equal(new[] { "http://img/a_750.jpg", "http://img/b_750.jpg" },
                 BaseTools.str_FindStr(text, "src=\"", "\"", 0, false, false, false, "http:", ".jpg", "_220", "_750"));
-            Assert.Equal(new[] { "\"a\":1}" }, BaseTools.str_FindStr("{\"a\":1},", "\"", "}", 1, replace1: "\"", modfiy: "}"));
+            Assert.Equal(new[] { "\"a\":1}" }, BaseTools.str_FindStr("{\"a\":1},", "\"", "}", 1, prefix: "\"", suffix: "}"));
         }
     }
 }

@@ -299,7 +299,7 @@ namespace CyviRo
             #region 获取原价和现价
             s1 = "skuPriceRanges\":[";
             s2 = "]],";
-            strouts = BaseTools.str_FindStr(GoodPageStr, s1, s2, 0, modfiy: "]");
+            strouts = BaseTools.str_FindStr(GoodPageStr, s1, s2, 0, suffix: "]");
             if (strouts != null)
             {
                 if (strouts.Count > 0)
@@ -353,14 +353,14 @@ namespace CyviRo
             // picture or "--", sale price, original price, stock, BendiID and status "1".
             s1 = "skuMap\":{";
             s2 = "}}";
-            strouts = BaseTools.str_FindStr(GoodPageStr, s1, s2, 0, modfiy: "}");
+            strouts = BaseTools.str_FindStr(GoodPageStr, s1, s2, 0, suffix: "}");
             if (strouts != null)
             {
                 if (strouts.Count > 0)
                 {
                     s1 = "\"";
                     s2 = "}";
-                    stout1 = BaseTools.str_FindStr(strouts[0], s1, s2, 0, replace1: "\"", modfiy: "}");
+                    stout1 = BaseTools.str_FindStr(strouts[0], s1, s2, 0, prefix: "\"", suffix: "}");
                     if (stout1 != null)
                     {
                         if (stout1.Count > 0)

@@ -20,11 +20,11 @@ namespace CyviRo
         /// <param name="nearStart">true 时开始标记取结束标记前离它最近的一个，截取结果里不再含开始标记</param>
         /// <param name="b2">调用处都为 false，不起作用</param>
         /// <param name="b3">调用处都为 false，不起作用</param>
-        /// <param name="replace1">加在每个结果前面的文本</param>
-        /// <param name="modfiy">加在每个结果后面的文本</param>
+        /// <param name="prefix">加在每个结果前面的文本</param>
+        /// <param name="suffix">加在每个结果后面的文本</param>
         /// <param name="oldStr">每个结果里要替换掉的文本（空则不替换）</param>
         /// <param name="newStr">替换成的文本</param>
-        public static List<string> str_FindStr(string text, string startStr, string endStr, int onlyFirst = 0, bool nearStart = false, bool b2 = false, bool b3 = false, string replace1 = "", string modfiy = "", string oldStr = "", string newStr = "")
+        public static List<string> str_FindStr(string text, string startStr, string endStr, int onlyFirst = 0, bool nearStart = false, bool b2 = false, bool b3 = false, string prefix = "", string suffix = "", string oldStr = "", string newStr = "")
         {
             List<string> result = new List<string>();
             int pos = 0;
@@ -42,7 +42,7 @@ namespace CyviRo
                     if (last >= 0) str = str.Substring(last + startStr.Length);
                 }
                 if (oldStr != "") str = str.Replace(oldStr, newStr);
-                result.Add(replace1 + str + modfiy);
+                result.Add(prefix + str + suffix);
                 if (onlyFirst == 1) break;
                 pos = end + endStr.Length;
             }

@@ -221,7 +221,7 @@ namespace CyviRo
             //获取主图
             s1 = "data-lazyload=\"";
             s2 = "\"";
-            strouts = BaseTools.str_FindStr(htmlstr1, s1, s2, 0, replace1: "http:");
+            strouts = BaseTools.str_FindStr(htmlstr1, s1, s2, 0, prefix: "http:");
             if (strouts != null)
             {
                 if (strouts.Count > 0)

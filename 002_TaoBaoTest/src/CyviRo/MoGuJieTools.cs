@@ -172,7 +172,7 @@ namespace CyviRo
             {
                 fStr = "{\"tables\":[[";
                 rStr = "]]";
-                strTemp = BaseTools.str_FindStr(result, fStr, rStr, 0, true, modfiy: "]");
+                strTemp = BaseTools.str_FindStr(result, fStr, rStr, 0, true, suffix: "]");
                 if (strTemp != null && strTemp.Count > 0)
                 {
                     fStr = "[";

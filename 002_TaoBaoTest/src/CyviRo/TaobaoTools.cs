@@ -41,7 +41,7 @@ namespace CyviRo
             list = BaseTools.str_FindStr(GoodPageStr, "<ul id=\"J_UlThumb\"", "</ul>", 1);
             if (list.Count > 0)
             {
-                list = BaseTools.str_FindStr(list[0], "data-src=\"", "_50x50.jpg\"", 0, replace1: "http:");
+                list = BaseTools.str_FindStr(list[0], "data-src=\"", "_50x50.jpg\"", 0, prefix: "http:");
                 returnResult.Add("商品主图", string.Join(skuPic_Sign, list.ToArray()));
             }
 
@@ -57,7 +57,7 @@ namespace CyviRo
                 {
                     string pid = li.Substring(0, li.IndexOf("\""));
                     string name = BaseTools.str_FindStr(li, "<span>", "</span>", 1)[0];
-                    List<string> img = BaseTools.str_FindStr(li, "background:url(", "_30x30.jpg)", 1, replace1: "http:");
+                    List<string> img = BaseTools.str_FindStr(li, "background:url(", "_30x30.jpg)", 1, prefix: "http:");
                     names += (names == "" ? "" : skuPic_Sign) + name + (img.Count > 0 ? sku_Sign + img[0] : "");
                     if (isColor)
                     {
@@ -152,7 +152,7 @@ namespace CyviRo
             Dictionary<string, string> table = new Dictionary<string, string>();
             foreach (string block in BaseTools.str_FindStr(sib, startStr, endStr, 1))
             {
-                foreach (string entry in BaseTools.str_FindStr(block, "\"", "}", 0, modfiy: "}"))
+                foreach (string entry in BaseTools.str_FindStr(block, "\"", "}", 0, suffix: "}"))
                 {
                     List<string> value = BaseTools.str_FindStr(entry, valueStart, valueEnd, 1);
                     if (value.Count > 0) table[entry.Substring(0, entry.IndexOf("\"")).Trim(';')] = value[0];
