@@ -123,21 +123,21 @@ namespace CyviRo
                                 // Each object is split on commas and then at the first colon, e.g.
                                 // {"skuId":1,"颜色":"红"} gives skuId=1 and 颜色=红. stype gathers the
                                 // distinct values per key in first-seen order.
-                                string[] nn = ss.Replace("\"", "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                                foreach (string nnn in nn)
+                                string[] pairs = ss.Replace("\"", "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                                foreach (string pair in pairs)
                                 {
-                                    string kkk = nnn.Substring(0, nnn.IndexOf(":")).Trim();
-                                    string vvv = nnn.Substring(nnn.IndexOf(":") + 1).Trim();
-                                    _dic.Add(kkk, vvv);
-                                    if (stype.ContainsKey(kkk))
+                                    string key = pair.Substring(0, pair.IndexOf(":")).Trim();
+                                    string value = pair.Substring(pair.IndexOf(":") + 1).Trim();
+                                    _dic.Add(key, value);
+                                    if (stype.ContainsKey(key))
                                     {
-                                        if (!stype[kkk].Contains(vvv)) stype[kkk].Add(vvv);
+                                        if (!stype[key].Contains(value)) stype[key].Add(value);
                                     }
                                     else
                                     {
                                         List<string> sslist = new List<string>();
-                                        sslist.Add(vvv);
-                                        stype.Add(kkk, sslist);
+                                        sslist.Add(value);
+                                        stype.Add(key, sslist);
                                     }
                                 }
                                 skulist.Add(_dic);
@@ -221,7 +221,7 @@ namespace CyviRo
             //获取主图
             s1 = "data-lazyload=\"";
             s2 = "\"";
-            strouts = BaseTools.str_FindStr(htmlstr1, s1, s2, 0, replace1: "http:");
+            strouts = BaseTools.str_FindStr(htmlstr1, s1, s2, 0, prefix: "http:");
             if (strouts != null)
             {
                 if (strouts.Count > 0)
@@ -270,8 +270,7 @@ namespace CyviRo
                 sukstrs += skuid + SkuStr3;
                 if (ds.ContainsKey("颜色"))
                 {
-                    string ys = ds["颜色"];
-                    sukstrs += ys + SkuStr3;
+                    sukstrs += ds["颜色"] + SkuStr3;
                 }
                 else
                 {
@@ -280,8 +279,7 @@ namespace CyviRo
 
                 if (ds.ContainsKey("尺码"))
                 {
-                    string cm = ds["尺码"];
-                    sukstrs += cm + SkuStr3;
+                    sukstrs += ds["尺码"] + SkuStr3;
                 }
                 else
                 {
@@ -313,20 +311,17 @@ namespace CyviRo
                 sukstrs += sku_img + SkuStr3;
 
                 //售价
-                string _shoujia = jiage;
-                sukstrs += _shoujia + SkuStr3;
+                sukstrs += jiage + SkuStr3;
 
                 //原价
-                string _yuanjia = jiage;
-                sukstrs += _yuanjia + SkuStr3;
+                sukstrs += jiage + SkuStr3;
 
                 //库存数量
                 string StockNum = "200";
                 sukstrs += StockNum + SkuStr3;
 
                 //标价
-                string bj_code = KuanID;
-                sukstrs += bj_code + SkuStr3;
+                sukstrs += KuanID + SkuStr3;
 
                 //状态
                 sukstrs += "1";

@@ -228,7 +228,7 @@ namespace CyviRo
                     EndStr = "</li>";
                     temp_regexResultList2 = BaseTools.str_FindStr(temp_regexResultList1[0], StartStr, EndStr, 0, false, false, false, "", "", "", "");
 
-                    string ColorTemp = "";
+                    string SizeTemp = "";
                     foreach (string tmp3 in temp_regexResultList2)
                     {
                         StartStr = "<span>";
@@ -237,13 +237,13 @@ namespace CyviRo
                         // colour branch.
                         string result_str = BaseTools.str_FindStr(tmp3, StartStr, EndStr, 0, false, false, false, "", "", "", "")[0];
 
-                        if (ColorTemp != "")
+                        if (SizeTemp != "")
                         {
-                            ColorTemp += skuPic_Sign + result_str;
+                            SizeTemp += skuPic_Sign + result_str;
                         }
                         else
                         {
-                            ColorTemp = result_str;
+                            SizeTemp = result_str;
                         }
 
                         StartStr = "data-value=\"";
@@ -258,7 +258,7 @@ namespace CyviRo
                     // 不带图的属性有几个（如尺码、型号）时尺码取第一个
                     if (!returnResult.ContainsKey("尺码"))
                     {
-                        returnResult.Add("尺码", ColorTemp);
+                        returnResult.Add("尺码", SizeTemp);
                     }
                 }
             }
@@ -445,9 +445,9 @@ namespace CyviRo
                         m_begin += temp1.Length;
 
                         int m_end = result_str.IndexOf("}", m_begin);
-                        string tmpPrice = result_str.Substring(m_begin, m_end - m_begin);
+                        string tmpStock = result_str.Substring(m_begin, m_end - m_begin);
 
-                        temp_Stock.Add(PID, tmpPrice);
+                        temp_Stock.Add(PID, tmpStock);
 
                     }
                 }
@@ -514,19 +514,19 @@ namespace CyviRo
                     // "-" marks missing stock.
                     tmp += key + sku_Sign;
 
-                    string tmpColorID = ""; //获取颜色图片用
+                    string tmpColorName = ""; //获取颜色图片用
 
                     if (tmp1 != null && tmp1.Count() > 1)
                     {
                         if (ColorPID.Count > 0 && ColorPID.ContainsKey(tmp1[0]))
                         {
                             tmp += ColorPID[tmp1[0]] + sku_Sign;
-                            tmpColorID = ColorPID[tmp1[0]];
+                            tmpColorName = ColorPID[tmp1[0]];
                         }
                         else if (ColorPID.Count > 0 && ColorPID.ContainsKey(tmp1[1]))
                         {
                             tmp += ColorPID[tmp1[1]] + sku_Sign;
-                            tmpColorID = ColorPID[tmp1[1]];
+                            tmpColorName = ColorPID[tmp1[1]];
                         }
                         else
                         {
@@ -553,11 +553,11 @@ namespace CyviRo
 
 
                     string temp_img = "--";
-                    // tmpColorID holds the colour display name, matching temp_ColorIMGurl's keys.
+                    // tmpColorName holds the colour display name, matching temp_ColorIMGurl's keys.
                     // It stays "" when no colour matched.
-                    if (temp_ColorIMGurl.ContainsKey(tmpColorID))
+                    if (temp_ColorIMGurl.ContainsKey(tmpColorName))
                     {
-                        temp_img = temp_ColorIMGurl[tmpColorID];
+                        temp_img = temp_ColorIMGurl[tmpColorName];
                     }
                     tmp += temp_img + sku_Sign;
 
