@@ -54,10 +54,10 @@ namespace TaoBaoTest.CyviRo
                 string GoodTitle = findStr[0];
                 // The page title ends with an item-number suffix, so everything from "货号：" onward
                 // is cut off. A title without that marker is kept whole.
-                int yyy = GoodTitle.IndexOf("货号：");
-                if (yyy >= 0)
+                int index = GoodTitle.IndexOf("货号：");
+                if (index >= 0)
                 {
-                    GoodTitle = GoodTitle.Substring(0, yyy);
+                    GoodTitle = GoodTitle.Substring(0, index);
                 }
                 dicinfo.Add("商品标题", GoodTitle);
             }
