@@ -166,12 +166,12 @@ namespace TaoBaoTest.CyviRo
             startStr = "尺码：</div>";
             endStr = "</div>";
             findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false);
-            string size = "";
+            string sizeBlock = "";
             if (findStr.Count > 0)
             {
-                // The raw size block is kept in size but is not written to the result. The field
+                // The raw size block is kept in sizeBlock but is not written to the result. The field
                 // below is built from the span texts.
-                size = findStr[0];
+                sizeBlock = findStr[0];
             }
             startStr = "<span>";
             endStr = "</span>";
@@ -186,21 +186,20 @@ namespace TaoBaoTest.CyviRo
             // Each span under "尺码：" is one size. This list feeds the combinations as is, without
             // decoding.
             list_size = findStr;
-            string color = "";
+            string size = "";
 
             foreach (var item in findStr)
             {
-                if (color != "")
+                if (size != "")
                 {
-                    color = color + "*M*-*FG2*" + item;
+                    size = size + "*M*-*FG2*" + item;
                 }
                 else
                 {
-                    color = item;
+                    size = item;
                 }
             }
-            // Although the variable is named color, it holds the sizes joined with the separator.
-            dicinfo.Add("商品尺码", color);
+            dicinfo.Add("商品尺码", size);
 
             //截取color
             startStr = "颜色分类：</div>";
@@ -218,20 +217,20 @@ namespace TaoBaoTest.CyviRo
             }
             // Each span under "颜色分类：" is one colour.
             list_color = findStr;
-            string color2 = "";
+            string color = "";
 
             foreach (var item in findStr)
             {
-                if (color2 != "")
+                if (color != "")
                 {
-                    color2 = color2 + "*M*-*FG2*" + item;
+                    color = color + "*M*-*FG2*" + item;
                 }
                 else
                 {
-                    color2 = item;
+                    color = item;
                 }
             }
-            dicinfo.Add("商品颜色", color2);
+            dicinfo.Add("商品颜色", color);
             //截取属性
             startStr = "\"propsul";
             endStr = "</div>";
@@ -248,33 +247,33 @@ namespace TaoBaoTest.CyviRo
             {
                 findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false);
             }
-            string icolor2 = "";
+            string pros = "";
 
             foreach (var item in findStr)
             {
-                string[] il = null;
+                string[] strSplit = null;
                 // Both full-width and ASCII colons are handled. If an item has both, the ASCII
                 // split is the one used, because it runs second.
                 if (item.Contains("："))
                 {
-                    il = item.Split('：');
+                    strSplit = item.Split('：');
                 }
                 if (item.Contains(":"))
                 {
-                    il = item.Split(':');
+                    strSplit = item.Split(':');
                 }
-                if (il == null) continue;//没有冒号的项不要
-                if (icolor2 != "")
+                if (strSplit == null) continue;//没有冒号的项不要
+                if (pros != "")
                 {
                     // Only the attribute name, the part before the colon, is kept.
-                    icolor2 = icolor2 + "*M*-*FG2*" + il[0].Trim();
+                    pros = pros + "*M*-*FG2*" + strSplit[0].Trim();
                 }
                 else
                 {
-                    icolor2 = il[0].Trim();
+                    pros = strSplit[0].Trim();
                 }
             }
-            dicinfo.Add("商品属性", icolor2);
+            dicinfo.Add("商品属性", pros);
             List<string> ret = new List<string>();
             // No colour pictures are collected for this site, so list_ColorPic is empty and the
             // combinations hold only sizes, colours and the current price.
