@@ -141,10 +141,10 @@ namespace TaoBaoTest.CyviRo
             startStr = "<ul id=\"size\">";
             endStr = "</ul>";
             findStr = BaseTools.str_FindStr(GoodPageStr, startStr, endStr, 1, false, false, false);
-            string size = "";
+            string sizeBlock = "";
             if (findStr.Count > 0)
             {
-                size = findStr[0];
+                sizeBlock = findStr[0];
             }
             // Size and colour links both end with ")\">" before their visible text, so the same
             // markers pull out the labels of both lists.
@@ -159,21 +159,20 @@ namespace TaoBaoTest.CyviRo
                 findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false);
             }
             list_size = findStr;
-            string color = "";
+            string size = "";
 
             foreach (var item in findStr)
             {
-                if (color != "")
+                if (size != "")
                 {
-                    color = color + "*M*-*FG2*" + item;
+                    size = size + "*M*-*FG2*" + item;
                 }
                 else
                 {
-                    color = item;
+                    size = item;
                 }
             }
-            // Although the variable is named color, it holds the sizes joined with the separator.
-            dicinfo.Add("商品尺码", color);
+            dicinfo.Add("商品尺码", size);
            
             //截取color
             startStr = "<ul id=\"color\"";
@@ -190,20 +189,20 @@ namespace TaoBaoTest.CyviRo
                 findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false);
             }
             list_color = findStr;
-            string color2 = "";
+            string color = "";
 
             foreach (var item in findStr)
             {
-                if (color2 != "")
+                if (color != "")
                 {
-                    color2 = color2 + "*M*-*FG2*" + item;
+                    color = color + "*M*-*FG2*" + item;
                 }
                 else
                 {
-                    color2 = item;
+                    color = item;
                 }
             }
-            dicinfo.Add("商品颜色", color2);
+            dicinfo.Add("商品颜色", color);
             //截取属性
             startStr = "id=\"attributes";
             endStr = "</ul>";
@@ -220,24 +219,24 @@ namespace TaoBaoTest.CyviRo
             {
                 findStr = BaseTools.str_FindStr("", startStr, endStr, 0, false, false, false, "||");
             }
-            string icolor2 = "";
+            string pros = "";
 
             foreach (var item in findStr)
             {
                 startStr = "||";
                 endStr = ": ";
-                List<string> il = BaseTools.str_FindStr(item, startStr, endStr, 1, false, false, false);
-                if (il.Count == 0) continue;//没有": "的项不要
-                if (icolor2 != "")
+                List<string> proNames = BaseTools.str_FindStr(item, startStr, endStr, 1, false, false, false);
+                if (proNames.Count == 0) continue;//没有": "的项不要
+                if (pros != "")
                 {
-                    icolor2 = icolor2 + "*M*-*FG2*" + il[0];
+                    pros = pros + "*M*-*FG2*" + proNames[0];
                 }
                 else
                 {
-                    icolor2 = il[0];
+                    pros = proNames[0];
                 }
             }
-            dicinfo.Add("商品属性", icolor2);
+            dicinfo.Add("商品属性", pros);
             List<string> ret = new List<string>();          
             // No colour pictures are collected here, so the combinations are built from the sizes,
             // the colours and the current price only.
