@@ -285,8 +285,8 @@ namespace TaoBaoTest.CyviRo
             List<string> list_color_tmp_utf8 = new List<string>();
             foreach (var item in list_color)
             {
-                string sizestr = K3CommonTools.Unicode2String(item);
-                list_color_tmp_utf8.Add(sizestr);
+                string colorstr = K3CommonTools.Unicode2String(item);
+                list_color_tmp_utf8.Add(colorstr);
             }
             List<string> list_size_tmp_utf8 = new List<string>();
             foreach (var item in list_size)
