@@ -33,9 +33,7 @@ namespace TaoBaoTest.CyviRo
             List<string> tmpList = global::CyviRo.BaseTools.str_FindStr(GoodPageStr,starttag,endtag,1);
             if (tmpList.Count > 0)
             {
-                string tmpStr = tmpList[0];
-
-                MyDic.Add("商品标题", tmpStr);
+                MyDic.Add("商品标题", tmpList[0]);
             }
             else
             {
