@@ -158,17 +158,17 @@ namespace AnalysisTools.CyviRo
                     EndStr = "}";
                     result_str_list = global::CyviRo.BaseTools.str_FindStr(result_str_list[0], StartStr, EndStr, 0, false, false, false, "", "", "", "");
                     string tmp = "";
-                    foreach (string size in result_str_list)
+                    foreach (string attInfo in result_str_list)
                     {
                         List<string> attName;
                         List<string> attValue;
 
                         StartStr = "key\":\"";
                         EndStr = "\"";
-                        attName = global::CyviRo.BaseTools.str_FindStr(size, StartStr, EndStr, 0, false, false, false, "", "", "", "");
+                        attName = global::CyviRo.BaseTools.str_FindStr(attInfo, StartStr, EndStr, 0, false, false, false, "", "", "", "");
 
                         StartStr = "value\":\"";
-                        attValue = global::CyviRo.BaseTools.str_FindStr(size, StartStr, EndStr, 0, false, false, false, "", "", "", "");
+                        attValue = global::CyviRo.BaseTools.str_FindStr(attInfo, StartStr, EndStr, 0, false, false, false, "", "", "", "");
 
                         // Indexing [0] expects every entry to carry both a key and a value. A
                         // repeated colour or size entry makes Add throw.
@@ -208,27 +208,27 @@ namespace AnalysisTools.CyviRo
                 if (result_str_list != null && result_str_list.Count > 0)
                 {
                     List<string> img = new List<string>();
-                    foreach (string size in result_str_list)
+                    foreach (string desInfo in result_str_list)
                     {
                         StartStr = "key\":\"";
                         EndStr = "\"";
                         // 键在列表前面时这一段里没有键
-                        List<string> desTypes = global::CyviRo.BaseTools.str_FindStr(size, StartStr, EndStr, 0, false, false, false, "", "", "", "");
+                        List<string> desTypes = global::CyviRo.BaseTools.str_FindStr(desInfo, StartStr, EndStr, 0, false, false, false, "", "", "", "");
                         string desType = desTypes.Count > 0 ? desTypes[0] : "";
 
                         StartStr = "http:";
                         EndStr = "\"";
-                        List<string> desURL = global::CyviRo.BaseTools.str_FindStr(size, StartStr, EndStr, 0, false, false, false, "http:", "", "", "");
+                        List<string> desURL = global::CyviRo.BaseTools.str_FindStr(desInfo, StartStr, EndStr, 0, false, false, false, "http:", "", "", "");
                         string tmpimg = "";
-                        foreach (string size1 in desURL)
+                        foreach (string url in desURL)
                         {
                             if (tmpimg != "")
                             {
-                                tmpimg += skuPic_Sign + size1;
+                                tmpimg += skuPic_Sign + url;
                             }
                             else
                             {
-                                tmpimg = size1;
+                                tmpimg = url;
                             }
 
                         }
