@@ -146,41 +146,41 @@ namespace TaobaoForm
             }
             if (ColorText != "")
             {
-                string[] sttmp = ColorText.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                string[] colorNames = ColorText.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 // Empty entries are kept so a blank remark still holds its index; a colour with no
                 // remark at its index gets an empty one.
-                string[] sttmp2 = RemarkText.Split(",".ToCharArray());
+                string[] remarks = RemarkText.Split(",".ToCharArray());
                 int k = 0;
-                foreach (var item in sttmp)
+                foreach (var item in colorNames)
                 {
-                    bool t = false;
+                    bool found = false;
                     // A saved name matching a catalogue colour's Text restores that colour, the
                     // first match across groups winning; otherwise it comes back as a custom row.
-                    foreach (var t1 in ColorGroups)
+                    foreach (var group in ColorGroups)
                     {
-                        foreach (var t2 in t1.Colors)
+                        foreach (var color in group.Colors)
                         {
-                            if (t2.Text == item)
+                            if (color.Text == item)
                             {
-                                t = true;
-                                CurrButton.ColorText = t2.Text;
-                                CurrButton.SelectColor = BaseTools.ConvertColor(t2.RGB);
-                                CurrButton.Value = t2.Value;
-                                CurrButton.Text = k >= sttmp2.Length ? "" : sttmp2[k];
+                                found = true;
+                                CurrButton.ColorText = color.Text;
+                                CurrButton.SelectColor = BaseTools.ConvertColor(color.RGB);
+                                CurrButton.Value = color.Value;
+                                CurrButton.Text = k >= remarks.Length ? "" : remarks[k];
                                 CurrButton.Checked = true;
                                 break;
                             }
                         }
-                        if (t)
+                        if (found)
                         {
                             break;
                         }
                     }
-                    if (!t)
+                    if (!found)
                     {
                         CurrButton.ColorText = item;
                         CurrButton.SelectColor = Color.Wheat;
-                        CurrButton.Text = k >= sttmp2.Length ? "" : sttmp2[k];
+                        CurrButton.Text = k >= remarks.Length ? "" : remarks[k];
                         CurrButton.IsCustom = true;
                         CurrButton.Checked = true;
                     }
