@@ -18,7 +18,7 @@ namespace TaobaoForm
         private System.ComponentModel.IContainer components = null;
 
         private UcColor CurrButton = null;
-        private FlowLayoutPanel p2 = null;
+        private FlowLayoutPanel panColors = null;
         public string CurrColorGroup = "";
         /// <summary>
         /// Must be set before the form loads; Load iterates it without a null check.
@@ -88,15 +88,15 @@ namespace TaobaoForm
             // Stays disabled until the text box holds text; Txb_TextChanged toggles it.
             but1.Click += But_Click;
             PanTitle.Controls.Add(but1);
-            p2 = new FlowLayoutPanel();
-            p2.BorderStyle = BorderStyle.Fixed3D;
-            p2.BackColor = Color.White;
-            p2.Top = 30;
-            p2.Left = 85;
-            p2.Width = this.Width - 82;
-            p2.Height = PanSelectColor.Height-3;
-            p2.Click += P2_Click;
-            PanSelectColor.Controls.Add(p2);
+            panColors = new FlowLayoutPanel();
+            panColors.BorderStyle = BorderStyle.Fixed3D;
+            panColors.BackColor = Color.White;
+            panColors.Top = 30;
+            panColors.Left = 85;
+            panColors.Width = this.Width - 82;
+            panColors.Height = PanSelectColor.Height-3;
+            panColors.Click += PanColors_Click;
+            PanSelectColor.Controls.Add(panColors);
             foreach (var item in ColorGroups)
             {
                 Panel pan = new Panel();
@@ -238,7 +238,7 @@ namespace TaobaoForm
         /// Clicking empty space in the colour list resets the current row to the placeholder and
         /// closes the picker.
         /// </summary>
-        private void P2_Click(object sender, EventArgs e)
+        private void PanColors_Click(object sender, EventArgs e)
         {
             CurrButton.ColorText = "选择颜色";
             CurrButton.SelectColor = this.BackColor;
@@ -255,13 +255,13 @@ namespace TaobaoForm
                 return;
             }
             // Hidden while refilled so it is not redrawn for every entry added.
-            p2.Hide();
+            panColors.Hide();
             // 换下的颜色控件要释放，否则窗口句柄越积越多
-            for (int j = p2.Controls.Count - 1; j >= 0; j--)
+            for (int j = panColors.Controls.Count - 1; j >= 0; j--)
             {
-                p2.Controls[j].Dispose();
+                panColors.Controls[j].Dispose();
             }
-            p2.Controls.Clear();
+            panColors.Controls.Clear();
             foreach (var item in cg.Colors)
             {
                 Panel pan = new Panel();
@@ -301,9 +301,9 @@ namespace TaobaoForm
                 lab.Top = 3;
                 lab.Left = pic.Left + pic.Width + 5; ;
                 pan.Controls.Add(lab);
-                p2.Controls.Add(pan);
+                panColors.Controls.Add(pan);
             }
-            p2.Show();
+            panColors.Show();
             CurrColorGroup = cg.Text;
         }
         private void Pan_Click(object sender, EventArgs e)
