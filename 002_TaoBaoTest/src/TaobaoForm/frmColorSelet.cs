@@ -341,19 +341,19 @@ namespace TaobaoForm
 
         private UcColor AddColorCtr()
         {
-            int t = 0;
+            int maxTop = 0;
             foreach (Control item in panBack.Controls)
             {
-                if (item is UcColor && item.Top > t)
+                if (item is UcColor && item.Top > maxTop)
                 {
-                    t = item.Top;
+                    maxTop = item.Top;
                 }
             }
             UcColor uccolor = new UcColor();
             // New rows go one row height plus one pixel below the lowest UcColor, e.g. rows 40
             // high with the lowest at Top 41 put the new one at 82; with no rows it lands at
             // Height+1, not 0.
-            uccolor.Top = uccolor.Height + t+1;
+            uccolor.Top = uccolor.Height + maxTop+1;
             uccolor.Left = 4;
             // Every row shares these handlers, so any row can open the picker or be added or
             // removed.
