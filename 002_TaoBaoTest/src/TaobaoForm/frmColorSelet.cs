@@ -471,9 +471,9 @@ namespace TaobaoForm
         }
         private void ButSave_Click(object sender, EventArgs e)
         {
-            StringBuilder sb1 = new StringBuilder("[");
-            StringBuilder sb2 = new StringBuilder();
-            StringBuilder sb3 = new StringBuilder();
+            StringBuilder sbSubmit = new StringBuilder("[");
+            StringBuilder sbColorText = new StringBuilder();
+            StringBuilder sbRemark = new StringBuilder();
             int n = 1;
             foreach (Control item in panBack.Controls)
             {
@@ -489,24 +489,24 @@ namespace TaobaoForm
                             MessageBox.Show("请选择颜色！");
                             return;
                         }
-                        if (sb1.ToString() == "[")
+                        if (sbSubmit.ToString() == "[")
                         {
-                            sb1.Append("{");
+                            sbSubmit.Append("{");
                             // Custom rows get "-10000" followed by n, a 1-based count of every
                             // control in panBack, e.g. the third control yields "-100003";
                             // catalogue colours send their own Value.
-                            sb1.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
-                            sb1.Append("}");
-                            sb2.Append(uc.ColorText);
-                            sb3.Append(uc.Text);
+                            sbSubmit.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
+                            sbSubmit.Append("}");
+                            sbColorText.Append(uc.ColorText);
+                            sbRemark.Append(uc.Text);
                         }
                         else
                         {
-                            sb1.Append(",{");
-                            sb1.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
-                            sb1.Append("}");
-                            sb2.Append("," + uc.ColorText);
-                            sb3.Append("," + uc.Text);
+                            sbSubmit.Append(",{");
+                            sbSubmit.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
+                            sbSubmit.Append("}");
+                            sbColorText.Append("," + uc.ColorText);
+                            sbRemark.Append("," + uc.Text);
                         }
                     }
                 }
@@ -515,11 +515,11 @@ namespace TaobaoForm
                 n++;
             }
             // Load clears SubmitDataStr, so after one save it holds a single array.
-            SubmitDataStr += sb1.ToString() + "]";
-            RemarkText = sb3.ToString();
+            SubmitDataStr += sbSubmit.ToString() + "]";
+            RemarkText = sbRemark.ToString();
             // Both lists are comma-joined in the same row order, which Load splits again to
             // rebuild the rows.
-            ColorText = sb2.ToString();
+            ColorText = sbColorText.ToString();
             Close();
         }
 
