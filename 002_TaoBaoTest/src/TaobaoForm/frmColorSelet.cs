@@ -121,8 +121,7 @@ namespace TaobaoForm
                 pic.Top = 3;
                 if (item.RGB.IndexOf("#") >= 0)
                 {
-                    Color cc = BaseTools.ConvertColor(item.RGB);
-                    pic.BackColor = cc;
+                    pic.BackColor = BaseTools.ConvertColor(item.RGB);
                 } else if(item.RGB.IndexOf("//") == 0)
                 {
                     pic.ImageLocation = "http:" + item.RGB;
@@ -286,8 +285,7 @@ namespace TaobaoForm
                 // colour or an image.
                 if (cg.RGB.IndexOf("#") >= 0)
                 {
-                    Color cc = BaseTools.ConvertColor(item.RGB);
-                    pic.BackColor = cc;
+                    pic.BackColor = BaseTools.ConvertColor(item.RGB);
                 } else if (cg.RGB.IndexOf("//") == 0)
                 {
                     pic.ImageLocation = "http:" + item.RGB;
@@ -316,8 +314,7 @@ namespace TaobaoForm
             // previous swatch colour.
             if (cd.RGB.IndexOf("#") >= 0)
             {
-                Color cc = BaseTools.ConvertColor(cd.RGB);
-                CurrButton.SelectColor = cc;
+                CurrButton.SelectColor = BaseTools.ConvertColor(cd.RGB);
             }
             CurrButton.Checked = true;
             PanSelectColor.Hide();
@@ -332,8 +329,7 @@ namespace TaobaoForm
             CurrButton.Value = cd.Value;
             if (cd.RGB.IndexOf("#") >= 0)
             {
-                Color cc = BaseTools.ConvertColor(cd.RGB);
-                CurrButton.SelectColor = cc;
+                CurrButton.SelectColor = BaseTools.ConvertColor(cd.RGB);
             }
             CurrButton.Checked = true;
             PanSelectColor.Hide();
