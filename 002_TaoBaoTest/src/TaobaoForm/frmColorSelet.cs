@@ -18,7 +18,7 @@ namespace TaobaoForm
         private System.ComponentModel.IContainer components = null;
 
         private UcColor CurrButton = null;
-        private FlowLayoutPanel p2 = null;
+        private FlowLayoutPanel panColors = null;
         public string CurrColorGroup = "";
         /// <summary>
         /// Must be set before the form loads; Load iterates it without a null check.
@@ -88,15 +88,15 @@ namespace TaobaoForm
             // Stays disabled until the text box holds text; Txb_TextChanged toggles it.
             but1.Click += But_Click;
             PanTitle.Controls.Add(but1);
-            p2 = new FlowLayoutPanel();
-            p2.BorderStyle = BorderStyle.Fixed3D;
-            p2.BackColor = Color.White;
-            p2.Top = 30;
-            p2.Left = 85;
-            p2.Width = this.Width - 82;
-            p2.Height = PanSelectColor.Height-3;
-            p2.Click += P2_Click;
-            PanSelectColor.Controls.Add(p2);
+            panColors = new FlowLayoutPanel();
+            panColors.BorderStyle = BorderStyle.Fixed3D;
+            panColors.BackColor = Color.White;
+            panColors.Top = 30;
+            panColors.Left = 85;
+            panColors.Width = this.Width - 82;
+            panColors.Height = PanSelectColor.Height-3;
+            panColors.Click += PanColors_Click;
+            PanSelectColor.Controls.Add(panColors);
             foreach (var item in ColorGroups)
             {
                 Panel pan = new Panel();
@@ -121,8 +121,7 @@ namespace TaobaoForm
                 pic.Top = 3;
                 if (item.RGB.IndexOf("#") >= 0)
                 {
-                    Color cc = BaseTools.ConvertColor(item.RGB);
-                    pic.BackColor = cc;
+                    pic.BackColor = BaseTools.ConvertColor(item.RGB);
                 } else if(item.RGB.IndexOf("//") == 0)
                 {
                     pic.ImageLocation = "http:" + item.RGB;
@@ -146,41 +145,41 @@ namespace TaobaoForm
             }
             if (ColorText != "")
             {
-                string[] sttmp = ColorText.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                string[] colorNames = ColorText.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 // Empty entries are kept so a blank remark still holds its index; a colour with no
                 // remark at its index gets an empty one.
-                string[] sttmp2 = RemarkText.Split(",".ToCharArray());
+                string[] remarks = RemarkText.Split(",".ToCharArray());
                 int k = 0;
-                foreach (var item in sttmp)
+                foreach (var item in colorNames)
                 {
-                    bool t = false;
+                    bool found = false;
                     // A saved name matching a catalogue colour's Text restores that colour, the
                     // first match across groups winning; otherwise it comes back as a custom row.
-                    foreach (var t1 in ColorGroups)
+                    foreach (var group in ColorGroups)
                     {
-                        foreach (var t2 in t1.Colors)
+                        foreach (var color in group.Colors)
                         {
-                            if (t2.Text == item)
+                            if (color.Text == item)
                             {
-                                t = true;
-                                CurrButton.ColorText = t2.Text;
-                                CurrButton.SelectColor = BaseTools.ConvertColor(t2.RGB);
-                                CurrButton.Value = t2.Value;
-                                CurrButton.Text = k >= sttmp2.Length ? "" : sttmp2[k];
+                                found = true;
+                                CurrButton.ColorText = color.Text;
+                                CurrButton.SelectColor = BaseTools.ConvertColor(color.RGB);
+                                CurrButton.Value = color.Value;
+                                CurrButton.Text = k >= remarks.Length ? "" : remarks[k];
                                 CurrButton.Checked = true;
                                 break;
                             }
                         }
-                        if (t)
+                        if (found)
                         {
                             break;
                         }
                     }
-                    if (!t)
+                    if (!found)
                     {
                         CurrButton.ColorText = item;
                         CurrButton.SelectColor = Color.Wheat;
-                        CurrButton.Text = k >= sttmp2.Length ? "" : sttmp2[k];
+                        CurrButton.Text = k >= remarks.Length ? "" : remarks[k];
                         CurrButton.IsCustom = true;
                         CurrButton.Checked = true;
                     }
@@ -238,7 +237,7 @@ namespace TaobaoForm
         /// Clicking empty space in the colour list resets the current row to the placeholder and
         /// closes the picker.
         /// </summary>
-        private void P2_Click(object sender, EventArgs e)
+        private void PanColors_Click(object sender, EventArgs e)
         {
             CurrButton.ColorText = "选择颜色";
             CurrButton.SelectColor = this.BackColor;
@@ -255,13 +254,13 @@ namespace TaobaoForm
                 return;
             }
             // Hidden while refilled so it is not redrawn for every entry added.
-            p2.Hide();
+            panColors.Hide();
             // 换下的颜色控件要释放，否则窗口句柄越积越多
-            for (int j = p2.Controls.Count - 1; j >= 0; j--)
+            for (int j = panColors.Controls.Count - 1; j >= 0; j--)
             {
-                p2.Controls[j].Dispose();
+                panColors.Controls[j].Dispose();
             }
-            p2.Controls.Clear();
+            panColors.Controls.Clear();
             foreach (var item in cg.Colors)
             {
                 Panel pan = new Panel();
@@ -286,8 +285,7 @@ namespace TaobaoForm
                 // colour or an image.
                 if (cg.RGB.IndexOf("#") >= 0)
                 {
-                    Color cc = BaseTools.ConvertColor(item.RGB);
-                    pic.BackColor = cc;
+                    pic.BackColor = BaseTools.ConvertColor(item.RGB);
                 } else if (cg.RGB.IndexOf("//") == 0)
                 {
                     pic.ImageLocation = "http:" + item.RGB;
@@ -301,9 +299,9 @@ namespace TaobaoForm
                 lab.Top = 3;
                 lab.Left = pic.Left + pic.Width + 5; ;
                 pan.Controls.Add(lab);
-                p2.Controls.Add(pan);
+                panColors.Controls.Add(pan);
             }
-            p2.Show();
+            panColors.Show();
             CurrColorGroup = cg.Text;
         }
         private void Pan_Click(object sender, EventArgs e)
@@ -316,8 +314,7 @@ namespace TaobaoForm
             // previous swatch colour.
             if (cd.RGB.IndexOf("#") >= 0)
             {
-                Color cc = BaseTools.ConvertColor(cd.RGB);
-                CurrButton.SelectColor = cc;
+                CurrButton.SelectColor = BaseTools.ConvertColor(cd.RGB);
             }
             CurrButton.Checked = true;
             PanSelectColor.Hide();
@@ -332,8 +329,7 @@ namespace TaobaoForm
             CurrButton.Value = cd.Value;
             if (cd.RGB.IndexOf("#") >= 0)
             {
-                Color cc = BaseTools.ConvertColor(cd.RGB);
-                CurrButton.SelectColor = cc;
+                CurrButton.SelectColor = BaseTools.ConvertColor(cd.RGB);
             }
             CurrButton.Checked = true;
             PanSelectColor.Hide();
@@ -341,19 +337,19 @@ namespace TaobaoForm
 
         private UcColor AddColorCtr()
         {
-            int t = 0;
+            int maxTop = 0;
             foreach (Control item in panBack.Controls)
             {
-                if (item is UcColor && item.Top > t)
+                if (item is UcColor && item.Top > maxTop)
                 {
-                    t = item.Top;
+                    maxTop = item.Top;
                 }
             }
             UcColor uccolor = new UcColor();
             // New rows go one row height plus one pixel below the lowest UcColor, e.g. rows 40
             // high with the lowest at Top 41 put the new one at 82; with no rows it lands at
             // Height+1, not 0.
-            uccolor.Top = uccolor.Height + t+1;
+            uccolor.Top = uccolor.Height + maxTop+1;
             uccolor.Left = 4;
             // Every row shares these handlers, so any row can open the picker or be added or
             // removed.
@@ -471,9 +467,9 @@ namespace TaobaoForm
         }
         private void ButSave_Click(object sender, EventArgs e)
         {
-            StringBuilder sb1 = new StringBuilder("[");
-            StringBuilder sb2 = new StringBuilder();
-            StringBuilder sb3 = new StringBuilder();
+            StringBuilder sbSubmit = new StringBuilder("[");
+            StringBuilder sbColorText = new StringBuilder();
+            StringBuilder sbRemark = new StringBuilder();
             int n = 1;
             foreach (Control item in panBack.Controls)
             {
@@ -489,24 +485,24 @@ namespace TaobaoForm
                             MessageBox.Show("请选择颜色！");
                             return;
                         }
-                        if (sb1.ToString() == "[")
+                        if (sbSubmit.ToString() == "[")
                         {
-                            sb1.Append("{");
+                            sbSubmit.Append("{");
                             // Custom rows get "-10000" followed by n, a 1-based count of every
                             // control in panBack, e.g. the third control yields "-100003";
                             // catalogue colours send their own Value.
-                            sb1.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
-                            sb1.Append("}");
-                            sb2.Append(uc.ColorText);
-                            sb3.Append(uc.Text);
+                            sbSubmit.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
+                            sbSubmit.Append("}");
+                            sbColorText.Append(uc.ColorText);
+                            sbRemark.Append(uc.Text);
                         }
                         else
                         {
-                            sb1.Append(",{");
-                            sb1.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
-                            sb1.Append("}");
-                            sb2.Append("," + uc.ColorText);
-                            sb3.Append("," + uc.Text);
+                            sbSubmit.Append(",{");
+                            sbSubmit.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"", uc.IsCustom ? "-10000" + n : uc.Value, System.Web.HttpUtility.JavaScriptStringEncode(uc.ColorText), System.Web.HttpUtility.JavaScriptStringEncode(uc.Text), uc.IsCustom ? "true" : "false");
+                            sbSubmit.Append("}");
+                            sbColorText.Append("," + uc.ColorText);
+                            sbRemark.Append("," + uc.Text);
                         }
                     }
                 }
@@ -515,11 +511,11 @@ namespace TaobaoForm
                 n++;
             }
             // Load clears SubmitDataStr, so after one save it holds a single array.
-            SubmitDataStr += sb1.ToString() + "]";
-            RemarkText = sb3.ToString();
+            SubmitDataStr += sbSubmit.ToString() + "]";
+            RemarkText = sbRemark.ToString();
             // Both lists are comma-joined in the same row order, which Load splits again to
             // rebuild the rows.
-            ColorText = sb2.ToString();
+            ColorText = sbColorText.ToString();
             Close();
         }
 
