@@ -1263,37 +1263,37 @@ namespace WeiDian
             // For example, "u===9.9" gives ["u","9.9","",""]. A line without "===" gives one entry
             // when type is 0, or four when type is 1 (url plus the static GoodsJiaGe, GoodsBiaoti,
             // GoodsHuoHao).
-            List<string> a = new List<string>();
-            List<string> c = new List<string>();
+            List<string> list_fields = new List<string>();
+            List<string> listdefined = new List<string>();
 
             if (goodsurl.Contains("===") == true)
             {
-                string[] b = common.Helper.splitSpecial(goodsurl, "===", false);
-                a = b.ToList();
-                c = a.Select(item => (string)item.Clone()).ToList();//复制一个数组
+                string[] fields = common.Helper.splitSpecial(goodsurl, "===", false);
+                list_fields = fields.ToList();
+                listdefined = list_fields.Select(item => (string)item.Clone()).ToList();//复制一个数组
                 // Missing trailing fields are filled with empty strings. TheadLoadGoods treats an
                 // empty string as "keep the scraped value".
-                if (a.Count < 4)//没有定制信息
+                if (list_fields.Count < 4)//没有定制信息
                 {
                     //放入空位
-                    int KKGG = 4 - a.Count;
+                    int KKGG = 4 - list_fields.Count;
                     for (int gg = 0; gg < KKGG; gg++)
                     {
-                        c.Add("");
+                        listdefined.Add("");
                     }
                 }
             }
             else
             {
-                c.Add(goodsurl);
+                listdefined.Add(goodsurl);
                 if (type == 1)
                 {
-                    c.Add(GoodsJiaGe);
-                    c.Add(GoodsBiaoti);
-                    c.Add(GoodsHuoHao);
+                    listdefined.Add(GoodsJiaGe);
+                    listdefined.Add(GoodsBiaoti);
+                    listdefined.Add(GoodsHuoHao);
                 }
             }
-            return c;
+            return listdefined;
 
         }
         // 过滤url
