@@ -657,6 +657,8 @@ namespace tests
         /// </summary>
         static void Join(issue_Goods ig)
         {
+            // 一键搬家的发布线程在窗口建好后才开始
+            Main.WaitFor(() => Ui.Get<Thread>(ig, "trd") != null);
             Thread trd = Ui.Get<Thread>(ig, "trd");
             Main.WaitFor(() => !trd.IsAlive);
         }

@@ -475,7 +475,8 @@ namespace WeiDian
                 btn_fabu.Enabled = false;
                 this.txt_ShowInfo.Text = "";
                 txt_ShowInfo.AppendText("正在发布，请等待...\r\n");
-                DoThread();
+                // 窗口建好后再开线程：Mono 在建窗口句柄时就触发 Load，那时发布线程的 Invoke 会直接在线程上改控件
+                BeginInvoke(new MethodInvoker(DoThread));
             }
         }
 
