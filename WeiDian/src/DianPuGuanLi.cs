@@ -30,63 +30,7 @@ namespace WeiDian
 
         private void DianPuGuanLi_Load(object sender, EventArgs e)
         {
-            DataTable _DataTable = common.SQLiteHelper.QueryData("select id,Dp_id,Dp_no,ShouQuanGuoqi_time,ShouQuan_state from  Dp_Info", common.Helper.GetValue("Dp_DbName"));
-            if (_DataTable.Rows.Count > 0)
-            {
-                for (int i = 0; i < _DataTable.Rows.Count; i++)
-                {
-                    int index = this.dgv_DianPu.Rows.Add();//添加行
-                    dgv_DianPu.Rows[index].Cells[1].Value = _DataTable.Rows[i]["id"].ToString();
-                    dgv_DianPu.Rows[index].Cells[2].Value = _DataTable.Rows[i]["Dp_no"].ToString();
-                    dgv_DianPu.Rows[index].Cells[3].Value = _DataTable.Rows[i]["Dp_id"].ToString();
-                    dgv_DianPu.Rows[index].Cells[4].Value = _DataTable.Rows[i]["ShouQuanGuoqi_time"].ToString();
-                    dgv_DianPu.Rows[index].Cells[5].Value = _DataTable.Rows[i]["ShouQuan_state"].ToString() == "1" ? "已授权" : "未授权";
-
-                    CheckBox cb = new CheckBox();
-                    cb.Checked = false;
-                    // Row controls are real controls laid over the grid at the cell rectangles, so
-                    // they do not move with the rows. Rows outside the visible area have no display
-                    // rectangle, so sizes come from the first row and each row is one row height lower.
-                    cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Width - 10;
-                    cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Height - 2;
-                    cb.BackColor = Color.White;
-                    // The Tag keeps the row index at build time and the database id; switching
-                    // reads only the id part.
-                    cb.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
-                    cb.CheckedChanged += new System.EventHandler(this.cb_CheckedChanged);
-                    this.dgv_DianPu.Controls.Add(cb);
-                    cb.Location = new Point(10, dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
-
-                    Button btnDel = new Button();
-                    btnDel.Text = "删除";
-                    btnDel.Font = new Font("Arial", 7, FontStyle.Regular);
-                    btnDel.FlatStyle = FlatStyle.Popup;
-                    btnDel.Visible = true;
-                    btnDel.Width = 38;
-                    btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
-                    // The delete button carries the same "rowIndex|id" tag, and the index is used
-                    // to remove the grid row.
-                    btnDel.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
-                    btnDel.Click += new EventHandler(btnDel_Click);
-                    dgv_DianPu.Controls.Add(btnDel);
-                    // Fixed x positions 452 and 492 put the two buttons inside the operation
-                    // column.
-                    btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
-
-                    // The refresh button has no Tag; the shop is chosen again in the authorisation
-                    // dialog.
-                    Button btnshouquan = new Button();
-                    btnshouquan.Text = "刷新授权";
-                    btnshouquan.Font = new Font("Arial", 7, FontStyle.Regular);
-                    btnshouquan.FlatStyle = FlatStyle.System;
-                    btnshouquan.Visible = true;
-                    btnshouquan.Width = 55;
-                    btnshouquan.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
-                    btnshouquan.Click += new EventHandler(btn_ShouQuan_Click);
-                    dgv_DianPu.Controls.Add(btnshouquan);
-                    btnshouquan.Location = new Point(492, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
-                }
-            }
+            ChongXin_BingDgv();
         }
         private void cb_CheckedChanged(object sender, EventArgs e)
         {
@@ -245,6 +189,9 @@ namespace WeiDian
 
                     CheckBox cb = new CheckBox();
                     cb.Checked = false;
+                    // Row controls are real controls laid over the grid at the cell rectangles, so
+                    // they do not move with the rows. Rows outside the visible area have no display
+                    // rectangle, so sizes come from the first row and each row is one row height lower.
                     cb.Width = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Width - 10;
                     cb.Height = dgv_DianPu.GetCellDisplayRectangle(0, 0, true).Height - 2;
                     cb.BackColor = Color.White;
@@ -261,11 +208,17 @@ namespace WeiDian
                     btnDel.Visible = true;
                     btnDel.Width = 38;
                     btnDel.Height = dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Height;
+                    // The delete button carries the same "rowIndex|id" tag, and the index is used
+                    // to remove the grid row.
                     btnDel.Tag = index + "|" + _DataTable.Rows[i]["id"].ToString();
                     btnDel.Click += new EventHandler(btnDel_Click);
                     dgv_DianPu.Controls.Add(btnDel);
+                    // Fixed x positions 452 and 492 put the two buttons inside the operation
+                    // column.
                     btnDel.Location = new Point(452, dgv_DianPu.GetCellDisplayRectangle(6, 0, true).Y + index * dgv_DianPu.RowTemplate.Height);
 
+                    // The refresh button has no Tag; the shop is chosen again in the authorisation
+                    // dialog.
                     Button btnshouquan = new Button();
                     btnshouquan.Text = "刷新授权";
                     btnshouquan.Font = new Font("Arial", 7, FontStyle.Regular);
