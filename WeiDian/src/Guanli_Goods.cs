@@ -197,14 +197,11 @@ namespace WeiDian
                // Any failure here, from parsing, the web request, the JSON or an image, ends the
                // whole loop, and the rest of the items are not shown. The load button comes back
                // so the user can load again; nothing is shown once the window is closed.
-               if (this.IsHandleCreated)
+               Helper.JieMian(this, () =>
                {
-                   this.Invoke(new Action(() =>
-                   {
-                       MessageBox.Show(ex.Message);
-                       btn_Jiazai.Enabled = true;
-                   }));
-               }
+                   MessageBox.Show(ex.Message);
+                   btn_Jiazai.Enabled = true;
+               });
             }
         }
 
@@ -388,24 +385,19 @@ namespace WeiDian
                     // platform. The calls run one at a time in panel order, over the controls
                     // taken on the UI thread; the box, the log and the controls are touched there too,
                     // and the batch goes on without them once the window is closed.
-                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
+                    foreach (UserControl2 uc in GetUc2_list())
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //上架
-                            string res = Helper.WeiDidian_ShangXiaJia(mi.itemid, "1");
-                            // 微店没有上架成功时记下它的返回，不写“已上架”
-                            string jieguo = res.Contains("\"status_code\":0") ? "已上架" : "上架失败：" + res;
-                            if (this.IsHandleCreated)
-                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
+                            LogJieGuo(mi, Helper.WeiDidian_ShangXiaJia(mi.itemid, "1"), "上架");
                         }
                     }
 
                     // After a confirmed batch, every control is disabled, so the same goods cannot
                     // be sent twice without a reload.
-                    if (this.IsHandleCreated)
-                        this.Invoke(new Action(AllNoEnable));
+                    Helper.JieMian(this, AllNoEnable);
                     return;
                 }
                 else
@@ -418,22 +410,17 @@ namespace WeiDian
                 DialogResult dr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("亲，确定要立即批量下架这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                 if (dr == DialogResult.Yes)
                 {
-                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
+                    foreach (UserControl2 uc in GetUc2_list())
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //下架
-                            string res = Helper.WeiDidian_ShangXiaJia(mi.itemid, "2");
-                            // 微店没有下架成功时记下它的返回，不写“已下架”
-                            string jieguo = res.Contains("\"status_code\":0") ? "已下架" : "下架失败：" + res;
-                            if (this.IsHandleCreated)
-                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
+                            LogJieGuo(mi, Helper.WeiDidian_ShangXiaJia(mi.itemid, "2"), "下架");
                         }
                     }
 
-                    if (this.IsHandleCreated)
-                        this.Invoke(new Action(AllNoEnable));
+                    Helper.JieMian(this, AllNoEnable);
                     return;
                 }
                 else
@@ -446,22 +433,17 @@ namespace WeiDian
                 DialogResult dr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show("亲，确定要立即批量删除这些商品吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question)));
                 if (dr == DialogResult.Yes)
                 {
-                    foreach (UserControl2 uc in (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray())))
+                    foreach (UserControl2 uc in GetUc2_list())
                     {
                         if (uc.Tag != null && uc.isChanged == true)
                         {
                             Model_items mi = (Model_items)uc.Tag;
                             //删除
-                            string res = Helper.WeiDidian_Del_Goods(mi.itemid);
-                            // 微店没有删除成功时记下它的返回，不写“已删除”
-                            string jieguo = res.Contains("\"status_code\":0") ? "已删除" : "删除失败：" + res;
-                            if (this.IsHandleCreated)
-                                this.Invoke(new Action(() => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n")));
+                            LogJieGuo(mi, Helper.WeiDidian_Del_Goods(mi.itemid), "删除");
                         }
                     }
 
-                    if (this.IsHandleCreated)
-                        this.Invoke(new Action(AllNoEnable));
+                    Helper.JieMian(this, AllNoEnable);
                     return;
                 }
                 else
@@ -469,6 +451,23 @@ namespace WeiDian
                     return;
                 }
             }
+        }
+
+        /// <summary>
+        /// 在界面线程上取面板里的商品控件
+        /// </summary>
+        private UserControl2[] GetUc2_list()
+        {
+            return (UserControl2[])this.Invoke(new Func<UserControl2[]>(() => flowLayoutPanel1.Controls.OfType<UserControl2>().ToArray()));
+        }
+
+        /// <summary>
+        /// 批量操作的结果写进日志：微店没有成功时记下它的返回，不写“已上架”“已下架”“已删除”
+        /// </summary>
+        private void LogJieGuo(Model_items mi, string res, string caozuo)
+        {
+            string jieguo = res.Contains("\"status_code\":0") ? "已" + caozuo : caozuo + "失败：" + res;
+            Helper.JieMian(this, () => txt_info.AppendText("商品：" + mi.item_name + jieguo + "\r\n"));
         }
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)

@@ -155,14 +155,11 @@ namespace WeiDian
         }
 
         /// <summary>
-        /// 发布线程里改控件、弹提示：交给界面线程执行（Mono 不会自动转到界面线程），窗体已关闭时不再执行
+        /// 发布线程里改控件、弹提示：交给界面线程执行（见 Helper.JieMian）
         /// </summary>
         private void JieMian(MethodInvoker m)
         {
-            if (this.IsHandleCreated)
-            {
-                this.Invoke(m);
-            }
+            Helper.JieMian(this, m);
         }
 
 
@@ -938,8 +935,8 @@ namespace WeiDian
                                 lv_fabuGoods.Items[i].SubItems[2].Text = "发布失败";
                             }
                             txt_ShowInfo.AppendText("发布失败");
+                            MessageBox.Show(status_code + ":" + status_reason);
                         });
-                        JieMian(delegate { MessageBox.Show(status_code + ":" + status_reason); });
 
                     }
 

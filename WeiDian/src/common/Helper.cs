@@ -360,6 +360,17 @@ namespace WeiDian.common
 
         #region 界面
         /// <summary>
+        /// 后台线程里改控件、弹提示：交给窗体的界面线程执行（Mono 不会自动转到界面线程），窗体已关闭时不再执行
+        /// </summary>
+        public static void JieMian(Control form, MethodInvoker m)
+        {
+            if (form.IsHandleCreated)
+            {
+                form.Invoke(m);
+            }
+        }
+
+        /// <summary>
         /// 清空容器中的文本框和勾选框
         /// </summary>
         public static void ClearCntrValue(Control parent)
