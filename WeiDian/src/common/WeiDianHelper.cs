@@ -23,17 +23,17 @@ namespace WeiDian.common
             {
                 try
                 {
-                    string errJson = "";
-                    if (imgUrl.Contains("webp"))
+                    // Every "webp" in the URL becomes "jpg", so "a.webp" is requested as "a.jpg".
+                    // The retry after an invalid token uploads the same way.
+                    string Upload()
                     {
-                        // Every "webp" in the URL becomes "jpg", so "a.webp" is requested as
-                        // "a.jpg".
-                        errJson = Helper.UpLoadPicture_Webp(imgUrl.Replace("webp", "jpg"), imgName, type);
+                        if (imgUrl.Contains("webp"))
+                        {
+                            return Helper.UpLoadPicture_Webp(imgUrl.Replace("webp", "jpg"), imgName, type);
+                        }
+                        return Helper.UpLoadPicture_Uri_Caijian_WeiDian(imgUrl, imgName, type);
                     }
-                    else
-                    {
-                        errJson = Helper.UpLoadPicture_Uri_Caijian_WeiDian(imgUrl, imgName, type);
-                    }
+                    string errJson = Upload();
 
                     // A response carrying "success":false leaves result empty, so the caller gets
                     // "".
@@ -44,8 +44,7 @@ namespace WeiDian.common
                             // An invalid-token response triggers one refresh and a single retry. A
                             // second failure is not retried, and its JSON is parsed as is.
                             WeiDian.authorize.authorize.refreshAccess_token();
-                            //重试与第一次同样上传（webp 换成 jpg 地址）
-                            string newJson = imgUrl.Contains("webp") ? Helper.UpLoadPicture_Webp(imgUrl.Replace("webp", "jpg"), imgName, type) : Helper.UpLoadPicture_Uri_Caijian_WeiDian(imgUrl, imgName, type);
+                            string newJson = Upload();
                             JsonData jd_r = JsonMapper.ToObject(newJson);
                             result = jd_r["result"].ToString();
                         }
