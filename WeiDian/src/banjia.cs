@@ -401,8 +401,7 @@ namespace WeiDian
                 int rukuCount = 0;//交给入库的商品数，一键搬家按它发布
                 foreach (string item in listgoodsInfo)
                 {
-                    List<string> listdefined = new List<string>();
-                    listdefined = GetDefinedList(item, 0);
+                    List<string> listdefined = GetDefinedList(item, 0);
                     string goodsUrl = listdefined[0];
                     try
                     {
