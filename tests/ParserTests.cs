@@ -329,11 +329,13 @@ namespace tests
         public void Pdd()
         {
             // 商品页地址换成商品接口地址
-            Check(Caiji("http://mobile.yangkeduo.com/goods.html?goods_id=19001"), "测试纯棉袜子十双装", "29.90",
+            var pdd = Caiji("http://mobile.yangkeduo.com/goods.html?goods_id=19001");
+            Check(pdd, "测试纯棉袜子十双装", "29.90",
                 P("http://t00img.yangkeduo.com/goods/19001/m1.jpg"),
                 P("http://t00img.yangkeduo.com/goods/19001/d1.jpg", "http://t00img.yangkeduo.com/goods/19001/d2.jpg"),
                 "190011|白色|均码|http://t00img.yangkeduo.com/goods/19001/white.jpg|29.90|39.90|50|19001|1",
                 "190012|黑色|均码|http://t00img.yangkeduo.com/goods/19001/black.jpg|32.90|42.90|30|19001|1");
+            Assert.Equal("白色" + FG3 + "http://t00img.yangkeduo.com/goods/19001/white.jpg" + FG2 + "黑色" + FG3 + "http://t00img.yangkeduo.com/goods/19001/black.jpg", pdd["颜色"]);
             // 值为 null 的字段不读；没有缩略图的 SKU 图一栏是 "--"
             var dic = PTCommonTools.getPT("pdd").Get_ItemInfo("{\"goods_id\":19002,\"goods_name\":\"测试毛巾\",\"goods_desc\":null,\"sku\":[{\"sku_id\":190021,\"goods_id\":19002,"
                 + "\"thumb_url\":\"\",\"quantity\":9,\"group_price\":990,\"normal_price\":1290,\"specs\":[{\"spec_key\":\"颜色\",\"spec_value\":\"白色\"}]}]}", 1, 1, 1);

@@ -154,7 +154,7 @@ namespace CyviRo
                             }
                             else
                             {
-                                colzz = colzz + "," + s + valsplit + color[s];
+                                colzz = colzz + spete1 + s + valsplit + color[s];
                             }
                         }
                         info.Add("颜色", colzz);
@@ -167,7 +167,7 @@ namespace CyviRo
                             }
                             else
                             {
-                                sizezz=sizezz + "," + s;
+                                sizezz=sizezz + spete1 + s;
                             }
                         }
                         info.Add("尺码", sizezz);
